@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Text;
+using Newtonsoft.Json;
+
+namespace DormeRia.PowerBI.Models
+{
+    /// <summary>
+    /// A dashboard renders as the concatenation of its tiles' HTML, in list order.
+    /// </summary>
+    public class PbiDashboard : PbiRenderableElementBase, IPbiElement
+    {
+        public override PbiElementType ElementType => PbiElementType.Report;
+
+        public List<PbiDashboardTile> Tiles { get; set; } = new List<PbiDashboardTile>();
+
+        public string DisplayName { get; set; }
+
+        public string Title { get; set; }
+
+        public override string CreateHtml(Size renderSize, PbiCreateHtmlSettings settings)
+        {
+            // With no tiles the result is an empty string.
+            StringBuilder sb = new StringBuilder();
+
+            foreach (var tile in Tiles)
+            {
+                sb.Append(tile.CreateHtml(renderSize, settings));
+            }
+
+            return sb.ToString();
+        }
+
+        public override string ToString()
+        {
+            return $"Dashboard: {GetTitle()}";
+        }
+
+        public override string GetTitle()
+        {
+            return Title;
+        }
+
+        /// <summary>
+        /// Deep copy: tiles, widgets and datasources are cloned one by one so the copy shares no
+        /// child objects with the source.
+        /// </summary>
+        public override IPbiRenderableElement Clone()
+        {
+            var p = new PbiDashboard();
+            p.Id = Id;
+            p.DisplayName = DisplayName;
+            p.Title = Title;
+
+            foreach (var tile in Tiles)
+            {
+                // A clone that is not a PbiDashboardTile is added as null.
+                p.Tiles.Add(tile.Clone() as PbiDashboardTile);
+            }
+
+            foreach (var w in Widgets)
+            {
+                p.Widgets.Add(w.Clone() as PbiWidget);
+            }
+
+            foreach (var d in Datasources)
+            {
+                p.Datasources.Add(d.Clone() as PbiDatasource);
+            }
+
+            return p;
+        }
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.Drawing;
+using System.Xml.Serialization;
+using Newtonsoft.Json;
+
+namespace DormeRia.PowerBI.Models
+{
+    /// <summary>
+    /// One tile of a dashboard; only report tiles produce HTML.
+    /// </summary>
+    public class PbiDashboardTile : PbiRenderableElementBase
+    {
+        private PbiDashboard _dashboard;
+
+        public override PbiElementType ElementType => PbiElementType.DashboardTile;
+
+        [XmlIgnore]
+        [JsonIgnore]
+        public PbiDashboard Dashboard
+        {
+            // Falls back to the grandparent on first access and caches it; Parent.Parent must be a
+            // PbiDashboard or the cast throws.
+            get
+            {
+                if (_dashboard == null)
+                    _dashboard = (PbiDashboard)Parent.Parent;
+
+                return _dashboard;
+            }
+            set => _dashboard = value;
+        }
+
+        public override string CreateHtml(Size renderSize, PbiCreateHtmlSettings settings)
+        {
+            var html = "";
+
+            switch (Type)
+            {
+                case PbiRenderableElementType.DashboardReportTile:
+                    // Report tiles need a PbiReport as the first datasource; an empty list throws
+                    // here.
+                    var report = Datasources[0] as PbiReport;
+                    var reportPageName = "";
+                    var reportVisualName = "";
+                    var visualSize = renderSize;
+
+                    //report tiles only work with a report page and a visual in it
+                    if (SubDatasource is PbiReportPage reportPage)
+                    {
+                        reportPageName = reportPage.Name;
+
+                        reportVisualName = Id;
+                        var reportVisual = reportPage.Widgets[Id];
+                        if (reportVisual != null)
+                            visualSize = reportVisual.ToSizeBounds();  //html visual is the same size as it is in the report
+
+                        // Clears Page on the shared report object, so later renders of the same
+                        // report see the change.
+                        report.Page = null;
+                    }
+                    else
+                    {
+                        report.Page = null;
+                        report.PageSectionName = null;
+                    }
+
+                    html = report.CreateHtml(visualSize, settings);
+
+                    break;
+
+            }
+
+            // Tile types other than report tiles return an empty string.
+            return html;
+        }
+
+        public override string ToString()
+        {
+            return $"Tile: {GetTitle()}";
+        }
+
+        public override string GetTitle()
+        {
+            return Subtitle;
+        }
+
+        /// <summary>
+        /// Dashboard is not copied; a clone without a Parent chain will fail when Dashboard is
+        /// read.
+        /// </summary>
+        public override IPbiRenderableElement Clone()
+        {
+            var p = new PbiDashboardTile();
+            p.Id = Id;
+            p.Type = Type;
+            p.Title = Title;
+            p.Subtitle = Subtitle;
+            p.TitleFontSize = TitleFontSize;
+            p.Row = Row;
+            p.Col = Col;
+            p.RowSpan = RowSpan;
+            p.ColSpan = ColSpan;
+            p.EmbedData = EmbedData;
+            p.EmbedUrl = EmbedUrl;
+            p.DatasetId = DatasetId;
+            p.ReportId = ReportId;
+
+            foreach (var w in Widgets)
+            {
+                p.Widgets.Add(w.Clone() as PbiWidget);
+            }
+
+            foreach (var d in Datasources)
+            {
+                p.Datasources.Add(d.Clone() as PbiDatasource);
+            }
+
+            return p;
+        }
+    }
+}
