@@ -1,6 +1,7 @@
 namespace Dormeria.PowerBITiles.LicenseActivator.License
 {
     using System;
+    using System.Configuration;
     using System.Linq;
     using DorviLin.Licensing.Helpers;
     using DorviLin.Licensing.Models;
@@ -68,7 +69,7 @@ This license key has been already used and it reached its maximum activations li
 
         private static LicenseService InitializeService()
         {
-            var licenseService = new LicenseService(null);
+            var licenseService = new LicenseService(new LicenseServiceOptions { LicenseApiUrl = ConfigurationManager.AppSettings["LicenseApiUrl"] });
             // Service exceptions are rethrown from the handler so they reach Main's catch and get
             // logged.
             licenseService.OnException += (sender, ex) => { throw ex; };

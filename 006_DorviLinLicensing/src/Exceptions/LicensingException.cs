@@ -1,0 +1,11 @@
+using System;
+
+namespace DorviLin.Licensing.Exceptions
+{
+    public class LicensingException : Exception
+    {
+        public LicensingException(string message) : base(message)
+        {
+        }
+    }
+}
