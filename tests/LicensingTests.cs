@@ -73,6 +73,18 @@ namespace Tests
         }
 
         [Fact]
+        public void RefusedLicenseInfoIsNotActivated()
+        {
+            using (var services = new RunningServices())
+            {
+                var result = new LicenseService(new LicenseServiceOptions { LicenseApiUrl = services.BaseUrl + "/license/api/v3/License" }).LicenseInfo(Request());
+
+                Assert.Equal(ActivateLicenseResultStatusEnum.CustomError, result.Status);
+                Assert.NotEqual(LicenseEnums.Activated, result.LicenseStatus);
+            }
+        }
+
+        [Fact]
         public void SignedXmlVerifiesUntilTampered()
         {
             string privateKey;
