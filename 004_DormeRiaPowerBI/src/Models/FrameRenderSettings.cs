@@ -31,6 +31,24 @@ namespace DormeRia.PowerBI.Models
 
         public TimeStampSettings TimeStamp { get; set; }
 
+        /// <summary>
+        /// Sizing mode derived from the absolute width and height switches.
+        /// </summary>
+        public RenderSizeMode RenderSizeMode =>
+            AbsoluteWidthEnabled && AbsoluteHeightEnabled ? RenderSizeMode.Fixed
+            : AbsoluteWidthEnabled ? RenderSizeMode.ProportionalHeight
+            : AbsoluteHeightEnabled ? RenderSizeMode.ProportionalWidth
+            : RenderSizeMode.Maximum;
+
+        public int RenderWidth => (int)AbsoluteWidth;
+
+        public int RenderHeight => (int)AbsoluteHeight;
+
+        /// <summary>
+        /// The size last asked for when rendering.
+        /// </summary>
+        public System.Drawing.Size TargetSize { get; set; }
+
         public FrameRenderSettings()
         {
         }

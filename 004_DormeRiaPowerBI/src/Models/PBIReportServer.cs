@@ -1,8 +1,6 @@
-using DormeRia.PowerBI.Logic;
 using Newtonsoft.Json;
 using System.Drawing;
 using System.Net.Http;
-using DormeRia.PowerBI.Logic.Render;
 
 namespace DormeRia.PowerBI.Models
 {

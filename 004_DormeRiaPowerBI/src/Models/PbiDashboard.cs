@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
+using System.Xml.Serialization;
 using Newtonsoft.Json;
 
 namespace DormeRia.PowerBI.Models
@@ -17,6 +18,14 @@ namespace DormeRia.PowerBI.Models
         public string DisplayName { get; set; }
 
         public string Title { get; set; }
+
+        [XmlIgnore]
+        [JsonIgnore]
+        public List<PbiWidget> Widgets { get; set; } = new List<PbiWidget>();
+
+        [XmlIgnore]
+        [JsonIgnore]
+        public List<PbiDatasource> Datasources { get; set; } = new List<PbiDatasource>();
 
         public override string CreateHtml(Size renderSize, PbiCreateHtmlSettings settings)
         {

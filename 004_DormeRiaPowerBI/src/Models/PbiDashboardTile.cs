@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
@@ -18,17 +19,33 @@ namespace DormeRia.PowerBI.Models
         [JsonIgnore]
         public PbiDashboard Dashboard
         {
-            // Falls back to the grandparent on first access and caches it; Parent.Parent must be a
-            // PbiDashboard or the cast throws.
-            get
-            {
-                if (_dashboard == null)
-                    _dashboard = (PbiDashboard)Parent.Parent;
-
-                return _dashboard;
-            }
+            get => _dashboard;
             set => _dashboard = value;
         }
+
+        public string Subtitle { get; set; }
+        public string EmbedData { get; set; }
+        public int RowSpan { get; set; }
+        public int ColSpan { get; set; }
+        public string ReportId { get; set; }
+        public string DatasetId { get; set; }
+
+        public PbiRenderableElementType Type { get; set; }
+        public int TitleFontSize { get; set; }
+        public int Row { get; set; }
+        public int Col { get; set; }
+
+        [XmlIgnore]
+        [JsonIgnore]
+        public List<PbiWidget> Widgets { get; set; } = new List<PbiWidget>();
+
+        [XmlIgnore]
+        [JsonIgnore]
+        public List<PbiDatasource> Datasources { get; set; } = new List<PbiDatasource>();
+
+        [XmlIgnore]
+        [JsonIgnore]
+        public object SubDatasource { get; set; }
 
         public override string CreateHtml(Size renderSize, PbiCreateHtmlSettings settings)
         {

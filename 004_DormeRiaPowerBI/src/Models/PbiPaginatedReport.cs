@@ -1,5 +1,3 @@
-using DormeRia.PowerBI.Logging;
-using DormeRia.PowerBI.PowerBIRestAPI.Preview;
 using System.Drawing;
 
 namespace DormeRia.PowerBI.Models

@@ -1,5 +1,3 @@
-using DormeRia.PowerBI.Models.Helpers;
-using DormeRia.PowerBI.Models.PowerBIClient;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -65,6 +63,14 @@ namespace DormeRia.PowerBI.Models
             {
                 // This returns null when DisplayName is unset.
                 return this.DisplayName;
+            }
+
+            /// <summary>
+            /// The page of the parent report, at the target size of the render settings.
+            /// </summary>
+            public string CreateHtml(PbiCreateHtmlSettings settings)
+            {
+                return PbiVisualRenderer.CreatePbiReportHtml(RenderSettings.TargetSize.Width, RenderSettings.TargetSize.Height, ParentReport?.EmbedUrl, Name, settings);
             }
         }
         #endregion
@@ -197,6 +203,8 @@ namespace DormeRia.PowerBI.Models
 		/// The name.
 		/// </value>
 		public string Name { get; set; }
+
+        public string PageSectionName { get; set; }
         #endregion
 
         /// <summary>

@@ -1,8 +1,3 @@
-using DormeRia.PowerBI.API.Render;
-using DormeRia.PowerBI.Extensions;
-using DormeRia.PowerBI.Logic;
-using DormeRia.PowerBI.Logic.Render;
-using DormeRia.PowerBI.PowerBI.PbiReport.Config;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Drawing;
@@ -97,23 +92,23 @@ namespace DormeRia.PowerBI.Models
         }
 
         /// <summary>
-        /// Page must be set before calling; Page.Report may be null, but a missing RenderSettings
-        /// falls back to no absolute height or width and a zero delay.
+        /// Page must be set before calling; a missing RenderSettings falls back to a zero delay.
+        /// The filters come with the settings.
         /// </summary>
         public override string CreateHtml(Size renderSize, PbiCreateHtmlSettings settings)
         {
             // Only DelayBeforeRender is passed through; DelayBeforeRenderEnabled is not consulted
             // here, so a stored delay applies even when that flag is false.
-            return HtmlGenerator.GenerateVisual(this, renderSize.Width, renderSize.Height, Page.Warmup, Page.PreRender, Page.Report?.BaseFilters, Page.Filters, RenderSettings?.AbsoluteHeightEnabled ?? false, RenderSettings?.AbsoluteWidthEnabled ?? false, ExportEnabled, RenderSettings?.DelayBeforeRender ?? 0);
+            return PbiVisualRenderer.CreatePbiReportVisualHtml(renderSize.Width, renderSize.Height, EmbedUrl, Page.Name, settings, VisualName, Id, Title, ExportEnabled, RenderSettings?.DelayBeforeRender ?? 0);
         }
 
         /// <summary>
-        /// Throws if Page or Page.Report is null. Example: report "Sales" with visual "Map" gives
+        /// Throws if Page or Page.ParentReport is null. Example: report "Sales" with visual "Map" gives
         /// "Sales &gt; Map".
         /// </summary>
         public override string GetTitle()
         {
-            return $"{this.Page.Report.Title} > {this.VisualName}";
+            return $"{this.Page.ParentReport.Title} > {this.VisualName}";
         }
 
         /// <summary>

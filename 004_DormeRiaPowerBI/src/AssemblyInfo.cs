@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Dormeria.PowerBI.CefGlue")]
+[assembly: InternalsVisibleTo("Tests")]
