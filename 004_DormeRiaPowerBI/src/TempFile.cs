@@ -84,7 +84,7 @@ namespace DormeRia.PowerBI
 
         private static string NewTempFileName()
         {
-            var sTempPath = Environment.ExpandEnvironmentVariables("%temp%");
+            var sTempPath = Path.GetTempPath();
             var tempFn = Path.GetRandomFileName();
 
             // The check is made against the .pbi form of the name, because that is the name that

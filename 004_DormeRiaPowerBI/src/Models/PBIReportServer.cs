@@ -6,14 +6,10 @@ namespace DormeRia.PowerBI.Models
 {
     public class PBIReportServer : IPbiRenderableElement
     {
-        /// <summary>
-        /// ElementType has no setter and is never assigned here, so it always reads as the enum's
-        /// default value.
-        /// </summary>
         public PbiElementType ElementType
         {
             get;
-        }
+        } = PbiElementType.ReportServer;
 
         public object Tag
         {
@@ -51,8 +47,7 @@ namespace DormeRia.PowerBI.Models
         }
 
         /// <summary>
-        /// Both CreateHtml overloads return null and GetRenderDimensions returns Size.Empty
-        /// regardless of the size or margins passed in.
+        /// Both CreateHtml overloads return null regardless of the size or margins passed in.
         /// </summary>
         public string CreateHtml(Size renderSize, int hMargin, int vMargin, PbiCreateHtmlSettings settings)
         {
@@ -66,7 +61,7 @@ namespace DormeRia.PowerBI.Models
 
         public Size GetRenderDimensions(Size size)
         {
-            return Size.Empty;
+            return size;
         }
 
         public string GetTitle()

@@ -11,9 +11,12 @@ namespace DormeRia.PowerBI.Models
     /// </summary>
     public class PbiDashboard : PbiRenderableElementBase, IPbiElement
     {
-        public override PbiElementType ElementType => PbiElementType.Report;
+        public override PbiElementType ElementType => PbiElementType.Dashboard;
 
-        public List<PbiDashboardTile> Tiles { get; set; } = new List<PbiDashboardTile>();
+        /// <summary>
+        /// Null until the tiles are loaded.
+        /// </summary>
+        public List<PbiDashboardTile> Tiles { get; set; }
 
         public string DisplayName { get; set; }
 
@@ -32,7 +35,7 @@ namespace DormeRia.PowerBI.Models
             // With no tiles the result is an empty string.
             StringBuilder sb = new StringBuilder();
 
-            foreach (var tile in Tiles)
+            foreach (var tile in Tiles ?? new List<PbiDashboardTile>())
             {
                 sb.Append(tile.CreateHtml(renderSize, settings));
             }
@@ -61,10 +64,14 @@ namespace DormeRia.PowerBI.Models
             p.DisplayName = DisplayName;
             p.Title = Title;
 
-            foreach (var tile in Tiles)
+            if (Tiles != null)
             {
-                // A clone that is not a PbiDashboardTile is added as null.
-                p.Tiles.Add(tile.Clone() as PbiDashboardTile);
+                p.Tiles = new List<PbiDashboardTile>();
+                foreach (var tile in Tiles)
+                {
+                    // A clone that is not a PbiDashboardTile is added as null.
+                    p.Tiles.Add(tile.Clone() as PbiDashboardTile);
+                }
             }
 
             foreach (var w in Widgets)

@@ -259,6 +259,11 @@ namespace DormeRia.PowerBI.Models
             // SavedBookmark and SelectedBookmark are not carried over and stay null on the clone.
             PbiReport newElement = new PbiReport()
             {
+                Id = this.Id,
+                Title = this.Title,
+                EmbedUrl = this.EmbedUrl,
+                WebUrl = this.WebUrl,
+                Group = this.Group,
                 Name = this.Name,
 				Page = this.Page,
                 BaseSlicers = this.BaseSlicers,

@@ -185,7 +185,8 @@ namespace DormeRia.PowerBI.Addins
                 ConfigurationManager.AppSettings["powerbi:AuthorityURI"], 
                 ConfigurationManager.AppSettings["powerbi:ResourceURI"], 
                 ConfigurationManager.AppSettings["powerbi:AppId"],
-                ConfigurationManager.AppSettings["powerbi:AppSecret"]);
+                ConfigurationManager.AppSettings["powerbi:AppSecret"],
+                GlobalContext.Preferences.PowerBiApiEndpoint);
 
             AdjustCommomSizes();
             TitleText = "Power BI Visuals Selection";
