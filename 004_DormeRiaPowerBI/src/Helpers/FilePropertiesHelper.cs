@@ -17,10 +17,9 @@ namespace DormeRia.PowerBI.Helpers
         public static string MergeFilters(string pageFilter, Dictionary<string, PBIFilterSettingsModel> FilterSettingsDictionary)
         {
 
-            // pageFilter is placed inside array brackets, so it must be zero or more
-            // comma-separated JSON objects. An empty string yields an empty list, and invalid JSON
-            // throws.
-            dynamic aux = JObject.Parse("{\"filters\":["+pageFilter+"]}");
+            // pageFilter is a JSON array of filters, as saved from the report. A null or empty
+            // string yields an empty list, and invalid JSON throws.
+            dynamic aux = JObject.Parse("{\"filters\":" + (string.IsNullOrWhiteSpace(pageFilter) ? "[]" : pageFilter) + "}");
 
             // Filters are appended in dictionary enumeration order. Keys are ignored, and types
             // other than the three below add nothing.
@@ -52,7 +51,7 @@ namespace DormeRia.PowerBI.Helpers
                 }
             }
 
-            return aux.ToString();
+            return aux.filters.ToString();
         }
 
 
