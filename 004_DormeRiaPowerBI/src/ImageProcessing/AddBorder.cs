@@ -1,4 +1,5 @@
 using DormeRia.PowerBI.Settings;
+using SmartDocumentor.ImageProcessing.Core.Leptonica;
 using System;
 
 namespace DormeRia.PowerBI.ImageProcessing
@@ -31,11 +32,27 @@ namespace DormeRia.PowerBI.ImageProcessing
 
         public AddBorder(MarginSettings marginSettings)
         {
+            _marignSettings = marginSettings;
         }
 
+        /// <summary>
+        /// Grows the picture by the margins, painted in the margin color, when margins are to be
+        /// added to shapes.
+        /// </summary>
         public bool Run(ref IntPtr pix)
         {
-            return true;
+            if (_marignSettings == null || !_marignSettings.AddMarginToShape)
+                return true;
+
+            LeptDll.pixReplicateBorder(ref pix, _marignSettings.LeftBorder, _marignSettings.RightBorder, _marignSettings.TopBorder, _marignSettings.BottomBorder);
+            return new FillMargins
+            {
+                TopMargin = _marignSettings.TopBorder,
+                BottomMargin = _marignSettings.BottomBorder,
+                LeftMargin = _marignSettings.LeftBorder,
+                RightMargin = _marignSettings.RightBorder,
+                Color = _marignSettings.Color
+            }.Run(ref pix);
         }
     }
 }

@@ -1,4 +1,6 @@
+using SmartDocumentor.ImageProcessing.Core.Leptonica;
 using System;
+using System.Drawing;
 
 namespace DormeRia.PowerBI.ImageProcessing
 {
@@ -87,9 +89,19 @@ namespace DormeRia.PowerBI.ImageProcessing
             }
         }
 
+        /// <summary>
+        /// Crops to the content found by ImageProcessor.DetectBorders, widened by the additional
+        /// width and height within the picture; a picture with no content is left as it is.
+        /// </summary>
         public bool Run(ref IntPtr pix)
         {
-            return true;
+            var content = ImageProcessor.DetectBorders(pix, MinNoBorderColor, MaxNoBorderColor, SkipWhiteBorders);
+            if (content.IsEmpty)
+                return true;
+
+            content.Inflate(AdditionalBorderWidth, AdditionalBorderHeight);
+            content.Intersect(new Rectangle(Point.Empty, LeptDll.pixSize(pix)));
+            return LeptDll.pixCrop(ref pix, content);
         }
     }
 }

@@ -1,9 +1,11 @@
+using SmartDocumentor.ImageProcessing.Core.Leptonica;
 using System;
+using System.Drawing;
 
 namespace DormeRia.PowerBI.ImageProcessing
 {
         /// <summary>
-        /// The margin properties are stored, but Run returns true without changing the pixels.
+        /// Cuts the margins off the picture; Run fails when they leave nothing.
         /// </summary>
         class CropMargins : IImageProcessAction
         {
@@ -17,7 +19,8 @@ namespace DormeRia.PowerBI.ImageProcessing
 
                 public bool Run(ref IntPtr pix)
                 {
-                        return true;
+                        var size = LeptDll.pixSize(pix);
+                        return LeptDll.pixCrop(ref pix, Rectangle.FromLTRB(LeftMargin, TopMargin, size.Width - RightMargin, size.Height - BottomMargin));
                 }
         }
 }

@@ -1,3 +1,4 @@
+using SmartDocumentor.ImageProcessing.Core.Leptonica;
 using System;
 using System.Drawing;
 
@@ -85,7 +86,10 @@ namespace DormeRia.PowerBI.ImageProcessing
         /// </summary>
         public bool Run(ref IntPtr pix)
         {
-            return true;
+            // Leptonica's 32 bpp pixel is 0xRRGGBBAA.
+            LeptDll.pixConvertTo32(ref pix);
+            var val = (uint)(_color.R << 24 | _color.G << 16 | _color.B << 8 | _color.A);
+            return LeptDll.pixSetBorderVal(pix, _leftMargin, _rightMargin, _topMargin, _bottomMargin, val) == 0;
         }
     }
 }

@@ -213,7 +213,8 @@ namespace SmartDocumentor.ImageProcessing.Core.Leptonica
 
         public static Size pixSize(IntPtr pix)
         {
-            return Size.Empty;
+            pixGetDimensions(pix, out int w, out int h);
+            return new Size(w, h);
         }
 
         public enum RGBArrayFormat { HWC, CHW }
@@ -249,7 +250,12 @@ namespace SmartDocumentor.ImageProcessing.Core.Leptonica
             return null;
         }
 
-        public static void pixGetDimensions(IntPtr pix, out int pw, out int ph) { pw = 0; ph = 0; }
+        public static void pixGetDimensions(IntPtr pix, out int pw, out int ph)
+        {
+            int w = 0, h = 0, d = 0;
+            pixGetDimensions(pix, ref w, ref h, ref d);
+            pw = w; ph = h;
+        }
 
         public static byte[] pixReadFileToRGBByteArray(string filename)
         {
@@ -275,6 +281,18 @@ namespace SmartDocumentor.ImageProcessing.Core.Leptonica
         {
             LeptDll.pixGetDimensions(pix, out pw, out ph);
                data =  new byte[pw * ph];           
+            // Read through pixGetData, which liblept exports: each 32-bit word holds four pixels,
+            // the leftmost in its high byte.
+            var wpl = pixGetWpl(pix);
+            var pdata = pixGetData(pix);
+            var line = new byte[wpl * 4];
+            var swap = BitConverter.IsLittleEndian ? 3 : 0;
+            for (int y = 0; y < ph; y++)
+            {
+                Marshal.Copy(pdata + y * line.Length, line, 0, line.Length);
+                for (int x = 0; x < pw; x++)
+                    data[y * pw + x] = line[x ^ swap];
+            }
         }
 
         public static IntPtr pixGetEdgeProfile(IntPtr pixs, Int32 side)
@@ -366,7 +384,11 @@ namespace SmartDocumentor.ImageProcessing.Core.Leptonica
 
         public static void pixReplicateBorder(ref IntPtr pixs, Int32 left, Int32 right, Int32 top, Int32 bottom)
         {
-
+            var pixd = pixAddContinuedBorder(pixs, left, right, top, bottom);
+            if (pixd == IntPtr.Zero)
+                return;
+            pixDestroy(ref pixs);
+            pixs = pixd;
         }
 
 
@@ -410,19 +432,33 @@ namespace SmartDocumentor.ImageProcessing.Core.Leptonica
 
         public static IntPtr pixCrop(IntPtr pixs, Rectangle bounds)
         {
-            return IntPtr.Zero;
+            var box = boxCreate(bounds.X, bounds.Y, bounds.Width, bounds.Height);
+            if (box == IntPtr.Zero)
+                return IntPtr.Zero;
+            var pixd = pixClipRectangle(pixs, box, IntPtr.Zero);
+            boxDestroy(ref box);
+            return pixd;
         }
         /// <summary>
         /// Unlike the overload above, this one takes the pix by ref and reports success as a bool.
         /// </summary>
         public static bool pixCrop(ref IntPtr pixs, Rectangle bounds)
         {
+            var pixd = pixCrop(pixs, bounds);
+            if (pixd == IntPtr.Zero)
+                return false;
+            pixDestroy(ref pixs);
+            pixs = pixd;
             return true;
         }
 
         public static void pixConvertTo32(ref IntPtr pixs)
         {
-
+            var pixd = pixConvertTo32(pixs);
+            if (pixd == IntPtr.Zero)
+                return;
+            pixDestroy(ref pixs);
+            pixs = pixd;
         }
 
         public static void pixConvertTo8(ref IntPtr pixs)

@@ -11,26 +11,34 @@ namespace SmartDocumentor.ImageProcessing.Core.Leptonica
 
 		public void Dispose()
 		{
+			Dispose(true);
 		}
 
 		protected virtual void Dispose(bool disposing) 
 		{
+			if (disposed)
+				return;
+			ReleaseHandle();
+			disposed = true;
 		}
 
 		public void ReleaseHandle()
 		{
+			if (nHandle != IntPtr.Zero)
+				LeptDll.pixDestroy(ref nHandle);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private SafePixHandle(IntPtr pix)
 		{
+			nHandle = pix;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static SafePixHandle Create(IntPtr pix)
 		{
-			// Always returns null, whatever pix is, so callers must handle a null result.
-			return null;
+			// A null pix gives no handle, so callers must handle a null result.
+			return pix == IntPtr.Zero ? null : new SafePixHandle(pix);
 		}
 
 	}
