@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 namespace DormeRia.PowerBI.Models
 {
     /// <summary>
-    /// A dashboard renders as the concatenation of its tiles' HTML, in list order.
+    /// A dashboard renders as one embedded dashboard page.
     /// </summary>
     public class PbiDashboard : PbiRenderableElementBase, IPbiElement
     {
@@ -32,15 +32,7 @@ namespace DormeRia.PowerBI.Models
 
         public override string CreateHtml(Size renderSize, PbiCreateHtmlSettings settings)
         {
-            // With no tiles the result is an empty string.
-            StringBuilder sb = new StringBuilder();
-
-            foreach (var tile in Tiles ?? new List<PbiDashboardTile>())
-            {
-                sb.Append(tile.CreateHtml(renderSize, settings));
-            }
-
-            return sb.ToString();
+            return PbiVisualRenderer.CreatePbiDashboardHtml(renderSize.Width, renderSize.Height, EmbedUrl, settings, Id, GetTitle());
         }
 
         public override string ToString()

@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 namespace DormeRia.PowerBI.Models
 {
     /// <summary>
-    /// One tile of a dashboard; only report tiles produce HTML.
+    /// One tile of a dashboard; a report tile renders through its report, any other tile embeds itself.
     /// </summary>
     public class PbiDashboardTile : PbiRenderableElementBase
     {
@@ -85,9 +85,12 @@ namespace DormeRia.PowerBI.Models
 
                     break;
 
+                // The REST API gives no tile type: such a tile embeds itself from its embed URL.
+                default:
+                    html = PbiVisualRenderer.CreatePbiDashboardTileHtml(renderSize.Width, renderSize.Height, EmbedUrl, settings, Title);
+                    break;
             }
 
-            // Tile types other than report tiles return an empty string.
             return html;
         }
 

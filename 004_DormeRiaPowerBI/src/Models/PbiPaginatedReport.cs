@@ -22,7 +22,7 @@ namespace DormeRia.PowerBI.Models
 
         public override string CreateHtml(Size renderSize, PbiCreateHtmlSettings settings)
         {
-            return null;
+            return PbiVisualRenderer.CreatePbiReportHtml(renderSize.Width, renderSize.Height, EmbedUrl, null, settings, GetTitle());
         }
       
         public override string GetTitle()

@@ -70,7 +70,7 @@ namespace DormeRia.PowerBI.Models
             /// </summary>
             public string CreateHtml(PbiCreateHtmlSettings settings)
             {
-                return PbiVisualRenderer.CreatePbiReportHtml(RenderSettings.TargetSize.Width, RenderSettings.TargetSize.Height, ParentReport?.EmbedUrl, Name, settings);
+                return PbiVisualRenderer.CreatePbiReportHtml(RenderSettings.TargetSize.Width, RenderSettings.TargetSize.Height, ParentReport?.EmbedUrl, Name, settings, ParentReport?.GetTitle());
             }
         }
         #endregion
