@@ -123,7 +123,7 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Managers
         /// Tries PowerPoint, then Word, then Outlook. Any other host, or any COM failure, gives an
         /// empty string, so logging setup does not fail.
         /// </summary>
-        private static string GetOfficeVersion()
+        internal static string GetOfficeVersion()
         {
             try
             {
@@ -168,7 +168,7 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Managers
             var version = GlobalContext.ApplicationAssemblyVersion;
 
             // Serilog adds the date to "PowerBITiles-" for each daily file.
-            var logPath = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\DormeRia\\PBITilesProDesktop\\Logs", "PowerBITiles-.txt");
+            var logPath = Path.Combine(PBICacheUtils.GetAppDataDirectory(), "Logs", "PowerBITiles-.txt");
 
             // Each sink has its own floor. The file gets Warning and above, Seq gets Information
             // and above, and Application Insights gets everything. Retention is 60 files, each
