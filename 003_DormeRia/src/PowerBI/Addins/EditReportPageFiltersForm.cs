@@ -8,7 +8,6 @@ using DevComponents.DotNetBar.Controls;
 using DormeRia.PowerBI.Addins.AddInBase;
 using DormeRia.PowerBI.Models;
 using DormeRia.PowerBI.Addins.AddInBase.Helpers;
-using DormeRia.PowerBI.Addins.AddInBase.Widgets;
 
 using DormeRia.PowerBI.Addins.Helpers;
 using DormeRia.PowerBI.Addins.AddInBase.UI.Forms;

@@ -7,15 +7,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using DormeRia.PowerBI.Addins.AddInBase.AppInsights;
 using DormeRia.PowerBI.Addins.AddInBase.Extensions;
 using DormeRia.PowerBI.Addins.AddInBase.Managers;
-using DormeRia.PowerBI.Addins.AddInBase.Services;
 using DormeRia.PowerBI.Addins.AddInBase.UI.Forms;
 using DormeRia.PowerBI.Addins.Properties;
 using DormeRia.PowerBI.Extensions;
 using DormeRia.PowerBI.Models;
-using DormeRia.PowerBI.Services;
 using Serilog;
 using Syncfusion.Windows.Forms.Tools;
 
@@ -37,7 +34,7 @@ namespace DormeRia.PowerBI.Addins
 					AccessibleRole = AccessibleRole.PushButton,
 					Style = (eDotNetBarStyle)9,
 					ColorTable = (eButtonColor)3,
-					Image = (Image)Resources.Bookmark_Delete,
+					Image = (Image)Properties.Resources.Bookmark_Delete,
 					Size = new Size(18, 18)
 				};
 				((Control)obj).Name = removeBookmarkButtonName;
@@ -122,7 +119,7 @@ namespace DormeRia.PowerBI.Addins
 					AccessibleRole = AccessibleRole.PushButton,
 					Style = (eDotNetBarStyle)9,
 					ColorTable = (eButtonColor)3,
-					Image = (Image)Resources.Filter_Delete,
+					Image = (Image)Properties.Resources.Filter_Delete,
 					Size = new Size(18, 18)
 				};
 				((Control)obj).Name = removeFilterButtonName;

@@ -11,21 +11,15 @@ using DormeRia.PowerBI.Addins.Cef;
 using DormeRia.PowerBI.Addins.Helpers;
 using DormeRia.PowerBI.Addins.License;
 using DormeRia.PowerBI.Models;
-using DormeRia.PowerBI.Models.PbiReport;
-using DormeRia.PowerBI.Tools.Logging;
-using DormeRia.PowerBI.Tools.Threading;
+using static DormeRia.PowerBI.Models.PbiReport;
 using DevComponents.DotNetBar;
 using Syncfusion.Drawing;
 using Syncfusion.Windows.Forms.Tools;
 using Xilium.CefGlue.WindowsForms;
 using System.ComponentModel;
 using System.IO;
-using DormeRia.PowerBI.Addins.AddInBase.Dto.ActiveDirectory;
-using DormeRia.PowerBI.Addins.Helpers.UserActivity;
 using Microsoft.Win32;
-using ColumnFilter = DormeRia.PowerBI.Models.Api.ColumnFilter;
 using Dormeria.PowerBI.CefGlue;
-using PBITiles.Addins.Contracts;
 
 namespace DormeRia.PowerBI.Addins
 {

@@ -1,18 +1,11 @@
 using CefGlue;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
-using DormeRia.License.Client;
-using DormeRia.Leads.Client;
 using DormeRia.PowerBI.Addins.AddInBase;
 using DormeRia.PowerBI.Addins.AddInBase.Managers;
 using DormeRia.PowerBI.Addins.AddInBase.UI.Forms;
-using DormeRia.PowerBI.Addins.CefGlue;
-using DormeRia.PowerBI.Addins.CommonControl;
-using DormeRia.PowerBI.Addins.CommonControl.UI.UserControls;
-using DormeRia.PowerBI.Addins.Models;
-using DormeRia.PowerBI.Addins.Utils;
 using DormeRia.PowerBI.Models;
-using DormeRia.PowerBI.Models.PbiReport;
+using static DormeRia.PowerBI.Models.PbiReport;
 using Newtonsoft.Json;
 using Syncfusion.Windows.Forms.Tools;
 using Syncfusion.Windows.Forms.Tools.TreeNodeAdvEx.Enums;
@@ -24,11 +17,7 @@ using System.Windows.Forms;
 using Xilium.CefGlue;
 using Xilium.CefGlue.WindowsForms;
 using TreeNodeAdv = Syncfusion.Windows.Forms.Tools.TreeNodeAdv;
-using static DormeRia.PowerBI.Addins.AddInBase.UI.ThemeManager;
 using DevComponents.DotNetBar.Localization;
-using DormeRia.PowerBI.Addins.Controls;
-using DormeRia.PowerBI.Service;
-using static DormeRia.PowerBI.Addins.AddInBase.Dispatcher;
 
 namespace DormeRia.PowerBI.Addins
 {

@@ -3,10 +3,6 @@ using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using DormeRia.PowerBI.Addins.AddInBase;
 using DormeRia.PowerBI.Addins.AddInBase.UI.Forms;
-using DormeRia.PowerBI.Addins.Types;
-using DormeRia.PowerBI.Addins.UI.Subforms;
-using DormeRia.PowerBI.Api;
-using DormeRia.PowerBI.Api.Models;
 using Newtonsoft.Json;
 using Serilog;
 using Serilog.Enrichers;
@@ -20,7 +16,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.XPath;
 using Xilium.CefGlue;
-using Xilium.CefGlue.Common.Handlers;
 
 namespace DormeRia.PowerBI.Addins
 {

@@ -3,7 +3,6 @@ using DormeRia.PowerBI.Addins.AddInBase.Extensions;
 using DormeRia.PowerBI.Addins.AddInBase.Managers;
 using DormeRia.PowerBI.Addins.AddInBase.UI.Forms;
 using DormeRia.PowerBI.Addins.Helpers;
-using DormeRia.PowerBI.API.Extensions;
 using DormeRia.PowerBI.Models;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Windows.Forms.Tools;
@@ -16,13 +15,8 @@ using System.Xml.Serialization;
 using Xilium.CefGlue.WindowsForms;
 using static DormeRia.PowerBI.Addins.Helpers.SafeInvokeExtension;
 using DevComponents.AdvTree;
-using DormeRia.PowerBI.API.ObjectModel;
-using DormeRia.PowerBI.Addins.AddInBase.Extensions.FileBasedUsageData;
 using Serilog;
-using DormeRia.PowerBI.Addins.Helpers.Telemetry;
-using DormeRia.PowerBI.Addins.UI.Controls;
 using System.Configuration;
-using DormeRia.Portable.Contracts.RemoteCalls.Telemetry; 
 
 namespace DormeRia.PowerBI.Addins
 {

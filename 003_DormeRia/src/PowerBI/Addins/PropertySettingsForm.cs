@@ -1,7 +1,6 @@
 using DevComponents.DotNetBar.Controls;
 using DormeRia.PowerBI.Addins.AddInBase.UI.Forms;
 using DormeRia.PowerBI.Helpers;
-using DormeRia.PowerBI.Logging;
 using DormeRia.PowerBI.Models;
 using System;
 using System.Text.RegularExpressions;

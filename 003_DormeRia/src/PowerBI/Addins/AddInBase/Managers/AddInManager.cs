@@ -4,7 +4,7 @@ using Microsoft.ApplicationInsights.Extensibility;
 using System.IO;
 using Serilog;
 using Serilog.Core.Enrichers;
-using Serilog.Sinks.ApplicationInsights.TelemetryConverters;
+using Serilog.Sinks.ApplicationInsights.Sinks.ApplicationInsights.TelemetryConverters;
 
 namespace DormeRia.PowerBI.Addins.AddInBase.Managers
 {
