@@ -1,8 +1,6 @@
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using DormeRia.PowerBI.Addins.AddInBase.Extensions;
-using DormeRia.PowerBI.Addins.AddInBase.Interfaces;
-using DormeRia.PowerBI.Addins.AddInBase.Logging;
 using DormeRia.PowerBI.Addins.AddInBase.Managers;
 using DormeRia.PowerBI.Addins.AddInBase.UI.Forms;
 using DormeRia.PowerBI.Models;
@@ -12,10 +10,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using DormeRia.PowerBI.Addins.AddInBase.Extensions.LighytTheme;
 using DormeRia.PowerBI.Addins.Properties;
-using DormeRia.PowerBI.EngineInternals;
-using DormeRiaPowerBIExtensionsFramework;
 
 namespace DormeRia.PowerBI.Addins.AddInBase.UI.Forms
 {
@@ -31,6 +26,17 @@ namespace DormeRia.PowerBI.Addins.AddInBase.UI.Forms
         public class AppendReportProgressText
         {
             public string Text { get; set; }
+        }
+
+        /// <summary>
+        /// A message shown in the given colour, bold or regular; a null Text keeps the message and
+        /// only recolours it.
+        /// </summary>
+        public class StyledReportProgressText
+        {
+            public string Text { get; set; }
+            public bool Bold { get; set; }
+            public Color Color { get; set; }
         }
 
         public class BackgroundWorkerResult
@@ -247,6 +253,13 @@ namespace DormeRia.PowerBI.Addins.AddInBase.UI.Forms
 
                         lbMessage.Text = Regex.Replace(string.Join(" | ", parts), "<.*?>", string.Empty);
                     }
+                    else if (e.UserState is StyledReportProgressText styled)
+                    {
+                        lbMessage.ForeColor = styled.Color;
+                        lbMessage.Font = new Font(lbMessage.Font, styled.Bold ? FontStyle.Bold : FontStyle.Regular);
+                        if (styled.Text != null)
+                            lbMessage.Text = Regex.Replace(styled.Text, "<.*?>", string.Empty);
+                    }
                 }
             });
         }
@@ -338,6 +351,15 @@ namespace DormeRia.PowerBI.Addins.AddInBase.UI.Forms
                         throw;
                 }
             }, startupParams);
+        }
+
+        /// <summary>
+        /// Runs the work in a dialog with the given title over the parent form, with the error
+        /// handling of StartAsyncWorkWithErrorHandling.
+        /// </summary>
+        public static object RunAsync(Form parentForm, string title, Action<BackgroundWorker, DoWorkEventArgs> action)
+        {
+            return StartAsyncWorkWithErrorHandling(action, new AsyncWorkFormStartupParams() { ParentForm = parentForm, Title = title });
         }
 
         public static object StartAsyncWork(DoWorkEventHandler doWorkHandler, AsyncWorkFormStartupParams startupParams)
@@ -455,6 +477,23 @@ namespace DormeRia.PowerBI.Addins.AddInBase.UI.Forms
 
             //we keep the previous progress value and report the message
             worker.ReportProgress(PercentProgress, String.Format(message, args));
+        }
+
+        /// <summary>
+        /// Moves the progress like the overload above; the message, which may be null to move the
+        /// progress only, is shown in the given colour and weight and is not a format string.
+        /// </summary>
+        public static void ReportProgress(BackgroundWorker worker, int step, int total, string message, bool bold, Color color)
+        {
+            if (worker == null)
+                return;
+
+            if (step >= 0 && total >= 0)
+            {
+                SetStepProgress(step, total);
+            }
+
+            worker.ReportProgress(PercentProgress, new StyledReportProgressText() { Text = message, Bold = bold, Color = color });
         }
 
         internal void OnSurfacePaint(object browser, IPbiRenderableElement element)
