@@ -32,6 +32,18 @@ namespace DormeRia.PowerBI.Addins
             return progId;
         }
 
+        /// <summary>
+        /// Releases a COM object's runtime callable wrapper; an object that is not a COM object
+        /// (such as a managed stand-in for an Office object) is left alone.
+        /// </summary>
+        public static int ReleaseComObject(object o)
+        {
+            if (!System.Runtime.InteropServices.Marshal.IsComObject(o))
+                return 0;
+
+            return System.Runtime.InteropServices.Marshal.ReleaseComObject(o);
+        }
+
         #endregion
     }
 

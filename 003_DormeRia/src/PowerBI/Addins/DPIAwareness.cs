@@ -121,12 +121,12 @@ namespace DormeRia.PowerBI.Addins
 
         public static float GetSystemDpi(IntPtr hwnd)
         {
-            IntPtr dc = GetDC(hwnd);
-            double ppix = GetDeviceCaps(dc, 88);//ppix
-            double ppiy = GetDeviceCaps(dc, 90);//ppiY
-            // Averages the horizontal and vertical values. The DC is released before returning.
-            ReleaseDC(hwnd, dc); return (float)((ppix + ppiy) * 0.5);
-
+            // Averages the horizontal and vertical values of the window's (or, for a zero handle,
+            // the screen's) drawing surface.
+            using (Graphics g = Graphics.FromHwnd(hwnd))
+            {
+                return (g.DpiX + g.DpiY) * 0.5f;
+            }
         }
 
         public static int SetProcessPerMonitorAware()

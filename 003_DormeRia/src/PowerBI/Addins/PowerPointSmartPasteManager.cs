@@ -91,11 +91,11 @@ namespace DormeRia.PowerBI.Addins
                         smartPasteItems.Add(item);
                 }
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(shapeRange); shapeRange = null;
+                ComHelper.ReleaseComObject(shapeRange); shapeRange = null;
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(selection); selection = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(window); window = null;
+            ComHelper.ReleaseComObject(selection); selection = null;
+            ComHelper.ReleaseComObject(window); window = null;
 
             return smartPasteItems;
         }
@@ -161,9 +161,9 @@ namespace DormeRia.PowerBI.Addins
                 }
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(slides); slides = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(selection); selection = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(window); window = null;
+            ComHelper.ReleaseComObject(slides); slides = null;
+            ComHelper.ReleaseComObject(selection); selection = null;
+            ComHelper.ReleaseComObject(window); window = null;
 
             return builds;
         }
@@ -195,11 +195,11 @@ namespace DormeRia.PowerBI.Addins
             {
                 if (slideRange != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(slideRange);
+                    ComHelper.ReleaseComObject(slideRange);
                     slideRange = null;
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(selection); selection = null;
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(window); window = null;
+                ComHelper.ReleaseComObject(selection); selection = null;
+                ComHelper.ReleaseComObject(window); window = null;
             }
 
             return selectedSlideIndexes;
@@ -321,7 +321,7 @@ namespace DormeRia.PowerBI.Addins
 
                 shapes = newSlideNeeded.Shapes;
 
-               System.Runtime.InteropServices.Marshal.ReleaseComObject(newSlideNeeded);
+               ComHelper.ReleaseComObject(newSlideNeeded);
             }
             else
             {
@@ -330,7 +330,7 @@ namespace DormeRia.PowerBI.Addins
 
             if (slideRange != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(slideRange);
+                ComHelper.ReleaseComObject(slideRange);
                 slideRange = null;
             }
 
@@ -360,9 +360,9 @@ namespace DormeRia.PowerBI.Addins
             // cascade both values are equal whenever the count is below 6.
             CreateSmartPasteItemShape(item, path, powerpoint, shapes, top, left);
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(shapes); shapes = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(selection);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(window);
+            ComHelper.ReleaseComObject(shapes); shapes = null;
+            ComHelper.ReleaseComObject(selection);
+            ComHelper.ReleaseComObject(window);
 
             return true;
 
@@ -412,11 +412,11 @@ namespace DormeRia.PowerBI.Addins
             if (slideRange != null)
             {
                 customLayout = slideRange.CustomLayout;
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(slideRange); slideRange = null;
+                ComHelper.ReleaseComObject(slideRange); slideRange = null;
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(selection);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(window);
+            ComHelper.ReleaseComObject(selection);
+            ComHelper.ReleaseComObject(window);
 
             // When no slide is selected to copy a layout from, the second-to-last master layout is
             // used. If only one layout exists, that one is used instead. Layout collections are
@@ -443,10 +443,10 @@ namespace DormeRia.PowerBI.Addins
                 newSlideNeeded.Select();
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(customLayouts); customLayouts = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(slideMaster); slideMaster = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(slides); slides = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(presentation); presentation = null;
+            ComHelper.ReleaseComObject(customLayouts); customLayouts = null;
+            ComHelper.ReleaseComObject(slideMaster); slideMaster = null;
+            ComHelper.ReleaseComObject(slides); slides = null;
+            ComHelper.ReleaseComObject(presentation); presentation = null;
 
             return newSlideNeeded;
         }
@@ -459,8 +459,8 @@ namespace DormeRia.PowerBI.Addins
 
             var newSlide = slides.Add(slides.Count + 1, PpSlideLayout.ppLayoutBlank);
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(slides);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(presentation); presentation = null;
+            ComHelper.ReleaseComObject(slides);
+            ComHelper.ReleaseComObject(presentation); presentation = null;
 
             return newSlide;
         }
@@ -535,7 +535,7 @@ namespace DormeRia.PowerBI.Addins
                     hyperlink.ScreenTip = string.Format("Open '{0}' in PowerBI", spItem.Name);
                 }
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(hyperlink); hyperlink = null;
+                ComHelper.ReleaseComObject(hyperlink); hyperlink = null;
             }
 
             // The item is saved into the shape's tag last, after title, position and link are set.
@@ -543,10 +543,10 @@ namespace DormeRia.PowerBI.Addins
             // GetSmartPasteItemFromShape.
             SaveSmartPasteItemOnShape(spItem, shape);
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(actionSetting); actionSetting = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(actionSettings); actionSettings = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(pageSetup); pageSetup = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(presentation);
+            ComHelper.ReleaseComObject(actionSetting); actionSetting = null;
+            ComHelper.ReleaseComObject(actionSettings); actionSettings = null;
+            ComHelper.ReleaseComObject(pageSetup); pageSetup = null;
+            ComHelper.ReleaseComObject(presentation);
 
             return shape;
         }
@@ -624,10 +624,10 @@ namespace DormeRia.PowerBI.Addins
 
                 var createdShape = CreateSmartPasteItemShape(item, imagePath, powerpoint, selectionShapes, 0, 0);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(selectionShapes); selectionShapes = null;
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(slideRange); slideRange = null;
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(selection);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(window);
+                ComHelper.ReleaseComObject(selectionShapes); selectionShapes = null;
+                ComHelper.ReleaseComObject(slideRange); slideRange = null;
+                ComHelper.ReleaseComObject(selection);
+                ComHelper.ReleaseComObject(window);
 
                 // Despite its name, this flag is true when the last render failed or was
                 // unavailable. Size is copied from the old shape only when it is false, so a
@@ -641,7 +641,7 @@ namespace DormeRia.PowerBI.Addins
                 // stay alive until CopyShapeSettings returns.
                 oldShape.Delete();
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oldShape);
+                ComHelper.ReleaseComObject(oldShape);
 
                 //update SP item
                 item.ShapeObject = createdShape;
@@ -712,8 +712,8 @@ namespace DormeRia.PowerBI.Addins
             createdShape.Left = oldShape.Left;
             createdShape.LockAspectRatio = oldShape.LockAspectRatio;
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(newFormat); newFormat = null;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oldFormat); oldFormat = null;
+            ComHelper.ReleaseComObject(newFormat); newFormat = null;
+            ComHelper.ReleaseComObject(oldFormat); oldFormat = null;
 
             var oldActionSettings = createdShape.ActionSettings;
             var oldActionSetting = oldActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick];
@@ -721,13 +721,13 @@ namespace DormeRia.PowerBI.Addins
 
             var actionSettings = oldShape.ActionSettings;
             var actionSetting = actionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick];
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(actionSetting.Hyperlink);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(actionSetting);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(actionSettings);
+            ComHelper.ReleaseComObject(actionSetting.Hyperlink);
+            ComHelper.ReleaseComObject(actionSetting);
+            ComHelper.ReleaseComObject(actionSettings);
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oldHyperlink);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oldActionSetting);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oldActionSettings);
+            ComHelper.ReleaseComObject(oldHyperlink);
+            ComHelper.ReleaseComObject(oldActionSetting);
+            ComHelper.ReleaseComObject(oldActionSettings);
 
             // PickUp and Apply copy the old shape's formatting onto the new one. Rotation and
             // flips are set after this step.
@@ -763,7 +763,7 @@ namespace DormeRia.PowerBI.Addins
                 animationSettings.TextLevelEffect = oldShape.AnimationSettings.TextLevelEffect;
                 animationSettings.TextUnitEffect = oldShape.AnimationSettings.TextUnitEffect;
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(animationSettings); animationSettings = null;
+                ComHelper.ReleaseComObject(animationSettings); animationSettings = null;
             }
             catch (Exception exp)
             {

@@ -31,7 +31,7 @@ namespace DormeRia.PowerBI.Addins
             var timestampLCID = GlobalContext.Preferences.PBIRenderSettings.TimestampSettings?.Locale?.LCID ?? GlobalContext.Preferences.DefaultCulture.LCID;
             int defaultLCID = GlobalContext.Preferences.DefaultCulture.LCID;
 
-            foreach (var culture in CultureInfo.GetCultures(CultureTypes.InstalledWin32Cultures)
+            foreach (var culture in CultureInfo.GetCultures(CultureTypes.SpecificCultures)
                 .Where(p => !p.IsNeutralCulture).OrderBy(k => k.DisplayName).ToList())
             {
                 var myCultureInfoTimestampLocale = new MyCultureInfo(culture);

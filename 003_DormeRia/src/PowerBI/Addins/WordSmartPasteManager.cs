@@ -133,10 +133,10 @@ namespace DormeRia.PowerBI.Addins
 
             // The selection and collection wrappers are released here. The shape is returned to
             // the caller, so it stays alive.
-            Marshal.ReleaseComObject(inlineShapes);
+            ComHelper.ReleaseComObject(inlineShapes);
             inlineShapes = null;
 
-            Marshal.ReleaseComObject(ts);
+            ComHelper.ReleaseComObject(ts);
             ts = null;
 
             return shape;
@@ -458,8 +458,8 @@ namespace DormeRia.PowerBI.Addins
                 npictureFormat.CropRight = cropRight * scaleDifferenceFactor;
                 npictureFormat.CropTop = cropTop * scaleDifferenceFactor;
 
-                Marshal.ReleaseComObject(npictureFormat);
-                Marshal.ReleaseComObject(pictureFormat);
+                ComHelper.ReleaseComObject(npictureFormat);
+                ComHelper.ReleaseComObject(pictureFormat);
                 pictureFormat = null;
 
                 // Set after cropping, because changing crop alters the displayed size.
@@ -487,7 +487,7 @@ namespace DormeRia.PowerBI.Addins
 
                 // The stored shape object is replaced with the new picture so the item can be
                 // refreshed again.
-                Marshal.ReleaseComObject(item.ShapeObject);
+                ComHelper.ReleaseComObject(item.ShapeObject);
                 item.ShapeObject = null;
                 item.ShapeObject = newInlineShape;
             }
@@ -548,7 +548,7 @@ namespace DormeRia.PowerBI.Addins
                 wordShapeProps.Apply(newShape);
                 word.Selection.GoToNext(WdGoToItem.wdGoToLine);
 
-                Marshal.ReleaseComObject(item.ShapeObject);
+                ComHelper.ReleaseComObject(item.ShapeObject);
                 item.ShapeObject = null;
                 item.ShapeObject = newShape;
             }

@@ -70,9 +70,9 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Extensions
 
                 view.GotoSlide(currentSlide.SlideIndex);
 
-                Marshal.ReleaseComObject(view);
-                Marshal.ReleaseComObject(window);
-                Marshal.ReleaseComObject(currentSlide);
+                ComHelper.ReleaseComObject(view);
+                ComHelper.ReleaseComObject(window);
+                ComHelper.ReleaseComObject(currentSlide);
 
                 currentSlide = null;
             }
@@ -85,10 +85,10 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Extensions
 
                 view.GotoSlide(currentSlide.SlideIndex);
 
-                Marshal.ReleaseComObject(view);
-                Marshal.ReleaseComObject(window);
+                ComHelper.ReleaseComObject(view);
+                ComHelper.ReleaseComObject(window);
 
-                Marshal.ReleaseComObject(currentSlide);
+                ComHelper.ReleaseComObject(currentSlide);
                 currentSlide = null;
             }
             else if (shapeParent is Shape)
@@ -97,7 +97,7 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Extensions
 
                 SelectSlide(slideParentShape);
 
-                Marshal.ReleaseComObject(slideParentShape);
+                ComHelper.ReleaseComObject(slideParentShape);
             }
         }
 
