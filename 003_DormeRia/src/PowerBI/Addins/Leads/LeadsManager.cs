@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Configuration;
 using System.Threading.Tasks;
 using DorviLin.Leads.Models;
 using DorviLin.Leads.Services;
@@ -34,7 +35,7 @@ namespace DormeRia.PowerBI.Addins.Leads
                 // by this try block, which only covers starting the task.
                 Task.Factory.StartNew(() =>
                 {
-                    var leadsService = new LeadsService(null);
+                    var leadsService = new LeadsService(new LeadsServiceOptions { LeadsApiUrl = ConfigurationManager.AppSettings["LeadsApiUrl"] });
                     leadsService.RegisterLead(lead);
                 });
             }

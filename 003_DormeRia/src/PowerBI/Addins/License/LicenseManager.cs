@@ -6,6 +6,7 @@ using DorviLin.Licensing.Services;
 using Serilog;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 
 namespace DormeRia.PowerBI.Addins.License
@@ -311,7 +312,7 @@ namespace DormeRia.PowerBI.Addins.License
         /// <returns></returns>
         private static LicenseService InitializeService()
         {
-            LicenseService licensingService = new LicenseService();
+            LicenseService licensingService = new LicenseService(new LicenseServiceOptions { LicenseApiUrl = ConfigurationManager.AppSettings["LicenseApiUrl"] });
             licensingService.OnException += new EventHandler<Exception>((sender, ex) => { Log.Error(ex, "DormeRia Services"); });
             return licensingService;
         }

@@ -86,6 +86,12 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Managers
 
         public static string InstrumentationKey { get; internal set; }
 
+        /// <summary>
+        /// The Authorization header that the "f5" sign-in mode sends, from the
+        /// powerbi:F5Authorization setting of the add-in's configuration.
+        /// </summary>
+        public static string F5Authorization => System.Configuration.ConfigurationManager.AppSettings["powerbi:F5Authorization"];
+
         public static object ApplicationLogName { get; internal set; }
         public static string ApplicationUpdateFileName { get; internal set; }
         public static string ApplicationAssemblyVersion { get; internal set; }
