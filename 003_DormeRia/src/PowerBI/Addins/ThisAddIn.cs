@@ -30,7 +30,7 @@ namespace DormeRia.PowerBI.Addins
             GlobalContext.StartupContext(new GlobalContextStartupParams
             {
                 OfficeApplication = Application,
-                AddInTitle = "Power BI Tiles",
+                AddInTitle = "PowerBI Tiles Pro Desktop",
                 OfficeApplicationTarget = target,
                 ApplicationAssemblyVersion = ClickOnceManager.AssemblyVersion,
                 ApplicationLogName = "PowerBITiles" + target
