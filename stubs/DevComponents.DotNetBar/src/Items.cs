@@ -66,6 +66,36 @@ namespace DevComponents.DotNetBar
 
         internal virtual ToolStripItem CreateView(bool inMenu) => new ToolStripLabel();
 
+        /// <summary>Shows a control among the items, at its own size or filling the item.</summary>
+        internal static ToolStripControlHost Host(Control control, bool ownSize = true)
+        {
+            control.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+            return new ItemHost(control, ownSize);
+        }
+
+        // Mono sizes a hosted TextBox, ComboBox or NumericUpDown by a tiny preferred size, so those keep their own size;
+        // the others (check boxes, item strips) are sized by their preferred size and fill the item.
+        private sealed class ItemHost : ToolStripControlHost
+        {
+            private readonly bool _ownSize;
+
+            public ItemHost(Control control, bool ownSize) : base(control) { _ownSize = ownSize; }
+
+            public override Size GetPreferredSize(Size constrainingSize) => _ownSize ? Control.Size : base.GetPreferredSize(constrainingSize);
+
+            protected override void OnBoundsChanged()
+            {
+                base.OnBoundsChanged();
+                if (!_ownSize) Control.Bounds = Bounds;
+            }
+
+            protected override void OnParentChanged(ToolStrip oldParent, ToolStrip newParent)
+            {
+                base.OnParentChanged(oldParent, newParent);
+                Control.Location = Bounds.Location;
+            }
+        }
+
         internal virtual void Apply()
         {
             if (!(View is ToolStripControlHost)) View.Text = _text;
@@ -200,7 +230,7 @@ namespace DevComponents.DotNetBar
             ButtonBase box = IsRadio ? new RadioButton { AutoCheck = false } : (ButtonBase)new CheckBox { AutoCheck = false };
             box.AutoSize = true;
             box.Click += (s, e) => Checked = IsRadio || !Checked;
-            return new ToolStripControlHost(box);
+            return Host(box, false);
         }
 
         internal override void Apply()
@@ -230,7 +260,15 @@ namespace DevComponents.DotNetBar
         }
 
         public override string Text { get => _box.Text; set => _box.Text = value; }
-        public Size Size { get => _box.Size; set => _box.Size = value; }
+        public Size Size
+        {
+            get => _box.Size;
+            set
+            {
+                _box.Size = value;
+                if (View != null) View.Size = value;
+            }
+        }
         public event EventHandler TextChanged;
 
         // Looks: kept and ignored.
@@ -239,7 +277,7 @@ namespace DevComponents.DotNetBar
         public int TextBoxWidth { get; set; }
         public int TextBoxHeight { get; set; }
 
-        internal override ToolStripItem CreateView(bool inMenu) => new ToolStripControlHost(_box);
+        internal override ToolStripItem CreateView(bool inMenu) => Host(_box);
     }
 
     public class ComboBoxItem : BaseItem
@@ -262,7 +300,7 @@ namespace DevComponents.DotNetBar
         public int ItemHeight { get; set; }
         public Color LabelForeColor { get; set; }
 
-        internal override ToolStripItem CreateView(bool inMenu) => new ToolStripControlHost(_box);
+        internal override ToolStripItem CreateView(bool inMenu) => Host(_box);
     }
 
     public class ItemContainer : BaseItem
@@ -281,17 +319,15 @@ namespace DevComponents.DotNetBar
 
         internal override ToolStripItem CreateView(bool inMenu)
         {
-            var strip = new ToolStrip
-            {
-                Dock = DockStyle.None,
-                GripStyle = ToolStripGripStyle.Hidden,
-                LayoutStyle = LayoutOrientation == eOrientation.Vertical
-                    ? ToolStripLayoutStyle.VerticalStackWithOverflow
-                    : ToolStripLayoutStyle.HorizontalStackWithOverflow
-            };
+            var strip = new ToolStrip { Dock = DockStyle.None, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
+            var flow = (FlowLayoutSettings)strip.LayoutSettings;
+            flow.FlowDirection = LayoutOrientation == eOrientation.Vertical ? FlowDirection.TopDown : FlowDirection.LeftToRight;
+            flow.WrapContents = false;
             Fill(strip.Items, SubItems, false);
-            strip.Size = strip.PreferredSize;
-            return new ToolStripControlHost(strip);
+            foreach (ToolStripItem item in strip.Items)
+                item.Margin = Padding.Empty;
+            strip.Padding = Padding.Empty;
+            return Host(strip, false);
         }
     }
 
@@ -301,7 +337,13 @@ namespace DevComponents.DotNetBar
         public Control Control { get; set; }
         public bool AllowItemResize { get; set; }
 
-        internal override ToolStripItem CreateView(bool inMenu) => Control != null ? new ToolStripControlHost(Control) : base.CreateView(inMenu);
+        internal override ToolStripItem CreateView(bool inMenu) => Control != null ? Host(Control) : base.CreateView(inMenu);
+
+        internal override void Apply()
+        {
+            base.Apply();
+            if (Control != null) Control.Visible = Visible;
+        }
     }
 
     public class ProgressBarItem : BaseItem
@@ -396,7 +438,7 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>A ribbon group: its items in a strip above its Text.</summary>
+    /// <summary>A ribbon group: its items in a strip above its Text, wide enough for them.</summary>
     public class RibbonBar : Control
     {
         private readonly ToolStrip _strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden };
@@ -441,6 +483,7 @@ namespace DevComponents.DotNetBar
             if (!IsHandleCreated) return;
             _strip.Items.Clear();
             BaseItem.Fill(_strip.Items, Items, false);
+            Width = Math.Max(Width, _strip.PreferredSize.Width);
         }
     }
 }
