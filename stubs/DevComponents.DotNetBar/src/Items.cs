@@ -66,6 +66,14 @@ namespace DevComponents.DotNetBar
 
         internal virtual ToolStripItem CreateView(bool inMenu) => new ToolStripLabel();
 
+        internal virtual void Apply()
+        {
+            if (!(View is ToolStripControlHost)) View.Text = _text;
+            View.Enabled = _enabled;
+            View.Visible = _visible;
+            View.ToolTipText = Tooltip;
+        }
+
         /// <summary>Shows a control among the items, at its own size or filling the item.</summary>
         internal static ToolStripControlHost Host(Control control, bool ownSize = true)
         {
@@ -94,14 +102,6 @@ namespace DevComponents.DotNetBar
                 base.OnParentChanged(oldParent, newParent);
                 Control.Location = Bounds.Location;
             }
-        }
-
-        internal virtual void Apply()
-        {
-            if (!(View is ToolStripControlHost)) View.Text = _text;
-            View.Enabled = _enabled;
-            View.Visible = _visible;
-            View.ToolTipText = Tooltip;
         }
 
         /// <summary>Shows the items in a strip or drop-down; in a drop-down a container's items join the list.</summary>
