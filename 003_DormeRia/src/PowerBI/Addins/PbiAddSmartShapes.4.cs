@@ -13,7 +13,6 @@ using DormeRia.PowerBI.Addins.License;
 using DormeRia.PowerBI.Models;
 using static DormeRia.PowerBI.Models.PbiReport;
 using DevComponents.DotNetBar;
-using Syncfusion.Drawing;
 using Syncfusion.Windows.Forms.Tools;
 using Xilium.CefGlue.WindowsForms;
 using System.ComponentModel;

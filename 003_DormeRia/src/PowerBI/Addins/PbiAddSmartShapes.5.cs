@@ -8,7 +8,6 @@ using DormeRia.PowerBI.Models;
 using static DormeRia.PowerBI.Models.PbiReport;
 using Newtonsoft.Json;
 using Syncfusion.Windows.Forms.Tools;
-using Syncfusion.Windows.Forms.Tools.TreeNodeAdvEx.Enums;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,7 +16,6 @@ using System.Windows.Forms;
 using Xilium.CefGlue;
 using Xilium.CefGlue.WindowsForms;
 using TreeNodeAdv = Syncfusion.Windows.Forms.Tools.TreeNodeAdv;
-using DevComponents.DotNetBar.Localization;
 
 namespace DormeRia.PowerBI.Addins
 {

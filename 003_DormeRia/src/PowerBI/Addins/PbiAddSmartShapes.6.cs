@@ -8,7 +8,6 @@ using Serilog;
 using Serilog.Enrichers;
 using Serilog.Events;
 using Serilog.Sinks.ApplicationInsights.Sinks.ApplicationInsights.TelemetryConverters;
-using Syncfusion.Shared;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
