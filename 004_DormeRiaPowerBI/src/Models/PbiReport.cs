@@ -1,5 +1,3 @@
-using DormeRia.PowerBI.Models.Helpers;
-using DormeRia.PowerBI.Models.PowerBIClient;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -65,6 +63,14 @@ namespace DormeRia.PowerBI.Models
             {
                 // This returns null when DisplayName is unset.
                 return this.DisplayName;
+            }
+
+            /// <summary>
+            /// The page of the parent report, at the target size of the render settings.
+            /// </summary>
+            public string CreateHtml(PbiCreateHtmlSettings settings)
+            {
+                return PbiVisualRenderer.CreatePbiReportHtml(RenderSettings.TargetSize.Width, RenderSettings.TargetSize.Height, ParentReport?.EmbedUrl, Name, settings);
             }
         }
         #endregion
@@ -197,6 +203,8 @@ namespace DormeRia.PowerBI.Models
 		/// The name.
 		/// </value>
 		public string Name { get; set; }
+
+        public string PageSectionName { get; set; }
         #endregion
 
         /// <summary>
@@ -251,6 +259,11 @@ namespace DormeRia.PowerBI.Models
             // SavedBookmark and SelectedBookmark are not carried over and stay null on the clone.
             PbiReport newElement = new PbiReport()
             {
+                Id = this.Id,
+                Title = this.Title,
+                EmbedUrl = this.EmbedUrl,
+                WebUrl = this.WebUrl,
+                Group = this.Group,
                 Name = this.Name,
 				Page = this.Page,
                 BaseSlicers = this.BaseSlicers,
