@@ -3,8 +3,7 @@ using DormeRia.PowerBI;
 using DormeRia.PowerBI.Helpers;
 using DormeRia.PowerBI.ImageProcessing;
 using DormeRia.PowerBI.Models;
-using DormeRia.PowerBI.Models.PbiReport;
-using DormeRia.PowerBI.Properties;
+using static DormeRia.PowerBI.Models.PbiReport;
 using DormeRia.PowerBI.Settings;
 using Newtonsoft.Json.Linq;
 using Serilog;
@@ -758,7 +757,7 @@ namespace Dormeria.PowerBI.CefGlue
 			}
 			else
 			{
-				var currentDelay = item.RenderSettings.DelayBeforeRenderEnabled
+				var currentDelay = item.RenderSettings?.DelayBeforeRenderEnabled == true
 					? item.RenderSettings.DelayBeforeRender
 					: ctx.RenderRequest.RenderSettings.DefaultDelayBeforeRender;
 
