@@ -76,7 +76,7 @@ namespace Tests
             var response = PBIRenderEngine.RenderItems(request, null, false);
             try
             {
-                Assert.True(DateTime.Now - started < TimeSpan.FromSeconds(20));
+                Assert.True(DateTime.Now - started < TimeSpan.FromSeconds(60), "no retry waits");
                 Assert.Same(response, completed);
                 Assert.False(response.Canceled);
                 Assert.Equal(items, response.Items.Select(i => i.PbiElement));

@@ -25,10 +25,5 @@ namespace Dormeria.PowerBI.CefGlue
 				? "data:text/html;base64," + Convert.ToBase64String(Encoding.UTF8.GetBytes(_html))
 				: "data:text/html;charset=utf-8," + Uri.EscapeDataString(_html);
 		}
-
-		public override string ToString()
-		{
-			return _html;
-		}
 	}
 }

@@ -24,10 +24,5 @@ namespace Dormeria.PowerBI.CefGlue
 			TotalResourcesPending = 0;
 			NetworkResources = null;
 		}
-
-		public override string ToString()
-		{
-			return $"Loaded in {(LoadEnded - LoadStarted).TotalMilliseconds:0} ms, {TotalResourcesPending} of {NetworkResources?.Count ?? 0} resources pending, {RenderWaitDelay:0} ms since the last paint";
-		}
 	}
 }
