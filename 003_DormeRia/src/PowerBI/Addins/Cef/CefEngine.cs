@@ -12,8 +12,11 @@ namespace DormeRia.PowerBI.Addins.Cef
     {
         private static bool _initialized;
 
+        /// <summary>
+        /// The add-in's own folder: its code base, since a host may run a shadow copy of it.
+        /// </summary>
         public static string BrowserSubprocessPath =>
-            Path.Combine(Path.GetDirectoryName(typeof(CefEngine).Assembly.Location), "BrowserSubprocess.exe");
+            Path.Combine(Path.GetDirectoryName(new Uri(typeof(CefEngine).Assembly.CodeBase).LocalPath), "BrowserSubprocess.exe");
 
         /// <summary>
         /// True once the runtime has started with a subprocess file that is still there (an
