@@ -611,7 +611,7 @@ namespace DormeRia.PowerBI.Addins
                 addHyperlinks = this.chkIncludeLinkToPowerBI.Checked;
             });
 
-            return RenderItemsHelper.RenderItemsIntoDocument(allItems, worker, interactiveSession, addHyperlinks, defaultDelayRender, FilterSettingsDictionary, LicenseManager.AddWatermark, delegate(PBIRenderResponse response)
+            return RenderItemsHelper.RenderItemsIntoDocument(allItems, worker, interactiveSession, addHyperlinks, defaultDelayRender, FilterSettingsDictionary, License.LicenseManager.AddWatermark, delegate(PBIRenderResponse response)
             {
                 var index = 0;
                 foreach (var item in response?.Items)
