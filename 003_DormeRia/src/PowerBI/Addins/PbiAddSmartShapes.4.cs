@@ -382,7 +382,7 @@ namespace DormeRia.PowerBI.Addins
                         // child nodes are cleared first so reloaded items are not added twice.
                         AsyncWorkForm.StartAsyncWorkWithErrorHandling(delegate (BackgroundWorker worker, DoWorkEventArgs args)
                         {
-                            CreateGroupItem(node, pbiGroup, true, worker, reload: true);
+                            CreateGroupItem(node, pbiGroup, true, worker, addDashboardsAndReports: true);
                             AsyncWorkForm.ReportProgress(worker, 1, 1, "Done");
                             // The short pause keeps the "Done" progress message visible before the
                             // window closes.

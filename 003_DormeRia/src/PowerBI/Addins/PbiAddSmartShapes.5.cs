@@ -70,7 +70,7 @@ namespace DormeRia.PowerBI.Addins
                     itemHeightAbsolute.Value = renderSettings.AbsoluteHeight;
 
                 //Set Combobox items
-                ComboItemSeconds.SetValue(cboxDelayRender, renderSettings.DelayBeforeRenderEnabled ? (int) renderSettings.DelayBeforeRender : -1);
+                ComboItemSeconds.SetValue(cboxDelayRender, renderSettings.DelayBeforeRenderEnabled ? (int) renderSettings.DelayBeforeRender : -1, 0);
             }
             _ignoreFrameDimensionsChangeEvents = false;
         }
