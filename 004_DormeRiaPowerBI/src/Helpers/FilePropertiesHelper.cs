@@ -29,7 +29,7 @@ namespace DormeRia.PowerBI.Helpers
 
                     // Table and the values text are inserted unescaped. The values text must
                     // already be JSON array items, such as quoted strings.
-                    var tableString = "{\r\n\t\"$schema\": \"http://powerbi.com/product/schema#basic\", \r\n\t\"target\": {\r\n\t\t\"table\": \"" + item.Value.Table + "\" \r\n\t}, \r\n\t\"filterType\": 1, \r\n\t\"operator\": \"In\", \r\n\t\"values\": [ " + item.Value.PBIFilterValuesInterpretation + " ]}";
+                    var tableString = "{\r\n\t\"$schema\": \"http://powerbi.com/product/schema#basic\", \r\n\t\"target\": {\r\n\t\t\"table\": \"" + item.Value.Table + "\",\r\n\t\t\"column\": \"" + item.Value.Column + "\" \r\n\t}, \r\n\t\"filterType\": 1, \r\n\t\"operator\": \"In\", \r\n\t\"values\": [ " + item.Value.PBIFilterValuesInterpretation + " ]}";
                     aux.filters.Add(JObject.Parse(tableString));
                     continue;
                 }

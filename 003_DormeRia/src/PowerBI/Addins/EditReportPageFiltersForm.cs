@@ -46,7 +46,7 @@ namespace DormeRia.PowerBI.Addins
             pbiReport = report;
             // For any other element type the boxes show only the default empty value and Save
             // changes nothing.
-            IsReportPage = pbiReport.ElementType == PbiElementType.ReportPage;
+            IsReportPage = (pbiReport as PbiReport)?.Page != null;
             PbiReport pbiReportPage = null;
 
             if (IsReportPage)
@@ -139,7 +139,7 @@ namespace DormeRia.PowerBI.Addins
             }
 
             // The form closes whether or not an error was shown.
-            Close();
+            CloseDialog(DialogResult.OK);
         }
 
         protected override void Dispose(bool disposing)

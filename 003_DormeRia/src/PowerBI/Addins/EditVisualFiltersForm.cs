@@ -144,7 +144,7 @@ namespace DormeRia.PowerBI.Addins
 
             // The form closes even after the error message, so the user cannot correct the text in
             // place.
-            Close();
+            CloseDialog(DialogResult.OK);
         }
 
         protected override void Dispose(bool disposing)

@@ -356,9 +356,7 @@ namespace DormeRia.PowerBI.Addins
                 }
             }
 
-            // The arguments are passed as (top, left) to parameters declared (left, top). In a
-            // cascade both values are equal whenever the count is below 6.
-            CreateSmartPasteItemShape(item, path, powerpoint, shapes, top, left);
+            CreateSmartPasteItemShape(item, path, powerpoint, shapes, left, top);
 
             ComHelper.ReleaseComObject(shapes); shapes = null;
             ComHelper.ReleaseComObject(selection);
@@ -504,7 +502,7 @@ namespace DormeRia.PowerBI.Addins
                 var lineFormat = shape.Line;
 
                 lineFormat.DashStyle = Microsoft.Office.Core.MsoLineDashStyle.msoLineSolid;
-                lineFormat.ForeColor.RGB = GlobalContext.Preferences.DefaultShapeBorderColor.ToArgb();
+                lineFormat.ForeColor.RGB = System.Drawing.ColorTranslator.ToOle(GlobalContext.Preferences.DefaultShapeBorderColor);
 
             }
 
@@ -631,8 +629,8 @@ namespace DormeRia.PowerBI.Addins
 
                 // Despite its name, this flag is true when the last render failed or was
                 // unavailable. Size is copied from the old shape only when it is false, so a
-                // successful render keeps the new picture's natural size, while a failed one takes
-                // the old shape's box.
+                // successful render takes the old shape's box, while a failed one keeps the error
+                // picture's natural size.
                 var renderedWithSuccess = item.PbiElement.LastRenderStatus == PBIRenderItemResultStatus.Failed || item.PbiElement.LastRenderStatus == PBIRenderItemResultStatus.Unavailable;
 
                 CopyShapeSettings(oldShape, createdShape, !renderedWithSuccess, lastScale, currentScale);

@@ -2,10 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Dormeria.PowerBI.CefGlue;
 using DormeRia.PowerBI.Addins.AddInBase.Managers;
 using DormeRia.PowerBI.Addins.AddInBase.UI.Forms;
+using DormeRia.PowerBI.Addins.Helpers;
 using DormeRia.PowerBI.Models;
 using DormeRia.PowerBI.Settings;
 using Serilog;
@@ -61,6 +65,43 @@ namespace DormeRia.PowerBI.Addins
             {
                 return !PBIRenderEngine.RenderItems(request, filterSettings, addWatermark).Canceled;
             }
+        }
+
+        /// <summary>
+        /// Renders inserted items again in a progress window, each at the size of its picture where the manager measured
+        /// it, with the document's filter settings; refresh then replaces the pictures of those that got one, and their
+        /// temporary pictures are deleted. A render that gave only an error picture leaves its element Failed, one that
+        /// gave none Unavailable.
+        /// </summary>
+        public static void RefreshSmartPasteItems(SmartPasteItemCollection items, Action<SmartPasteItemCollection> refresh)
+        {
+            if (items.Count == 0)
+                return;
+
+            // The engine renders an element at the size it was last rendered at.
+            foreach (var item in items.Where(i => i.ShapeWidth > 0 && i.ShapeHeight > 0))
+                item.PbiElement.LastRenderedSize = new Size(item.ShapeWidth, item.ShapeHeight);
+
+            var filterSettings = new Dictionary<string, PBIFilterSettingsModel>();
+            ReadWriteDataToFileProperties.ReadDocumentProperty(filterSettings);
+
+            AsyncWorkForm.StartAsyncWorkWithErrorHandling((worker, args) => RenderItemsIntoDocument(items.Select(i => i.PbiElement).ToList(), worker, false, true, GlobalContext.Preferences.DefaultWaitRender, filterSettings, License.LicenseManager.AddWatermark, response =>
+            {
+                foreach (var item in items)
+                {
+                    var rendered = response.Items.FirstOrDefault(r => r.PbiElement == item.PbiElement);
+                    item.TemporaryImageFilePath = rendered?.TemporaryImageFilePath;
+                    item.PbiElement.LastRenderStatus = rendered == null ? PBIRenderItemResultStatus.Unavailable
+                        : rendered.Status == PBIRenderItemResultStatus.Successfully || rendered.Status == PBIRenderItemResultStatus.SuccessfullyPartially ? rendered.Status : PBIRenderItemResultStatus.Failed;
+                }
+            }), new AsyncWorkFormStartupParams { Title = "Refreshing visuals. Please wait...", ProgressBarStyle = ProgressBarStyle.Continuous });
+
+            var renderedItems = new SmartPasteItemCollection();
+            renderedItems.AddRange(items.Where(i => i.TemporaryImageFilePath != null));
+            refresh(renderedItems);
+
+            foreach (var item in renderedItems)
+                File.Delete(item.TemporaryImageFilePath);
         }
 
         /// <summary>

@@ -76,25 +76,25 @@ namespace DormeRia.PowerBI.Addins
             {
                 foreach (var items in PowerPointSmartPasteManager.GetExistingSmartPasteItemsPerSlide().Values)
                 {
-                    PowerPointSmartPasteManager.RefreshSmartPasteItemCollection(items);
+                    Refresh(items);
                 }
             }
             else
             {
-                WordSmartPasteManager.RefreshSmartPasteItemCollection(WordApplication, WordSmartPasteManager.GetAllSmartPasteItems(WordApplication));
+                Refresh(WordSmartPasteManager.GetAllSmartPasteItems(WordApplication));
             }
         }
 
         public void OnRefreshSelected(IRibbonControl control)
         {
-            PowerPointSmartPasteManager.RefreshSmartPasteItemCollection(PowerPointSmartPasteManager.GetSelectedSmartPasteItems());
+            Refresh(PowerPointSmartPasteManager.GetSelectedSmartPasteItems());
         }
 
         public void OnRefreshFailed(IRibbonControl control)
         {
             foreach (var items in PowerPointSmartPasteManager.GetExistingSmartPasteItemsPerSlide(false, true).Values)
             {
-                PowerPointSmartPasteManager.RefreshSmartPasteItemCollection(items);
+                Refresh(items);
             }
         }
 
@@ -116,7 +116,13 @@ namespace DormeRia.PowerBI.Addins
 
         public void OnFilterSettings(IRibbonControl control)
         {
-            ShowForSelectedItem(element => new FilterSetingsVisualForm(element));
+            if (!ShowForSelectedItem(element => new FilterSetingsVisualForm(element)))
+            {
+                using (var form = new FilterSettingsBaseForm())
+                {
+                    form.ShowDialog();
+                }
+            }
         }
 
         public void OnSettings(IRibbonControl control)
@@ -147,9 +153,20 @@ namespace DormeRia.PowerBI.Addins
             GlobalContext.TargetApplication == OfficeApplications.Word ? WordSmartPasteManager.OfficeApplication : OutlookSmartPasteManager.GetEditorWordApplication();
 
         /// <summary>
-        /// Opens the form for the element of the first selected inserted picture; with none selected, nothing opens.
+        /// Renders the items again and replaces their pictures in the slide, document or mail.
         /// </summary>
-        private static void ShowForSelectedItem(Func<IPbiRenderableElement, Form> createForm)
+        private static void Refresh(SmartPasteItemCollection items)
+        {
+            RenderItemsHelper.RefreshSmartPasteItems(items, GlobalContext.TargetApplication == OfficeApplications.Powerpoint
+                ? PowerPointSmartPasteManager.RefreshSmartPasteItemCollection
+                : (Action<SmartPasteItemCollection>)(rendered => WordSmartPasteManager.RefreshSmartPasteItemCollection(WordApplication, rendered)));
+        }
+
+        /// <summary>
+        /// Opens the form for the element of the first selected inserted picture, and saves and refreshes the item when
+        /// the form ends with OK; with none selected, nothing opens and false is returned.
+        /// </summary>
+        private static bool ShowForSelectedItem(Func<IPbiRenderableElement, Form> createForm)
         {
             var item = GlobalContext.TargetApplication == OfficeApplications.Powerpoint
                 ? PowerPointSmartPasteManager.GetSelectedSmartPasteItems().FirstOrDefault()
@@ -157,13 +174,18 @@ namespace DormeRia.PowerBI.Addins
 
             if (item == null)
             {
-                return;
+                return false;
             }
 
             using (var form = createForm(item.PbiElement))
             {
-                form.ShowDialog();
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    Refresh(new SmartPasteItemCollection { item });
+                }
             }
+
+            return true;
         }
     }
 }

@@ -521,7 +521,7 @@ namespace DormeRia.PowerBI.Addins
 
                 // Inserted inline at the old anchor, then floated so the saved layout can be
                 // applied.
-                var newShape = InsertSmartPasteItemShape(item, wordShapeProps.Anchor, false).ConvertToShape();
+                var newShape = InsertSmartPasteItemShape(word, item, wordShapeProps.Anchor, false).ConvertToShape();
 
                 var npictureFormat = newShape.PictureFormat;
                 oldScale = oldScale == null ? dpi : oldScale;

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DormeRia.PowerBI.Addins.AddInBase.UI.Forms;
+using DormeRia.PowerBI.Extensions;
 using DormeRia.PowerBI.Models;
+using Newtonsoft.Json;
 
 namespace DormeRia.PowerBI.Addins.FilterSettings
 {
@@ -73,6 +76,9 @@ namespace DormeRia.PowerBI.Addins.FilterSettings
                 model.Column = column;
                 model.Value = Convert.ToString(row.Cells[colValue.Index].Value);
                 model.Enabled = true.Equals(row.Cells[colEnabled.Index].Value);
+                // A row is a basic filter, as the render merges it: the column takes one of the listed values.
+                model.PBIFilterType = PBIFilterType.Table;
+                model.PBIFilterValuesInterpretation = string.Join(",", model.Value.SplitFromQuotationMarks().Select(v => long.TryParse(v, out _) ? v : JsonConvert.ToString(v)));
 
                 filterSettings[original?.Key ?? Guid.NewGuid().ToString("N")] = model;
             }

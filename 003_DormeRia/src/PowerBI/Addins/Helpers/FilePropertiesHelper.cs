@@ -44,7 +44,7 @@ namespace DormeRia.PowerBI.Addins.Helpers
                     }
 
                     //convert the current filters JSON into dynamic objects
-                    filters = JsonConvert.DeserializeObject(filtersToMerge);
+                    filters = filters ?? JsonConvert.DeserializeObject(filtersToMerge);
 
                     // Each saved setting overwrites every filter whose target table and column
                     // both match it, with no break, so duplicate matching filters all get the
