@@ -336,6 +336,8 @@ namespace Tests
             var powerpoint = Start<PowerPoint.Application>();
             Insert(Page("r1", "[{\"page\":1}]"));
             Insert(Visual("r2"));
+            // With a document filter setting the render merges it into each level, the emptied ones included.
+            FilterSettingsStorage.SaveFilterSettings(new Dictionary<string, PBIFilterSettingsModel> { ["s"] = new PBIFilterSettingsModel { Table = "Store", Column = "Region", PBIFilterType = PBIFilterType.Table, PBIFilterValuesInterpretation = "\"East\"" } });
             var shown = new List<string>();
             Func<Form, bool> edit(string box, string filters) => form =>
             {
@@ -381,6 +383,7 @@ namespace Tests
             var powerpoint = Start<PowerPoint.Application>();
             Insert(Page("r1"));
             var pages = new List<string>();
+            var okShown = true;
             Func<Form, bool> settings(Action<DataGridView> fill) => form =>
             {
                 if (form is AsyncWorkForm progress)
@@ -388,7 +391,9 @@ namespace Tests
                 if (!(form is FilterSettingsBaseForm) || !form.Visible)
                     return form is FilterSettingsBaseForm;
                 fill(Field<DataGridView>(form, "gridFilters"));
-                Field<Button>(form, "btOk").PerformClick();
+                var ok = Field<Button>(form, "btOk");
+                okShown &= ok.Right <= ok.Parent.ClientSize.Width;
+                ok.PerformClick();
                 return true;
             };
 
@@ -411,6 +416,7 @@ namespace Tests
             Assert.Contains("West", page);
             Assert.DoesNotContain("East", page);
             Assert.Equal("\"West\"", ((PbiReport)Item(Shapes(powerpoint)[0]).PbiElement).Page.FilterSettings.Values.First().Value);
+            Assert.True(okShown);
         }
     }
 }

@@ -18,8 +18,9 @@ namespace DormeRia.PowerBI.Helpers
         {
 
             // pageFilter is a JSON array of filters, as saved from the report. A null or empty
-            // string yields an empty list, and invalid JSON throws.
-            dynamic aux = JObject.Parse("{\"filters\":" + (string.IsNullOrWhiteSpace(pageFilter) ? "[]" : pageFilter) + "}");
+            // string, or the text "null" that the filter editors save for no filters, yields an
+            // empty list, and invalid JSON throws.
+            dynamic aux = JObject.Parse("{\"filters\":" + (string.IsNullOrWhiteSpace(pageFilter) || string.Equals(pageFilter, "null", StringComparison.OrdinalIgnoreCase) ? "[]" : pageFilter) + "}");
 
             // Filters are appended in dictionary enumeration order. Keys are ignored, and types
             // other than the three below add nothing.

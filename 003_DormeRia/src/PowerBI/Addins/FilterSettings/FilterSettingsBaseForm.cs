@@ -135,10 +135,11 @@ namespace DormeRia.PowerBI.Addins.FilterSettings
             btCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             btCancel.Location = new Point(480, 6);
             btCancel.DialogResult = DialogResult.Cancel;
+            // The panel has its width before the buttons anchored to its right edge join it.
+            pnlButtons.Dock = DockStyle.Bottom;
+            pnlButtons.Size = new Size(576, 40);
             pnlButtons.Controls.Add(btOk);
             pnlButtons.Controls.Add(btCancel);
-            pnlButtons.Dock = DockStyle.Bottom;
-            pnlButtons.Height = 40;
             // 
             // FilterSettingsBaseForm
             // 
