@@ -5,8 +5,8 @@ using System.Globalization;
 namespace DormeRia.PowerBI.Models
 {
     /// <summary>
-    /// Rendering options passed to every element's CreateHtml; the boolean switches default to
-    /// true, so a new instance shows navigation, filter and bookmark panes.
+    /// Rendering options passed to every element's CreateHtml; the pane switches default to
+    /// true, so a new instance shows navigation, filter and bookmark panes and lists a report's pages.
     /// </summary>
     [Serializable]
     public class PbiCreateHtmlSettings
@@ -18,7 +18,7 @@ namespace DormeRia.PowerBI.Models
         public bool BookmarkPaneEnabled { get; set; } = true;
         public PbiReport.ReportBookmarks Bookmark { get; set; }
         public List<PbiReport.ReportSlicer> SlicerList { get; set; }
-        public bool SkipEnumerationReportPages { get; set; } = true;
+        public bool SkipEnumerationReportPages { get; set; }
         public PBIAccess PBIAccess { get; set; }
         /// <summary>
         /// Left null unless set; callers decide what a missing locale means.

@@ -226,9 +226,11 @@ namespace DormeRia.PowerBI.Models
         /// <returns></returns>
         public override string CreateHtml(Size renderSize, PbiCreateHtmlSettings settings)
         {
-            // Page and its RenderSettings must both be set before rendering, or this throws a
-            // NullReferenceException. The target size is written onto the shared settings object,
-            // so it persists after the call and affects any other holder of the same settings.
+            // With no page yet the report itself is embedded, so the preview can list its pages. A
+            // page must have its RenderSettings. The target size is written onto the shared settings
+            // object, so it persists after the call and affects any other holder of the same settings.
+            if (this.Page == null)
+                return PbiVisualRenderer.CreatePbiReportHtml(renderSize.Width, renderSize.Height, EmbedUrl, null, settings, GetTitle());
             this.Page.RenderSettings.TargetSize = renderSize;
 
             // Rendering covers only the current page; the report itself adds no markup of its own.

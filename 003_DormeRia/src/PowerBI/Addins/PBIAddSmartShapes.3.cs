@@ -403,6 +403,8 @@ namespace DormeRia.PowerBI.Addins
 				// Progress starts against a guessed total of 20 steps, so the first report is 1 *
 				// 100 / 20 = 5%. The post-increment leaves step at 2 for the later reports.
 				worker.ReportProgress(step++ * 100 / totalSteps, "Loading Power BI catalog. Please wait...");
+				// The expanded list node gets its own list only: dashboards (with their tiles) or reports.
+				if (e.Node.Text == DASHBOARDS_LIST_NODE_TEXT)
 				AddGroupDashboards(e.Node, pbiGroup, delegate(PbiDashboard dashboard, TreeNodeAdv dashboardNode)
 				{
 					AddGroupDashboardTiles(dashboardNode, dashboard);
@@ -414,6 +416,7 @@ namespace DormeRia.PowerBI.Addins
 					totalSteps += qty;
 					worker.ReportProgress(step * 100 / totalSteps, $"Loading {qty} dashboards. Please wait...");
 				});
+				else
 				AddGroupReports(e.Node, pbiGroup, null, null, delegate(int qty)
 				{
 					totalSteps += qty;

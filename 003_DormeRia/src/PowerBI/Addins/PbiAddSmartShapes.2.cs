@@ -436,7 +436,8 @@ namespace DormeRia.PowerBI.Addins
                                     {
                                         DisplayName = (string)((JValue)page["displayName"]).Value,
                                         Name = (string)((JValue)page["name"]).Value,
-                                        ParentReport = pbiTreeSelectedNodeReport
+                                        ParentReport = pbiTreeSelectedNodeReport,
+                                        RenderSettings = new FrameRenderSettings()
                                     };
                                     // A page without a display name falls back to its internal
                                     // name, so the tree never shows an empty label.

@@ -350,6 +350,8 @@ namespace DormeRia.PowerBI.Addins
                     // Ordinal comparison sorts by character code, so uppercase names come before
                     // lowercase ones.
                     pbiGroups.Sort((g1, g2) => string.Compare(g1.Name, g2.Name, StringComparison.Ordinal));
+                    // My Workspace has no group id: its lists are asked for without one, and it comes first.
+                    pbiGroups.Insert(0, new PbiGroup { Id = Guid.NewGuid().ToString("N"), Name = "My Workspace", Title = "My Workspace", IsMyWorkspace = true });
                     AsyncWorkForm.ReportProgress(worker, step++, totalSteps, "Workspaces finished loading");
 
                     AsyncWorkForm.ReportProgress(worker, step++, totalSteps, "Loading catalog...", true, Color.Navy);
@@ -368,7 +370,7 @@ namespace DormeRia.PowerBI.Addins
                         // Groups are created without querying and without dashboards or reports,
                         // so each one gets "Loading..." placeholders to be filled later.
                         TreeNodeAdv nodeGroup = CreatePBIGroupTreeNode(pbiGroup, false, worker, false);
-                        nodeWorkspaces.Nodes.Add(nodeGroup);
+                        this.SafeInvoke(() => nodeWorkspaces.Nodes.Add(nodeGroup));
                     }
 
                     AsyncWorkForm.ReportProgress(worker, step++, totalSteps, "Done loading catalog!", true, Color.Blue);

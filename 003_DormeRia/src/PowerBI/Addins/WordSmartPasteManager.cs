@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using System.Web;
+using System.Net;
 using Microsoft.Office.Interop.Word;
 using DormeRia.Framework.Common.Utils;
 using DormeRia.PowerBI.Addins.AddInBase.Exceptions;
@@ -108,7 +108,7 @@ namespace DormeRia.PowerBI.Addins
                     shape.Select();
 
                     object address = link + "?noSignUpCheck=1";
-                    string subAddress = HyperLinkSubAddressPrefix + HttpUtility.UrlEncode(CompressString.Compress(jsonData));
+                    string subAddress = HyperLinkSubAddressPrefix + WebUtility.UrlEncode(CompressString.Compress(jsonData));
                     // Long payloads are dropped and only the marker is kept, which keeps the
                     // sub-address within 1900 characters. Readers then get an empty JSON string
                     // and fall back to the alternative text copy.
@@ -195,7 +195,7 @@ namespace DormeRia.PowerBI.Addins
                         int index = subAddress.IndexOf(HyperLinkSubAddressPrefix, StringComparison.InvariantCulture);
                         if (index >= 0)
                         {
-                            var json = HttpUtility.UrlDecode(subAddress.Substring(index + HyperLinkSubAddressPrefix.Length));
+                            var json = WebUtility.UrlDecode(subAddress.Substring(index + HyperLinkSubAddressPrefix.Length));
                             if (!string.IsNullOrEmpty(json))
                             {
                                 try
@@ -285,7 +285,7 @@ namespace DormeRia.PowerBI.Addins
                             var index = hyperlinkSubAddress.IndexOf(HyperLinkSubAddressPrefix, StringComparison.InvariantCulture);
                             if (index >= 0)
                             {
-                                var json = HttpUtility.UrlDecode(hyperlinkSubAddress.Substring(index + HyperLinkSubAddressPrefix.Length));
+                                var json = WebUtility.UrlDecode(hyperlinkSubAddress.Substring(index + HyperLinkSubAddressPrefix.Length));
                                 try
                                 {
                                     json = CompressString.Decompress(json);

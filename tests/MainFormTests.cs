@@ -1,0 +1,324 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using DormeRia.PowerBI.Addins;
+using DormeRia.PowerBI.Addins.AddInBase.Managers;
+using DormeRia.PowerBI.Models;
+using Syncfusion.Windows.Forms.Tools;
+using Xilium.CefGlue.WindowsForms;
+using Xunit;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+using Word = Microsoft.Office.Interop.Word;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace Tests
+{
+    /// <summary>
+    /// J5-J7 through the main window, opened as the ribbon opens it after the add-in's start: the catalog of
+    /// stubs/Services (f5 mode, the tests' App.config), the Chromium stand-in's preview, the insert into each Office stand-in.
+    /// Boxes the window shows are closed by a timer and kept in Boxes.
+    /// </summary>
+    public class MainFormTests : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        private static readonly Dictionary<OfficeApplications, object> Hosts = new Dictionary<OfficeApplications, object>
+        {
+            [OfficeApplications.Powerpoint] = new PowerPoint.Application(),
+            [OfficeApplications.Word] = new Word.Application(),
+            [OfficeApplications.Outlook] = new Outlook.Application()
+        };
+        private readonly RunningServices services;
+        private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
+        private readonly List<string> Boxes = new List<string>();
+        private PbiAddSmartShapes form;
+
+        static MainFormTests()
+        {
+            // The add-in's data folder (prefs.json, logs) is the tests' own.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "MainFormTests"));
+        }
+
+        public MainFormTests()
+        {
+            services = new RunningServices("catalog=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-catalog.json"), "f5=F5 abc123");
+            closer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name != "AsyncWorkForm").ToList())
+                {
+                    Boxes.Add(box.Text);
+                    box.Close();
+                }
+            };
+            closer.Start();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            if (form != null && !form.IsDisposed)
+                form.Close();
+            services.Dispose();
+        }
+
+        /// <summary>Starts the add-in in the host and opens the window; the catalog loads from its timer.</summary>
+        private void Open(OfficeApplications host)
+        {
+            GlobalContext.StartupContext(new GlobalContextStartupParams { OfficeApplication = Hosts[host], OfficeApplicationTarget = host, AddInTitle = "Tests" });
+            GlobalContext.Preferences.PowerBiApiEndpoint = services.BaseUrl;
+            GlobalContext.Preferences.ShowAddShapesInfoWindow = false;
+            form = new PbiAddSmartShapes();
+            form.Show();
+            Pump(() => Get<LabelItem>("lblStatus").Text == "Power BI catalog loaded.");
+        }
+
+        private void Pump(Func<bool> done, int seconds = 60)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out; boxes: " + string.Join(", ", Boxes));
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        private T Get<T>(string field) => (T)typeof(PbiAddSmartShapes).GetField(field, Private).GetValue(form);
+
+        private static void Click(BaseItem item) => typeof(BaseItem).GetMethod("RaiseClick", Private).Invoke(item, null);
+
+        private TreeViewAdv Tree => Get<TreeViewAdv>("pbiTree");
+
+        private IEnumerable<string> Texts(TreeNodeAdv node) => node.Nodes.Cast<TreeNodeAdv>().Select(n => n.Text);
+
+        private TreeNodeAdv Node(params string[] path)
+        {
+            var node = Tree.Root.FirstNode;
+            foreach (var text in path)
+                node = node.Nodes.Cast<TreeNodeAdv>().SingleOrDefault(n => n.Text == text) ?? throw new Exception(text + " not in " + string.Join(",", Texts(node)) + "; boxes " + string.Join(",", Boxes));
+            return node;
+        }
+
+        /// <summary>Raises the console line the page's script would log, on the stand-in browser.</summary>
+        private void PageSays(string json)
+        {
+            var browser = Get<CefWebBrowser>("webControl");
+            var args = (ConsoleMessageEventArgs)FormatterServices.GetUninitializedObject(typeof(ConsoleMessageEventArgs));
+            typeof(ConsoleMessageEventArgs).GetField("<Message>k__BackingField", Private).SetValue(args, json);
+            ((EventHandler<ConsoleMessageEventArgs>)typeof(CefWebBrowser).GetField("ConsoleMessage", Private).GetValue(browser))(browser, args);
+        }
+
+        [Fact]
+        public void CatalogLoadsTheWorkspacesAndEachListExpandsIntoItsOwnItems()
+        {
+            Open(OfficeApplications.Powerpoint);
+            Assert.Equal(new[] { "My Workspace", "Human Resources", "Sales" }, Texts(Tree.Root.FirstNode));
+
+            Node("Sales", "Dashboards").Expanded = true;
+            Assert.Equal(new[] { "Dashboard: Sales Dashboard" }, Texts(Node("Sales", "Dashboards")));
+            Assert.Equal(new[] { "Tile: this year", "Tile: by revenue" }, Texts(Node("Sales", "Dashboards", "Dashboard: Sales Dashboard")));
+            Assert.Equal(new[] { "Loading..." }, Texts(Node("Sales", "Reports")));
+
+            Node("Sales", "Reports").Expanded = true;
+            Assert.Equal(new[] { "Regional Sales", "Sales Analysis" }, Texts(Node("Sales", "Reports")));
+
+            Node("My Workspace", "Reports").Expanded = true;
+            Assert.Equal(new[] { "Personal Budget" }, Texts(Node("My Workspace", "Reports")));
+            Assert.Empty(Boxes);
+        }
+
+        [Fact]
+        public void SearchNarrowsTheTreeOnceTypingPausesAndClearingBringsItBack()
+        {
+            Open(OfficeApplications.Word);
+            Node("Sales", "Dashboards").Expanded = true;
+            var search = Get<TextBoxItem>("txtSearch");
+
+            search.Text = "revenue";
+            var typed = DateTime.Now;
+            Pump(() => Texts(Tree.Root.FirstNode).Count() == 1);
+            Assert.True(DateTime.Now - typed >= TimeSpan.FromMilliseconds(400));
+            Assert.Equal(new[] { "Sales" }, Texts(Tree.Root.FirstNode));
+            Assert.Equal(new[] { "Tile: by revenue" }, Texts(Node("Sales", "Dashboards", "Dashboard: Sales Dashboard")));
+
+            Click(Get<ButtonItem>("btClearFilter2"));
+            Pump(() => Texts(Tree.Root.FirstNode).Count() == 3);
+            Assert.Equal(2, Node("Sales", "Dashboards", "Dashboard: Sales Dashboard").Nodes.Count);
+        }
+
+        [Fact]
+        public void ReloadSelectedFillsTheWorkspaceAndReloadAllStartsOver()
+        {
+            Open(OfficeApplications.Outlook);
+            Tree.SelectedNode = Node("Human Resources");
+            Click(Get<ButtonItem>("btReloadSelected"));
+            Assert.Equal(new[] { "Dashboard: Hiring", "Dashboard: HR Dashboard" }, Texts(Node("Human Resources", "Dashboards")));
+            Assert.Equal(new[] { "Tile: last 12 months", "Tile: by department" }, Texts(Node("Human Resources", "Dashboards", "Dashboard: Hiring")));
+            Assert.Equal(new[] { "Attrition", "Headcount" }, Texts(Node("Human Resources", "Reports")));
+
+            Click(Get<ButtonItem>("btReloadAll"));
+            Assert.Equal(new[] { "My Workspace", "Human Resources", "Sales" }, Texts(Tree.Root.FirstNode));
+            Assert.Equal(new[] { "Loading..." }, Texts(Node("Human Resources", "Reports")));
+        }
+
+        /// <summary>The page the preview shows now, once the stand-in browser has loaded it.</summary>
+        private string PreviewHtml(string contains)
+        {
+            string html = null;
+            Pump(() => (html = Html(Get<CefWebBrowser>("webControl").Browser.GetMainFrame().Url)).Contains(contains));
+            return html;
+        }
+
+        private static string Html(string dataUri) => dataUri.StartsWith("data:text/html;base64,") ? System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(dataUri.Substring(22))) : "";
+
+        [Fact]
+        public void SelectingAnItemPreviewsItAndItsFrameSizeAndDelayStayWithIt()
+        {
+            Open(OfficeApplications.Powerpoint);
+            Node("Sales", "Reports").Expanded = true;
+            Node("Sales", "Dashboards").Expanded = true;
+
+            // A report not previewed yet has no page: the preview embeds the report and asks for its pages.
+            Tree.SelectedNode = Node("Sales", "Reports", "Sales Analysis");
+            Assert.Equal("Report Sales Analysis", Get<ExpandablePanel>("previewPanel").TitleText);
+            var html = PreviewHtml("<title>Sales Analysis</title>");
+            Assert.Contains("\"pageName\":null", html);
+            Assert.Contains("\"enumeratePages\":true", html);
+
+            PageSays("{\"event\":\"onReportEnumPages\",\"reportPages\":[{\"name\":\"ReportSection1\",\"displayName\":\"Overview\"},{\"name\":\"ReportSection2\",\"displayName\":\"\"}]}");
+            var report = Node("Sales", "Reports", "Sales Analysis");
+            Assert.Equal(new[] { "Overview", "ReportSection2" }, Texts(report));
+            Assert.Same(report.Nodes[0], Tree.SelectedNode);
+
+            // Back from a tile to the report's second page: the report is shown at that page.
+            Tree.SelectedNode = Node("Sales", "Dashboards", "Dashboard: Sales Dashboard", "Tile: this year");
+            PreviewHtml("\"type\":\"tile\"");
+            Tree.SelectedNode = report.Nodes[1];
+            PreviewHtml("\"pageName\":\"ReportSection2\"");
+
+            Click(Get<ButtonItem>("buttonSize9M"));
+            var page = (PbiReport.ReportPage)report.Nodes[1].Tag;
+            Assert.Equal(new object[] { true, 2560.0, true, 1440.0 }, new object[] { page.RenderSettings.AbsoluteWidthEnabled, page.RenderSettings.AbsoluteWidth, page.RenderSettings.AbsoluteHeightEnabled, page.RenderSettings.AbsoluteHeight });
+
+            var tile = (PbiDashboardTile)Node("Sales", "Dashboards", "Dashboard: Sales Dashboard", "Tile: this year").Tag;
+            Tree.SelectedNode = (TreeNodeAdv)tile.Tag;
+            Get<ComboBoxItem>("cboxDelayRender").SelectedIndex = 2;
+            Assert.True(tile.RenderSettings.DelayBeforeRenderEnabled);
+            Assert.Equal(10000, tile.RenderSettings.DelayBeforeRender);
+            Assert.False(page.RenderSettings.DelayBeforeRenderEnabled);
+            Assert.Empty(Boxes);
+        }
+
+        /// <summary>Opens the Sales reports and previews "Sales Analysis", whose page lists "Overview".</summary>
+        private TreeNodeAdv PreviewSalesAnalysis()
+        {
+            Node("Sales", "Reports").Expanded = true;
+            Tree.SelectedNode = Node("Sales", "Reports", "Sales Analysis");
+            PageSays("{\"event\":\"onReportEnumPages\",\"reportPages\":[{\"name\":\"ReportSection1\",\"displayName\":\"Overview\"}]}");
+            return Node("Sales", "Reports", "Sales Analysis");
+        }
+
+        [Fact]
+        public void FiltersBookmarksAndSlicersThePageReportsAreSavedAndFiltersReset()
+        {
+            Open(OfficeApplications.Word);
+            var reportNode = PreviewSalesAnalysis();
+            var pageNode = reportNode.Nodes[0];
+            var page = (PbiReport.ReportPage)pageNode.Tag;
+            var report = page.ParentReport;
+            PageSays("{\"event\":\"onReportFilters\",\"reportFilters\":[]}");
+            PageSays("{\"event\":\"onReportPageFilters\",\"pageName\":\"ReportSection1\",\"pageFilters\":[]}");
+
+            Click(Get<ButtonItem>("btSaveFilters"));
+            PageSays("{\"event\":\"onQueryReportPageFilters\",\"pageName\":\"ReportSection1\",\"context\":\"save\",\"filters\":{\"reportFilter\":[{\"r\":1}],\"pageFilter\":[{\"p\":2}]}}");
+            Assert.Equal(new[] { "[{\"r\":1}]", "[{\"p\":2}]" }, new[] { page.SavedFilters.ReportFilter, page.SavedFilters.PageFilter });
+            Assert.NotNull(reportNode.CustomControl);
+            Pump(() => Boxes.Count == 1);
+
+            typeof(Control).GetMethod("OnClick", Private).Invoke(pageNode.CustomControl, new object[] { EventArgs.Empty });
+            Assert.Equal("[]", page.SavedFilters.PageFilter);
+            Assert.Null(pageNode.CustomControl);
+            Pump(() => Boxes.Count == 2);
+
+            PageSays("{\"event\":\"onSelectBookmark\",\"details\":{\"bookmarkName\":\"Bookmark7\"}}");
+            Click(Get<ButtonItem>("btSaveBookmarks"));
+            PageSays("{\"event\":\"onQueryReportBookmarks\",\"context\":\"save\"}");
+            Assert.Equal("Bookmark7", report.SavedBookmark.ReportBookmark);
+            Assert.False(pageNode.Enabled);
+            Pump(() => Boxes.Count == 3);
+
+            PageSays("{\"event\":\"onSaveSlicer\",\"visual\":\"slicer1\",\"slicerState\":\"{}\"}");
+            Assert.Equal("slicer1", report.SavedSlicers.Single().VisualName);
+            Assert.Equal(new[] { "Sales Analysis", "Overview", "Sales Analysis" }, Boxes);
+        }
+
+        /// <summary>Checks a tile, a dashboard and a report page of Sales and presses Insert; the window closes after.</summary>
+        private List<string> Insert()
+        {
+            Node("Sales", "Dashboards").Expanded = true;
+            var page = PreviewSalesAnalysis().Nodes[0];
+            var dashboard = Node("Sales", "Dashboards", "Dashboard: Sales Dashboard");
+            dashboard.Checked = dashboard.Nodes[1].Checked = page.Checked = true;
+            Assert.Equal("Insert - 3 item checked", Get<RibbonBar>("rbarAddShapes").Text);
+
+            Click(Get<ButtonItem>("btAddItems"));
+            Assert.True(form.IsDisposed);
+            Assert.Empty(Boxes);
+            return new List<string> { ((PbiDashboard)dashboard.Tag).Id, ((PbiDashboardTile)dashboard.Nodes[1].Tag).Id, ((PbiReport.ReportPage)page.Tag).ParentReport.Id };
+        }
+
+        /// <summary>Whether the inserted picture (a slide's shape, or a Word picture's) carries the red unlicensed watermark.</summary>
+        private static bool Watermarked(object shape)
+        {
+            const BindingFlags all = Private | BindingFlags.Public;
+            var picture = shape.GetType().GetField("Picture", all)?.GetValue(shape);
+            var image = (Bitmap)(picture != null ? picture.GetType().GetField("Image").GetValue(picture) : shape.GetType().GetProperty("Image", all).GetValue(shape));
+            for (var x = 0; x < image.Width; x++)
+                for (var y = 0; y < image.Height; y++)
+                {
+                    var p = image.GetPixel(x, y);
+                    if (p.R > 150 && p.G < 100 && p.B < 100)
+                        return true;
+                }
+            return false;
+        }
+
+        [Fact]
+        public void InsertPutsEachCheckedItemOnASlideOfItsOwn()
+        {
+            Open(OfficeApplications.Powerpoint);
+            var presentation = ((PowerPoint.Application)Hosts[OfficeApplications.Powerpoint]).ActivePresentation;
+            var before = presentation.Slides.Count;
+
+            var ids = Insert();
+
+            var slides = presentation.Slides.Cast<PowerPoint.Slide>().Skip(before - 1).ToList();
+            Assert.Equal(3, slides.Count);
+            var shapes = slides.Select(s => s.Shapes.Cast<PowerPoint.Shape>().Single()).ToList();
+            Assert.Equal(ids, shapes.Select(s => PowerPointSmartPasteManager.GetSmartPasteItemFromShape(s).PbiElement.Id));
+            Assert.All(shapes, s => Assert.True(Watermarked(s)));
+        }
+
+        [Theory]
+        [InlineData(OfficeApplications.Word)]
+        [InlineData(OfficeApplications.Outlook)]
+        public void InsertPutsTheCheckedItemsIntoTheDocumentWithTheirData(OfficeApplications host)
+        {
+            Open(host);
+            var word = host == OfficeApplications.Word ? (Word.Application)Hosts[host] : OutlookSmartPasteManager.GetEditorWordApplication();
+            var before = WordSmartPasteManager.GetAllSmartPasteItems(word).Count;
+
+            var ids = Insert();
+
+            var items = WordSmartPasteManager.GetAllSmartPasteItems(word).Skip(before).ToList();
+            Assert.Equal(ids, items.Select(i => i.PbiElement.Id));
+            Assert.All(items, i => Assert.True(Watermarked(i.ShapeObject)));
+        }
+    }
+}
