@@ -21,33 +21,31 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 namespace Tests
 {
     /// <summary>
-    /// J5-J7 through the main window, opened as the ribbon opens it after the add-in's start: the catalog of
-    /// stubs/Services (f5 mode, the tests' App.config), the Chromium stand-in's preview, the insert into each Office stand-in.
-    /// Boxes the window shows are closed by a timer and kept in Boxes.
+    /// J5-J7 through the main window, opened as the ribbon opens it (shown, not modal) once the add-in has started in
+    /// the host: the catalog of stubs/Services (f5 mode, the tests' App.config), the Chromium stand-in's preview, the
+    /// insert into each Office stand-in. Boxes the window shows are closed by a timer and kept in Boxes.
     /// </summary>
+    [Collection("AddIn")]
     public class MainFormTests : IDisposable
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        // One application per host: the smart-paste managers keep the first they are given.
         private static readonly Dictionary<OfficeApplications, object> Hosts = new Dictionary<OfficeApplications, object>
         {
             [OfficeApplications.Powerpoint] = new PowerPoint.Application(),
             [OfficeApplications.Word] = new Word.Application(),
             [OfficeApplications.Outlook] = new Outlook.Application()
         };
-        private readonly RunningServices services;
+        private readonly string saved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly string home = Path.Combine(Path.GetTempPath(), "mainform-" + Guid.NewGuid().ToString("N"));
+        private readonly RunningServices services = new RunningServices("catalog=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-catalog.json"), "f5=F5 abc123");
         private readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
         private readonly List<string> Boxes = new List<string>();
+        private readonly ThisAddIn addIn = new ThisAddIn();
         private PbiAddSmartShapes form;
-
-        static MainFormTests()
-        {
-            // The add-in's data folder (prefs.json, logs) is the tests' own.
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "MainFormTests"));
-        }
 
         public MainFormTests()
         {
-            services = new RunningServices("catalog=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample-catalog.json"), "f5=F5 abc123");
             closer.Tick += (s, e) =>
             {
                 foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name != "AsyncWorkForm").ToList())
@@ -64,15 +62,20 @@ namespace Tests
             closer.Dispose();
             if (form != null && !form.IsDisposed)
                 form.Close();
+            addIn.Stop();
             services.Dispose();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", saved);
+            Directory.Delete(home, true);
         }
 
-        /// <summary>Starts the add-in in the host and opens the window; the catalog loads from its timer.</summary>
+        /// <summary>Starts the add-in in the host with its preferences pointing at the stand-in, and opens the window; the catalog loads from its timer.</summary>
         private void Open(OfficeApplications host)
         {
-            GlobalContext.StartupContext(new GlobalContextStartupParams { OfficeApplication = Hosts[host], OfficeApplicationTarget = host, AddInTitle = "Tests" });
-            GlobalContext.Preferences.PowerBiApiEndpoint = services.BaseUrl;
-            GlobalContext.Preferences.ShowAddShapesInfoWindow = false;
+            // Mono keeps ApplicationData, the add-in's data folder, under XDG_CONFIG_HOME.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            Directory.CreateDirectory(Path.Combine(home, @"DormeRia\PBITilesProDesktop"));
+            File.WriteAllText(Path.Combine(home, @"DormeRia\PBITilesProDesktop", "prefs.json"), "{\"PowerBiApiEndpoint\":\"" + services.BaseUrl + "\",\"ShowAddShapesInfoWindow\":false}");
+            addIn.Start(Hosts[host]);
             form = new PbiAddSmartShapes();
             form.Show();
             Pump(() => Get<LabelItem>("lblStatus").Text == "Power BI catalog loaded.");
