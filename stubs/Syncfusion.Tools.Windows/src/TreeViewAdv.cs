@@ -263,6 +263,8 @@ namespace Syncfusion.Windows.Forms.Tools
             }
             while (target.Count > Nodes.Count)
                 target.RemoveAt(target.Count - 1);
+            // A view node without children ignores Collapse, so the model's state is applied again now it has them.
+            if (Owner == null && !_expanded && View.IsExpanded) View.Collapse();
         }
     }
 
