@@ -261,17 +261,19 @@ namespace Tests
             Assert.Equal(new[] { "Sales Analysis", "Overview", "Sales Analysis" }, Boxes);
         }
 
-        /// <summary>Checks a tile, a dashboard and a report page of Sales and presses Insert; the window closes after.</summary>
-        private List<string> Insert()
+        /// <summary>Checks a tile, a dashboard and a report page of Sales and presses Insert; the window closes after, or stays with nothing checked.</summary>
+        private List<string> Insert(bool close = true)
         {
             Node("Sales", "Dashboards").Expanded = true;
             var page = PreviewSalesAnalysis().Nodes[0];
             var dashboard = Node("Sales", "Dashboards", "Dashboard: Sales Dashboard");
             dashboard.Checked = dashboard.Nodes[1].Checked = page.Checked = true;
             Assert.Equal("Insert - 3 item checked", Get<RibbonBar>("rbarAddShapes").Text);
+            Get<CheckBoxItem>("chkCloseAfterInsert").Checked = close;
 
             Click(Get<ButtonItem>("btAddItems"));
-            Assert.True(form.IsDisposed);
+            Assert.Equal(close, form.IsDisposed);
+            Assert.True(close || Tree.CheckedNodes.Count == 0);
             Assert.Empty(Boxes);
             return new List<string> { ((PbiDashboard)dashboard.Tag).Id, ((PbiDashboardTile)dashboard.Nodes[1].Tag).Id, ((PbiReport.ReportPage)page.Tag).ParentReport.Id };
         }
@@ -292,20 +294,25 @@ namespace Tests
             return false;
         }
 
-        [Fact]
-        public void InsertPutsEachCheckedItemOnASlideOfItsOwn()
+        [Theory]
+        [InlineData(false, true, new[] { 1, 1, 1 })]
+        [InlineData(true, false, new[] { 3 })]
+        public void InsertPutsTheCheckedItemsOnSlidesAsTheSlideOptionsSay(bool startWithNewSlide, bool onePerSlide, int[] picturesPerSlide)
         {
             Open(OfficeApplications.Powerpoint);
-            var presentation = ((PowerPoint.Application)Hosts[OfficeApplications.Powerpoint]).ActivePresentation;
-            var before = presentation.Slides.Count;
+            var slides = ((PowerPoint.Application)Hosts[OfficeApplications.Powerpoint]).ActivePresentation.Slides;
+            var before = slides.Cast<PowerPoint.Slide>().SelectMany(s => s.Shapes.Cast<PowerPoint.Shape>()).ToList();
+            var slidesBefore = slides.Count;
+            Get<CheckBoxItem>("chkStartWithNewSlide").Checked = startWithNewSlide;
+            Get<CheckBoxItem>("chkBoxOnePerSlide").Checked = onePerSlide;
 
-            var ids = Insert();
+            var ids = Insert(close: onePerSlide);
 
-            var slides = presentation.Slides.Cast<PowerPoint.Slide>().Skip(before - 1).ToList();
-            Assert.Equal(3, slides.Count);
-            var shapes = slides.Select(s => s.Shapes.Cast<PowerPoint.Shape>().Single()).ToList();
-            Assert.Equal(ids, shapes.Select(s => PowerPointSmartPasteManager.GetSmartPasteItemFromShape(s).PbiElement.Id));
-            Assert.All(shapes, s => Assert.True(Watermarked(s)));
+            var added = slides.Cast<PowerPoint.Slide>().Select(s => s.Shapes.Cast<PowerPoint.Shape>().Except(before).ToList()).Where(l => l.Count > 0).ToList();
+            Assert.Equal(picturesPerSlide, added.Select(l => l.Count));
+            Assert.Equal(picturesPerSlide.Length - (startWithNewSlide ? 0 : 1), slides.Count - slidesBefore);
+            Assert.Equal(ids, added.SelectMany(l => l).Select(s => PowerPointSmartPasteManager.GetSmartPasteItemFromShape(s).PbiElement.Id));
+            Assert.All(added.SelectMany(l => l), s => Assert.True(Watermarked(s)));
         }
 
         [Theory]
