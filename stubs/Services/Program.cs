@@ -25,6 +25,7 @@ namespace Services
             var routes = new Routes();
             LicenseRoutes.Register(routes, args);
             PowerBIRoutes.Register(routes, args);
+            LeadsRoutes.Register(routes, args);
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + int.Parse(args[0]) + "/");

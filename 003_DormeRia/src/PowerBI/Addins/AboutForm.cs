@@ -58,7 +58,7 @@ namespace DormeRia.PowerBI.Addins
 
             string osVersion = $"{Environment.OSVersion?.ToString()} {(Environment.Is64BitOperatingSystem ? "x64" : "x86")}";
 
-            bool officeIs64bit = false;
+            bool officeIs64bit = Environment.Is64BitProcess;
             string officeVersion = $"{GlobalContext.OfficeVersion} {(officeIs64bit ? "x64" : "x86")}";
 
             bool appDataAccess = false;
@@ -90,7 +90,8 @@ namespace DormeRia.PowerBI.Addins
             bool licenseAPIAccess = false;
             try
             {
-                string url = "https://licensing.example/license/api/v3/License/Health";
+                string licenseApiUrl = System.Configuration.ConfigurationManager.AppSettings["LicenseApiUrl"];
+                string url = (string.IsNullOrWhiteSpace(licenseApiUrl) ? "https://licensing.example/license/api/v3/License" : licenseApiUrl.TrimEnd('/')) + "/Health";
 
                 using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())
                 {

@@ -170,8 +170,8 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Managers
             // Serilog adds the date to "PowerBITiles-" for each daily file.
             var logPath = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\DormeRia\\PBITilesProDesktop\\Logs", "PowerBITiles-.txt");
 
-            // Each sink has its own floor. The file gets Warning and above, Seq gets Information
-            // and above, and Application Insights gets everything. Retention is 60 files, each
+            // Each sink has its own floor. The file gets Warning and above, Seq (the SeqServerUrl
+            // setting; blank, none) gets Information and above, and Application Insights gets everything. Retention is 60 files, each
             // capped at 1 GiB.
             Log.Logger = new LoggerConfiguration()
 
@@ -191,7 +191,7 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Managers
                     fileSizeLimitBytes: 1024 * 1024 * 1024,
                     rollingInterval: RollingInterval.Day,
                     restrictedToMinimumLevel: Serilog.Events.LogEventLevel.Warning)
-                .WriteTo.Seq("https://seq.example", restrictedToMinimumLevel: Serilog.Events.LogEventLevel.Information)
+                .WriteTo.Logger(seq => { var url = System.Configuration.ConfigurationManager.AppSettings["SeqServerUrl"]; if (!string.IsNullOrWhiteSpace(url)) seq.WriteTo.Seq(url); }, Serilog.Events.LogEventLevel.Information)
                 .WriteTo.ApplicationInsights(instrumentationKey: GlobalContext.InstrumentationKey, telemetryConverter: TelemetryConverter.Events, restrictedToMinimumLevel: Serilog.Events.LogEventLevel.Verbose)
                 .CreateLogger();
 
