@@ -77,7 +77,7 @@ namespace DormeRia.PowerBI.Addins
 
         public int DefaultRenderWidth { get; set; } = 1920;
         public int DefaultRenderHeight { get; set; } = 1080;
-        public int RenderResolutionIndex { get; set; } = 1;
+        public int RenderResolutionIndex { get; set; } = 0;
 
         public PBIRenderSettings PBIRenderSettings { get; set; } = PBIRenderSettings.GetDefaultRenderSettings();
 

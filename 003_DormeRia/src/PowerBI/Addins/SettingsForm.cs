@@ -41,9 +41,8 @@ namespace DormeRia.PowerBI.Addins
 
                 int iCultureLocale = this.cbCultureLocale.Items.Add(myCultureInfoTimestampLocale);
 
-                // Setting SelectedIndex fires cbTimestampCultureLocale_SelectedIndexChanged. That
-                // handler refills the pattern list and writes the locale into preferences at once,
-                // before OK is pressed.
+                // Setting SelectedIndex fires cbTimestampCultureLocale_SelectedIndexChanged, which
+                // refills the pattern list.
                 if (myCultureInfoTimestampLocale.LCID == timestampLCID)
                 {
                     this.cbTimestampCultureLocale.SelectedIndex = iTimestampLocale;
@@ -139,9 +138,6 @@ namespace DormeRia.PowerBI.Addins
                 // Selecting the first pattern fires the pattern's SelectedIndexChanged, which
                 // refreshes the preview.
                 this.cbCultureDatePattern.SelectedIndex = 0;
-                // Stored as a new CultureInfo; btOk_Click does not write this value again.
-                CultureInfo newCultureInfo = new CultureInfo(myInfo.LCID);
-                GlobalContext.Preferences.PBIRenderSettings.TimestampSettings.Locale = newCultureInfo;
             }
         }
 
@@ -212,6 +208,8 @@ namespace DormeRia.PowerBI.Addins
             GlobalContext.Preferences.DefaultRenderTimeout = ((ComboItemSeconds)cbMaxTimeout.SelectedItem).Value;
             GlobalContext.Preferences.DefaultWaitRender = ((ComboItemSeconds)cbRenderWaitDelay.SelectedItem).Value;
             GlobalContext.Preferences.PBIRenderSettings.TimestampSettings.DateTimeFormat = datePattern;
+            if (this.cbTimestampCultureLocale.SelectedItem is MyCultureInfo timestampInfo)
+                GlobalContext.Preferences.PBIRenderSettings.TimestampSettings.Locale = new CultureInfo(timestampInfo.LCID);
             // The list index is cast straight to the enum. The item order Top Left, Top Right,
             // Bottom Left, Bottom Right must match the enum's order.
             GlobalContext.Preferences.PBIRenderSettings.TimestampSettings.TimestampPosition = (TimestampPreferences.InprintPosition)this.cbTimestampLocation.SelectedIndex;
