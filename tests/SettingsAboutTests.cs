@@ -15,19 +15,20 @@ using DormeRia.PowerBI.Addins;
 using DormeRia.PowerBI.Addins.AddInBase.Extensions;
 using DormeRia.PowerBI.Addins.AddInBase.Managers;
 using DormeRia.PowerBI.Addins.Leads;
-using LicenseManager = DormeRia.PowerBI.Addins.License.LicenseManager;
 using DormeRia.PowerBI.Models;
 using DorviLin.Licensing.Helpers;
 using DorviLin.Licensing.Models;
 using Microsoft.IdentityModel.Clients.ActiveDirectory;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using LicenseManager = DormeRia.PowerBI.Addins.License.LicenseManager;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace Tests
 {
     /// <summary>J12-J14: the Settings and About dialogs, the licence status and its watermark, errors, the trial lead and the update check.</summary>
-    public class SettingsAboutTests
+    [Collection("AddIn")]
+    public sealed class SettingsAboutTests : IDisposable
     {
         private static readonly FieldInfo ConfigSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
 
@@ -44,15 +45,29 @@ namespace Tests
             ConfigSystem.SetValue(null, system);
         }
 
-        static SettingsAboutTests()
+        // Mono keeps ApplicationData (prefs.json, logs) and isolated storage (the token cache) under XDG_CONFIG_HOME.
+        private readonly string saved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly string home = Path.Combine(Path.GetTempPath(), "addin-" + Guid.NewGuid().ToString("N"));
+        private readonly ThisAddIn addIn = new ThisAddIn();
+        private Ribbon ribbon;
+
+        public SettingsAboutTests()
         {
-            GlobalContext.StartupContext(new GlobalContextStartupParams
-            {
-                OfficeApplication = new PowerPoint.Application(),
-                AddInTitle = "PowerBI Tiles Pro Desktop",
-                OfficeApplicationTarget = OfficeApplications.Powerpoint,
-                ApplicationAssemblyVersion = "1.2.3.4"
-            });
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+        }
+
+        private string DataFolder => Directory.CreateDirectory(Path.Combine(home, @"DormeRia\PBITilesProDesktop")).FullName;
+
+        /// <summary>The Office host's part: PowerPoint loads the add-in.</summary>
+        private void StartAddIn() => ribbon = (Ribbon)addIn.Start(new PowerPoint.Application());
+
+        public void Dispose()
+        {
+            if (ribbon != null)
+                addIn.Stop();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", saved);
+            if (Directory.Exists(home))
+                Directory.Delete(home, true);
         }
 
         /// <summary>
@@ -123,85 +138,64 @@ namespace Tests
         [Fact]
         public void SettingsOpenWithTheSavedPreferencesCancelKeepsThemAndOkSavesThemForTheNextRender()
         {
-            var prefsFile = PBICacheUtils.GetPreferencesFilename();
-            var saved = File.Exists(prefsFile) ? File.ReadAllText(prefsFile) : null;
-            try
+            var prefsFile = Path.Combine(DataFolder, "prefs.json");
+            File.WriteAllText(prefsFile, "{\"DefaultRenderTimeout\":60000,\"RenderResolutionIndex\":8,\"DefaultRenderWidth\":1024,\"DefaultRenderHeight\":768," +
+                "\"PBIRenderSettings\":{\"TimestampSettings\":{\"AddTimeStampToShapes\":false},\"MarginSettings\":{\"LeftBorder\":3}}}");
+            StartAddIn();
+            var locale = GlobalContext.Preferences.PBIRenderSettings.TimestampSettings.Locale.LCID;
+
+            using (var form = new SettingsForm())
             {
-                var prefs = new AddinPreferences { DefaultRenderTimeout = 60000, RenderResolutionIndex = 8, DefaultRenderWidth = 1024, DefaultRenderHeight = 768 };
-                prefs.PBIRenderSettings.TimestampSettings.AddTimeStampToShapes = false;
-                prefs.PBIRenderSettings.MarginSettings.LeftBorder = 3;
-                prefs.PersistSettings();
-                GlobalContext._preferences = AddinPreferences.Load();
-                var locale = GlobalContext.Preferences.PBIRenderSettings.TimestampSettings.Locale.LCID;
+                form.Show();
+                Assert.Equal("60 secs", Find<ComboBox>(form, "cbMaxTimeout").Text);
+                Assert.Equal("1024x768", Find<ComboBox>(form, "cbDefaultResolution").Text);
+                Assert.False(Find<CheckBox>(form, "chkAddTimestamp").Checked);
+                Assert.Equal(3, Find<DoubleInput>(form, "inputLeftBorder").Value);
 
-                using (var form = new SettingsForm())
-                {
-                    form.Show();
-                    Assert.Equal("60 secs", Find<ComboBox>(form, "cbMaxTimeout").Text);
-                    Assert.Equal("1024x768", Find<ComboBox>(form, "cbDefaultResolution").Text);
-                    Assert.False(Find<CheckBox>(form, "chkAddTimestamp").Checked);
-                    Assert.Equal(3, Find<DoubleInput>(form, "inputLeftBorder").Value);
-
-                    Find<ComboBox>(form, "cbMaxTimeout").SelectedIndex = 0;
-                    var locales = Find<ComboBox>(form, "cbTimestampCultureLocale");
-                    locales.SelectedIndex = (locales.SelectedIndex + 1) % locales.Items.Count;
-                    Find<Button>(form, "btCancel").PerformClick();
-                }
-                Assert.Equal(60000, GlobalContext.Preferences.DefaultRenderTimeout);
-                Assert.Equal(locale, GlobalContext.Preferences.PBIRenderSettings.TimestampSettings.Locale.LCID);
-                Assert.Equal(60000, (int)JObject.Parse(File.ReadAllText(prefsFile))["DefaultRenderTimeout"]);
-
-                using (var form = new SettingsForm())
-                {
-                    form.Show();
-                    var timeouts = Find<ComboBox>(form, "cbMaxTimeout");
-                    timeouts.SelectedIndex = timeouts.Items.Count - 1;
-                    Find<CheckBox>(form, "chkAddTimestamp").Checked = true;
-                    Find<ComboBox>(form, "cbCultureDatePattern").Text = "yyyy-MM-dd HH:mm";
-                    Find<ComboBox>(form, "cbTimestampLocation").SelectedIndex = (int)TimestampPreferences.InprintPosition.BottomRight;
-                    Find<CheckBox>(form, "chkAddMarginToShape").Checked = true;
-                    foreach (var side in new[] { "inputLeftBorder", "inputRightBorder", "inputTopBorder", "inputBottomBorder" })
-                        Find<DoubleInput>(form, side).Value = 12;
-                    Find<DevComponents.DotNetBar.ColorPickerButton>(form, "colorPickerMargin").SelectedColor = Color.Blue;
-                    Find<CheckBox>(form, "chkReport").Checked = false;
-                    Find<Button>(form, "btOk").PerformClick();
-                }
-
-                var json = JObject.Parse(File.ReadAllText(prefsFile));
-                Assert.Equal(180000, (int)json["DefaultRenderTimeout"]);
-                Assert.Equal("yyyy-MM-dd HH:mm", (string)json["PBIRenderSettings"]["TimestampSettings"]["DateTimeFormat"]);
-                Assert.True((bool)json["PBIRenderSettings"]["TimestampSettings"]["AddTimeStampToShapes"]);
-                Assert.Equal(12, (int)json["PBIRenderSettings"]["MarginSettings"]["TopBorder"]);
-
-                // The next render: the add-in's render call with the preferences just saved and the licence's watermark.
-                PBIRenderResponse response = null;
-                var worker = new BackgroundWorker { WorkerReportsProgress = true };
-                Assert.True(RenderItemsHelper.RenderItemsIntoDocument(new List<IPbiRenderableElement> { ReportPage() }, worker, false, false, 5000, null, LicenseManager.AddWatermark, r => response = r));
-                var item = response.Items.Single();
-                try
-                {
-                    using (var bmp = new Bitmap(item.TemporaryImageFilePath))
-                    {
-                        Assert.Equal(new Size(1024 + 24, 768 + 24), bmp.Size);
-                        Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(11, 11).ToArgb());
-                        // The timestamp in the bottom right corner, the unlicensed watermark in red in the middle.
-                        Assert.Contains(Pixels(bmp, new Rectangle(bmp.Width - 150, bmp.Height - 30, 150, 30)), c => c.R < 90 && c.G < 90 && c.B < 90);
-                        Assert.Contains(Pixels(bmp, new Rectangle(bmp.Width / 2 - 150, bmp.Height / 2 - 30, 300, 60)), c => c.R > 180 && c.G < 80 && c.B < 80);
-                    }
-                }
-                finally
-                {
-                    File.Delete(item.TemporaryImageFilePath);
-                }
+                Find<ComboBox>(form, "cbMaxTimeout").SelectedIndex = 0;
+                var locales = Find<ComboBox>(form, "cbTimestampCultureLocale");
+                locales.SelectedIndex = (locales.SelectedIndex + 1) % locales.Items.Count;
+                Find<Button>(form, "btCancel").PerformClick();
             }
-            finally
+            Assert.Equal(60000, GlobalContext.Preferences.DefaultRenderTimeout);
+            Assert.Equal(locale, GlobalContext.Preferences.PBIRenderSettings.TimestampSettings.Locale.LCID);
+            Assert.Equal(60000, (int)JObject.Parse(File.ReadAllText(prefsFile))["DefaultRenderTimeout"]);
+
+            using (var form = new SettingsForm())
             {
-                if (saved == null)
-                    File.Delete(prefsFile);
-                else
-                    File.WriteAllText(prefsFile, saved);
-                GlobalContext._preferences = AddinPreferences.Load();
+                form.Show();
+                var timeouts = Find<ComboBox>(form, "cbMaxTimeout");
+                timeouts.SelectedIndex = timeouts.Items.Count - 1;
+                Find<CheckBox>(form, "chkAddTimestamp").Checked = true;
+                Find<ComboBox>(form, "cbCultureDatePattern").Text = "yyyy-MM-dd HH:mm";
+                Find<ComboBox>(form, "cbTimestampLocation").SelectedIndex = (int)TimestampPreferences.InprintPosition.BottomRight;
+                Find<CheckBox>(form, "chkAddMarginToShape").Checked = true;
+                foreach (var side in new[] { "inputLeftBorder", "inputRightBorder", "inputTopBorder", "inputBottomBorder" })
+                    Find<DoubleInput>(form, side).Value = 12;
+                Find<DevComponents.DotNetBar.ColorPickerButton>(form, "colorPickerMargin").SelectedColor = Color.Blue;
+                Find<CheckBox>(form, "chkReport").Checked = false;
+                Find<Button>(form, "btOk").PerformClick();
             }
+
+            var json = JObject.Parse(File.ReadAllText(prefsFile));
+            Assert.Equal(180000, (int)json["DefaultRenderTimeout"]);
+            Assert.Equal("yyyy-MM-dd HH:mm", (string)json["PBIRenderSettings"]["TimestampSettings"]["DateTimeFormat"]);
+            Assert.True((bool)json["PBIRenderSettings"]["TimestampSettings"]["AddTimeStampToShapes"]);
+            Assert.Equal(12, (int)json["PBIRenderSettings"]["MarginSettings"]["TopBorder"]);
+
+            // The next render: the add-in's render call with the preferences just saved and the licence's watermark.
+            PBIRenderResponse response = null;
+            var worker = new BackgroundWorker { WorkerReportsProgress = true };
+            Assert.True(RenderItemsHelper.RenderItemsIntoDocument(new List<IPbiRenderableElement> { ReportPage() }, worker, false, false, 5000, null, LicenseManager.AddWatermark, r => response = r));
+            using (var bmp = new Bitmap(new MemoryStream(File.ReadAllBytes(response.Items.Single().TemporaryImageFilePath))))
+            {
+                Assert.Equal(new Size(1024 + 24, 768 + 24), bmp.Size);
+                Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(11, 11).ToArgb());
+                // The timestamp in the bottom right corner, the unlicensed watermark in red in the middle.
+                Assert.Contains(Pixels(bmp, new Rectangle(bmp.Width - 150, bmp.Height - 30, 150, 30)), c => c.R < 90 && c.G < 90 && c.B < 90);
+                Assert.Contains(Pixels(bmp, new Rectangle(bmp.Width / 2 - 150, bmp.Height / 2 - 30, 300, 60)), c => c.R > 180 && c.G < 80 && c.B < 80);
+            }
+            File.Delete(response.Items.Single().TemporaryImageFilePath);
         }
 
         private static IEnumerable<Color> Pixels(Bitmap bmp, Rectangle area) =>
@@ -210,6 +204,7 @@ namespace Tests
         [Fact]
         public void AboutShowsTheRefusedLicenceAndTheSupportTextWithTheHardwareId()
         {
+            StartAddIn();
             using (var services = new RunningServices())
             {
                 SetSetting("LicenseApiUrl", services.BaseUrl + "/license/api/v3/License");
@@ -232,7 +227,7 @@ namespace Tests
                     {
                         about.Show();
                         Assert.Equal("Not licensed", Find<Label>(about, "label2").Text);
-                        Assert.Equal("Version 1.2.3.4", Find<Label>(about, "prodversion").Text);
+                        Assert.Equal("Version " + ClickOnceManager.AssemblyVersion, Find<Label>(about, "prodversion").Text);
 
                         var support = CloseBox(nameof(SendEmailManually), () => Find<Button>(about, "btnActivate").PerformClick());
                         Assert.Equal(nameof(SendEmailManually), support[0]);
@@ -255,6 +250,7 @@ namespace Tests
         [Fact]
         public void BackgroundErrorsShowTheErrorFormWithDetailsAndCancelsShowNothing()
         {
+            StartAddIn();
             var worker = new BackgroundWorker { WorkerSupportsCancellation = true };
             var failed = new DoWorkEventArgs(null);
             var shown = CloseBox("ErrorForm", () => worker.ExecuteBackgroundWork(failed, () => throw new InvalidOperationException("The catalog could not be loaded")));
@@ -280,7 +276,8 @@ namespace Tests
         [Fact]
         public void CheckForUpdatesSaysTheAddInWasNotInstalledByClickOnce()
         {
-            var shown = CloseBox("ErrorForm", ClickOnceManager.OpenUpdateUrl);
+            StartAddIn();
+            var shown = CloseBox("ErrorForm", () => ribbon.OnCheckForUpdates(null));
             Assert.Equal("ErrorForm", shown[0]);
             Assert.Contains("This application cannot be updated using ClickOnce.", shown);
         }
@@ -288,6 +285,7 @@ namespace Tests
         [Fact]
         public void SigningInUnlicensedRegistersOneTrialLeadADay()
         {
+            StartAddIn();
             var output = new StringWriter();
             var console = Console.Out;
             using (var services = new RunningServices())
