@@ -207,6 +207,9 @@ namespace DevComponents.DotNetBar.Controls
     public class ComboBoxEx : ComboBox
     {
         public eDotNetBarStyle Style { get; set; }
+
+        /// <summary>Like DotNetBar's, the control draws its items itself: an owner-draw mode is accepted and ignored.</summary>
+        public new DrawMode DrawMode { get; set; }
     }
 
     public class TextBoxX : TextBox
