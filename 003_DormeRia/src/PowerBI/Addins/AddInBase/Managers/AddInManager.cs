@@ -171,8 +171,8 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Managers
             var logPath = Path.Combine(PBICacheUtils.GetAppDataDirectory(), "Logs", "PowerBITiles-.txt");
 
             // Each sink has its own floor. The file gets Warning and above, Seq (the SeqServerUrl
-            // setting; blank, none) gets Information and above, and Application Insights gets everything. Retention is 60 files, each
-            // capped at 1 GiB.
+            // setting; blank, none) gets Information and above, and Application Insights gets
+            // everything. Retention is 60 files, each capped at 1 GiB.
             Log.Logger = new LoggerConfiguration()
 
             .Enrich.WithProperty("Environment", "Prod" )
