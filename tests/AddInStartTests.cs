@@ -77,8 +77,6 @@ namespace Tests
         [Fact]
         public void SignInFailsSoftlyAndTheAddInStaysUnlicensed()
         {
-            // ADAL's interactive sign-in needs a Windows web view; here its requests meet a closed loopback port.
-            Environment.SetEnvironmentVariable("https_proxy", "http://127.0.0.1:" + RunningServices.FreePort());
             var addIn = new ThisAddIn();
             var ribbon = (Ribbon)addIn.Start(new Microsoft.Office.Interop.Word.Application());
 

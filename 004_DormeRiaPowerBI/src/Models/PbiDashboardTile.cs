@@ -105,8 +105,7 @@ namespace DormeRia.PowerBI.Models
         }
 
         /// <summary>
-        /// Dashboard is not copied; a clone without a Parent chain will fail when Dashboard is
-        /// read.
+        /// Dashboard is not copied; a clone's Dashboard is null until it is set.
         /// </summary>
         public override IPbiRenderableElement Clone()
         {

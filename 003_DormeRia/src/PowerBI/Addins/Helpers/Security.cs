@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Threading.Tasks;
 using DormeRia.PowerBI.Addins.AddInBase.Managers;
 using DormeRia.PowerBI.Addins.License;
@@ -12,7 +13,7 @@ namespace DormeRia.PowerBI.Addins.Helpers
         private const string ClientId = "00000000-0000-0000-0000-000000000000";
         private const string RedirectUri = "https://login.live.com/oauth20_desktop.srf";
         private const string ResourceUri = "https://analysis.windows.net/powerbi/api";
-        private const string AuthorityUri = "https://login.microsoftonline.com/common";
+        private static readonly string AuthorityUri = ConfigurationManager.AppSettings["powerbi:AuthorityURI"] ?? "https://login.microsoftonline.com/common";
 
         /// <summary>
         /// Always starts from an empty shared cache. Any failure in Base64 decoding or in
