@@ -3,6 +3,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 
+// The add-in and the services read one process-wide configuration that some tests set: the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>Starts stubs/Services in this process on a free loopback port; Dispose stops it.</summary>

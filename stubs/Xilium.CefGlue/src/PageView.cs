@@ -63,9 +63,12 @@ namespace Xilium.CefGlue
             // A page without a title shows the start of its URL; a data: URI can be very long.
             if (text.Length > 500)
                 text = text.Substring(0, 500);
-            using (var font = new Font(FontFamily.GenericSansSerif, 20f, GraphicsUnit.Pixel))
+            // A small browser (a picture refreshed at its own size) gets a smaller margin and font, so its title still shows.
+            float margin = Math.Min(10f, size.Height / 4f);
+            float fontSize = Math.Max(4f, Math.Min(20f, (size.Height - 2 * margin) / 1.3f));
+            using (var font = new Font(FontFamily.GenericSansSerif, fontSize, GraphicsUnit.Pixel))
             {
-                g.DrawString(text, font, Brushes.Black, new RectangleF(10, 10, size.Width - 20, size.Height - 20));
+                g.DrawString(text, font, Brushes.Black, new RectangleF(margin, margin, size.Width - 2 * margin, size.Height - 2 * margin));
             }
         }
     }
