@@ -21,7 +21,7 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 namespace Tests
 {
     /// <summary>
-    /// J5-J7 through the main window, opened as the ribbon opens it (shown, not modal) once the add-in has started in
+    /// J5-J7 through the main window, opened (shown here, where the ribbon shows it modal) once the add-in has started in
     /// the host: the catalog of stubs/Services (f5 mode, the tests' App.config), the Chromium stand-in's preview, the
     /// insert into each Office stand-in. Boxes the window shows are closed by a timer and kept in Boxes.
     /// </summary>
