@@ -197,6 +197,12 @@ namespace Tests
             var full = Ink(file).ink;
 
             Assert.True(year.Width * 3 < full.Width, year + " " + full);
+
+            // The stamp is written in the chosen locale, with or without a format.
+            var german = System.Globalization.CultureInfo.GetCultureInfo("de-DE");
+            var christmasEve = new DateTime(2026, 12, 24, 18, 30, 0);
+            Assert.Equal("24.12.2026 18:30", new TimestampPreferences { Locale = german }.FormatDateTime(christmasEve));
+            Assert.Equal("Dezember", new TimestampPreferences { Locale = german, DateTimeFormat = "MMMM" }.FormatDateTime(christmasEve));
         }
 
         [Theory]

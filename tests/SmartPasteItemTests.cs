@@ -96,6 +96,9 @@ namespace Tests
             Assert.Equal(2, tile.ColSpan);
 
             SaveAndReadBack(Rendered(new PbiDashboard { Id = "d1", Title = "Sales Dashboard", DisplayName = "Sales Dashboard", EmbedUrl = "https://app.powerbi.com/dashboardEmbed?dashboardId=d1", WebUrl = "https://app.powerbi.com/groups/me/dashboards/d1" }));
+
+            // An item saved without an element reads back without one.
+            Assert.Null(Newtonsoft.Json.JsonConvert.DeserializeObject<SmartPasteItem>(Newtonsoft.Json.JsonConvert.SerializeObject(new SmartPasteItem { Name = "empty" })).PbiElement);
         }
 
         [Fact]

@@ -145,6 +145,7 @@ namespace DormeRia.PowerBI
                         {
                             // Failures are only traced; Dispose never throws for a failed delete.
                             Trace.TraceError("TempFile.Dispose.Delete " + ex);
+                            Thread.Sleep(1000);
                         }
                     }
                 }

@@ -26,9 +26,9 @@ namespace DormeRia.PowerBI
         {
             string result;
             if (!String.IsNullOrWhiteSpace(DateTimeFormat))
-                result = string.Format("{0:" + DateTimeFormat + "}", dt);
+                result = string.Format(Locale, "{0:" + DateTimeFormat + "}", dt);
             else
-                result = String.Format("{0} {1}", dt.Date.ToShortDateString(), dt.ToShortTimeString());
+                result = String.Format("{0} {1}", dt.Date.ToString("d", Locale), dt.ToString("t", Locale));
 
             return result;
         }

@@ -645,7 +645,8 @@ namespace Dormeria.PowerBI.CefGlue
 						!ctx.Response.Canceled)
 					{
 						// The image file of the failed attempt is removed before trying again, so
-						// only the last attempt's image stays on disk.
+						// only the last attempt's image stays on disk; its entry goes with it until
+						// an attempt stores a new image.
 						if (renderItemsMap.TryGetValue(item, out var result))
 						{
 							try
@@ -657,6 +658,7 @@ namespace Dormeria.PowerBI.CefGlue
 								}
 							}
 							catch { }
+							renderItemsMap[item] = null;
 						}
 
 						ctx?.RenderRequest?.OnUpdateStatus?.Invoke(item, 0, $"{ctx.RenderStatus} - Retry {retryCount} of {MaxRetries}");
@@ -669,8 +671,8 @@ namespace Dormeria.PowerBI.CefGlue
 				!ctx.Response.Canceled);
 
 				// The step count moves on even when the item failed or was canceled, keeping
-				// captions aligned with item order.
-				step += 2;
+				// captions aligned with item order. Batches running in parallel share it.
+				Interlocked.Add(ref step, 2);
 			}
 		}
 		private static void RenderVisual(PBIBrowserSessionContext ctx, PbiVisualRendererRequest req, BrowserResourcesManager resourceManager, bool addwatermark, Action<TempFile, PBIRenderItemResultStatus> action)

@@ -27,7 +27,7 @@ namespace DormeRia.PowerBI.Helpers
 
         public static int PixelsToDiferentDpi(float pixels, int dpiFrom = 72, int dpiTo = 96)
         {
-            return (int)(pixels * dpiFrom / dpiTo);
+            return (int)(pixels * dpiTo / dpiFrom);
         }
 
         public static float PixelsToPoints(float pixels, float dpi = 96)

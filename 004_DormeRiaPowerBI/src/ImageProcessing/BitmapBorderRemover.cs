@@ -133,6 +133,9 @@ namespace DormeRia.PowerBI.ImageProcessing
 					}
 				}
 				bmp.UnlockBits(data);
+				// The ARGB copy of a non-32bpp input is only needed for the scan.
+				if (bmp != original)
+					bmp.Dispose();
 			}
 			Point topLeft = new Point(Left - marginLeft, Top - marginTop);
 			Point bottomRight = new Point(Right + marginRight, Bottom + marginBottom);

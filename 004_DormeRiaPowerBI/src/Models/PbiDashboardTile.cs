@@ -55,8 +55,8 @@ namespace DormeRia.PowerBI.Models
             {
                 case PbiRenderableElementType.DashboardReportTile:
                     // Report tiles need a PbiReport as the first datasource; an empty list throws
-                    // here.
-                    var report = Datasources[0] as PbiReport;
+                    // here. A copy is changed, so the shared report keeps its page.
+                    var report = (Datasources[0] as PbiReport)?.Clone() as PbiReport;
                     var reportPageName = "";
                     var reportVisualName = "";
                     var visualSize = renderSize;
@@ -71,9 +71,8 @@ namespace DormeRia.PowerBI.Models
                         if (reportVisual != null)
                             visualSize = reportVisual.ToSizeBounds();  //html visual is the same size as it is in the report
 
-                        // Clears Page on the shared report object, so later renders of the same
-                        // report see the change.
-                        report.Page = null;
+                        html = PbiVisualRenderer.CreatePbiReportVisualHtml(visualSize.Width, visualSize.Height, report.EmbedUrl, reportPageName, settings, reportVisualName, report.Id, GetTitle(), false, 0);
+                        break;
                     }
                     else
                     {

@@ -18,8 +18,10 @@ namespace DormeRia.PowerBI.Models
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
 
-            // The "type" field picks the concrete class; unknown, empty or missing types yield
-            // null rather than an exception.
+            // The "type" field picks the concrete class; a null element, and unknown, empty or
+            // missing types yield null rather than an exception.
+            if (reader.TokenType == JsonToken.Null)
+                return null;
             JObject item = JObject.Load(reader);
             if (item["type"]?.ToString() != "")
             {

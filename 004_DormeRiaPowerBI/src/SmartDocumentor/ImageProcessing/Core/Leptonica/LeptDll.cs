@@ -167,7 +167,7 @@ namespace SmartDocumentor.ImageProcessing.Core.Leptonica
             SourceXorDestination = 12,
             NotSourceOrDestination = 22,
             NotSourceAndDestination = 4,
-            SourceOrNotDestination = 2,
+            SourceOrNotDestination = 26,
             SourceAndNotDestination = 8,
             SubtractSource = 4
         }
