@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -8,7 +9,9 @@ using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using DevComponents.Editors;
 using DormeRia.PowerBI.Addins;
+using DormeRia.PowerBI.Addins.FilterSettings;
 using DormeRia.PowerBI.Addins.AddInBase.Managers;
 using DormeRia.PowerBI.Models;
 using Syncfusion.Windows.Forms.Tools;
@@ -117,6 +120,9 @@ namespace Tests
             ((EventHandler<ConsoleMessageEventArgs>)typeof(CefWebBrowser).GetField("ConsoleMessage", Private).GetValue(browser))(browser, args);
         }
 
+        /// <summary>The scripts the preview was asked to run, which the stand-in browser keeps.</summary>
+        private List<string> Scripts() => ((ConcurrentQueue<string>)typeof(Xilium.CefGlue.CefFrame).GetField("Scripts", Private).GetValue(Get<CefWebBrowser>("webControl").Browser.GetMainFrame())).ToList();
+
         [Fact]
         public void CatalogLoadsTheWorkspacesAndEachListExpandsIntoItsOwnItems()
         {
@@ -208,6 +214,11 @@ namespace Tests
             Click(Get<ButtonItem>("buttonSize9M"));
             var page = (PbiReport.ReportPage)report.Nodes[1].Tag;
             Assert.Equal(new object[] { true, 2560.0, true, 1440.0 }, new object[] { page.RenderSettings.AbsoluteWidthEnabled, page.RenderSettings.AbsoluteWidth, page.RenderSettings.AbsoluteHeightEnabled, page.RenderSettings.AbsoluteHeight });
+            // A size typed and not applied yet stays when the preview is resized.
+            var widthBox = Get<DoubleInput>("itemWidthAbsolute");
+            widthBox.Value = 1234;
+            form.Width += 40;
+            Assert.Equal(1234.0, widthBox.Value);
 
             var tile = (PbiDashboardTile)Node("Sales", "Dashboards", "Dashboard: Sales Dashboard", "Tile: this year").Tag;
             Tree.SelectedNode = (TreeNodeAdv)tile.Tag;
@@ -231,7 +242,10 @@ namespace Tests
         public void FiltersBookmarksAndSlicersThePageReportsAreSavedAndFiltersReset()
         {
             Open(OfficeApplications.Word);
-            var reportNode = PreviewSalesAnalysis();
+            Node("Sales", "Reports").Expanded = true;
+            Tree.SelectedNode = Node("Sales", "Reports", "Sales Analysis");
+            PageSays("{\"event\":\"onReportEnumPages\",\"reportPages\":[{\"name\":\"ReportSection1\",\"displayName\":\"Overview\"},{\"name\":\"ReportSection2\",\"displayName\":\"Details\"}]}");
+            var reportNode = Node("Sales", "Reports", "Sales Analysis");
             var pageNode = reportNode.Nodes[0];
             var page = (PbiReport.ReportPage)pageNode.Tag;
             var report = page.ParentReport;
@@ -249,16 +263,38 @@ namespace Tests
             Assert.Null(pageNode.CustomControl);
             Pump(() => Boxes.Count == 2);
 
+            // The report's reset gives each page its report filter back and resets the slicers saved.
+            PageSays("{\"event\":\"onSaveSlicer\",\"visual\":\"slicer1\",\"slicerState\":\"{}\"}");
+            typeof(Control).GetMethod("OnClick", Private).Invoke(reportNode.CustomControl, new object[] { EventArgs.Empty });
+            Assert.Equal(new[] { "[]", "[]" }, reportNode.Nodes.Cast<TreeNodeAdv>().Select(n => ((PbiReport.ReportPage)n.Tag).SavedFilters.ReportFilter));
+            Assert.Contains("resetSlicers();", Scripts());
+            Pump(() => Boxes.Count == 3);
+
+            // A bookmark save with none picked stores nothing, so the page's visuals are listed enabled.
+            Click(Get<ButtonItem>("btSaveBookmarks"));
+            PageSays("{\"event\":\"onQueryReportBookmarks\",\"context\":\"save\"}");
+            Pump(() => Boxes.Count == 4);
+            PageSays("{\"event\":\"onReportEnumVisuals\",\"visuals\":[{\"name\":\"visual7\",\"title\":\"Revenue\"}]}");
+            Assert.True(pageNode.Nodes[0].Enabled);
+
+            // The document's filter settings are merged into each level a selected visual is shown with.
+            FilterSettingsStorage.SaveFilterSettings(new Dictionary<string, PBIFilterSettingsModel> { ["s"] = new PBIFilterSettingsModel { Table = "Store", Column = "Region", Value = "\"East\"", Enabled = true } });
+            Tree.SelectedNode = pageNode.Nodes[0];
+            PageSays("{\"event\":\"onQueryReportPageFiltersForFilterSettings\",\"filters\":{}}");
+            FilterSettingsStorage.SaveFilterSettings(new Dictionary<string, PBIFilterSettingsModel>());
+            Assert.Equal(4, Scripts().Last().Split(new[] { "East" }, StringSplitOptions.None).Length);
+            Tree.SelectedNode = pageNode;
+
             PageSays("{\"event\":\"onSelectBookmark\",\"details\":{\"bookmarkName\":\"Bookmark7\"}}");
             Click(Get<ButtonItem>("btSaveBookmarks"));
             PageSays("{\"event\":\"onQueryReportBookmarks\",\"context\":\"save\"}");
             Assert.Equal("Bookmark7", report.SavedBookmark.ReportBookmark);
             Assert.False(pageNode.Enabled);
-            Pump(() => Boxes.Count == 3);
+            Pump(() => Boxes.Count == 5);
 
             PageSays("{\"event\":\"onSaveSlicer\",\"visual\":\"slicer1\",\"slicerState\":\"{}\"}");
             Assert.Equal("slicer1", report.SavedSlicers.Single().VisualName);
-            Assert.Equal(new[] { "Sales Analysis", "Overview", "Sales Analysis" }, Boxes);
+            Assert.Equal(new[] { "Sales Analysis", "Overview", "Sales Analysis", "Sales Analysis", "Sales Analysis" }, Boxes);
         }
 
         /// <summary>Checks a tile, a dashboard and a report page of Sales and presses Insert; the window closes after, or stays with nothing checked.</summary>

@@ -267,7 +267,8 @@ namespace Tests
         {
             var word = Start<Word.Application>();
             Insert(Page("r1"));
-            Insert(Page("r2"));
+            // r2's item is too long for its hyperlink, which keeps only the marker: the alternative text holds it.
+            Insert(Page("r2", string.Concat(Enumerable.Range(0, 100).Select(i => Guid.NewGuid().ToString("N")))));
             var document = word.ActiveDocument;
             document.InlineShapes[1].Width = 150;
             var floating = document.InlineShapes[2].ConvertToShape();
@@ -363,7 +364,7 @@ namespace Tests
         }
 
         [Fact]
-        public void EachDocumentFilterSettingFillsAFilterOfItsOwn()
+        public void EachDocumentFilterSettingFillsAFilterOfItsOwnAndSavingReplacesTheStoredOnes()
         {
             Start<PowerPoint.Application>();
             var settings = new Dictionary<string, PBIFilterSettingsModel>
@@ -375,6 +376,18 @@ namespace Tests
             var merged = JArray.Parse(DormeRia.PowerBI.Addins.Helpers.FilePropertiesHelper.MergeFilters(null, settings));
 
             Assert.Equal(new[] { "Store.Region In East", "Sales.Year In 2024" }, merged.Select(f => $"{f["target"]["table"]}.{f["target"]["column"]} {f["operator"]} {f["values"].Single()}"));
+
+            // A setting stored as JSON null merges nothing and stops no other.
+            settings["n"] = null;
+            merged = JArray.Parse(DormeRia.PowerBI.Addins.Helpers.FilePropertiesHelper.MergeFilters("[{\"target\":{\"table\":\"Store\",\"column\":\"Region\"}}]", settings));
+            Assert.Equal("East", merged.Single()["values"].Single());
+
+            // Saved again without "b", the document keeps "a" alone.
+            settings.Remove("n");
+            FilterSettingsStorage.SaveFilterSettings(settings);
+            settings.Remove("b");
+            FilterSettingsStorage.SaveFilterSettings(settings);
+            Assert.Equal(new[] { "a" }, FilterSettingsStorage.ReadFilterSettings().Keys);
         }
 
         [Fact]

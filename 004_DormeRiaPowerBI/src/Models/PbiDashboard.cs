@@ -55,6 +55,9 @@ namespace DormeRia.PowerBI.Models
             p.Id = Id;
             p.DisplayName = DisplayName;
             p.Title = Title;
+            p.EmbedUrl = EmbedUrl;
+            p.WebUrl = WebUrl;
+            p.Group = Group;
 
             if (Tiles != null)
             {

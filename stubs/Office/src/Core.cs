@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Microsoft.Office.Core
 {
@@ -22,7 +21,8 @@ namespace Microsoft.Office.Core
     public enum MsoDocProperties { msoPropertyTypeString = 4 }
 
     /// <summary>
-    /// The custom properties of one document. Enumerating walks a copy, so a property may delete itself meanwhile.
+    /// The custom properties of one document. Enumerating walks the collection by index, as Office does, so a property
+    /// deleted meanwhile moves the next one into its place.
     /// </summary>
     public class DocumentProperties : IEnumerable
     {
@@ -37,7 +37,8 @@ namespace Microsoft.Office.Core
 
         public IEnumerator GetEnumerator()
         {
-            return Items.ToList().GetEnumerator();
+            for (var i = 0; i < Items.Count; i++)
+                yield return Items[i];
         }
     }
 

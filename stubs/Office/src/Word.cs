@@ -429,10 +429,13 @@ namespace Microsoft.Office.Interop.Word
         }
 
         /// <summary>
-        /// Removes the picture, also when it has been floated since.
+        /// Removes the picture. Once floated, the inline shape is gone, as in Word, and the call fails.
         /// </summary>
         public void Delete()
         {
+            if (!_document.Content.Contains(this))
+                throw new System.Runtime.InteropServices.COMException("The object has been deleted.");
+
             _document.Remove(Picture);
         }
     }

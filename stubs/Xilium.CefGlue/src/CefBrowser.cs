@@ -112,9 +112,13 @@ namespace Xilium.CefGlue
             Browser.Load(this, url);
         }
 
-        /// <summary>The stand-in has no script engine: the code is not run.</summary>
+        /// <summary>The scripts the frame was asked to run, in order.</summary>
+        internal readonly ConcurrentQueue<string> Scripts = new ConcurrentQueue<string>();
+
+        /// <summary>The stand-in has no script engine: the code is kept, not run.</summary>
         public void ExecuteJavaScript(string code, string url, int line)
         {
+            Scripts.Enqueue(code);
         }
     }
 

@@ -49,7 +49,7 @@ namespace DormeRia.PowerBI.Addins
 
         public string PbiAddFormCurrentSelectedNodeKey { get; set; }
 
-        public Rectangle PbiRefreshFormArea { get; internal set; }
+        public Rectangle PbiRefreshFormArea { get; set; }
         public TimestampPreferences Timestamp { get; set; }
         public AutoCropSettings AutoCropSettings { get; set; }
 

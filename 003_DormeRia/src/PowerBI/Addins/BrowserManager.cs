@@ -78,8 +78,7 @@ namespace DormeRia.PowerBI.Addins
             lock (protection)
             {
                 // Any exception from the slide show view or from creating the browser is
-                // swallowed. InSlideShow is set first, so it stays true even if a later step
-                // throws.
+                // swallowed, and the show is then not taken as begun.
                 try
                 {
                     // The show name and slide index are captured before the browser is attached.
@@ -93,7 +92,7 @@ namespace DormeRia.PowerBI.Addins
                 }
                 catch (Exception)
                 {
-
+                    InSlideShow = false;
                 }
 
             }
@@ -141,7 +140,8 @@ namespace DormeRia.PowerBI.Addins
             var r = new RECT();
             // Throws when the Win32 call reports failure instead of returning an empty rectangle.
             if (!GetWindowRect(new IntPtr(hWnd), ref r)) throw new Exception("GetWindowRect failed");
-            return new Rectangle(r.X, r.Y, r.Width, r.Height);
+            // The native call fills right and bottom into the last two fields.
+            return Rectangle.FromLTRB(r.X, r.Y, r.Width, r.Height);
         }
     }
 }

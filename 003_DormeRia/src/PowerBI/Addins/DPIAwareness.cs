@@ -131,7 +131,7 @@ namespace DormeRia.PowerBI.Addins
 
         public static int SetProcessPerMonitorAware()
         {
-            SetProcessDpiAwareness(PROCESS_DPI_AWARENESS.Process_DPI_Unaware);
+            SetProcessDpiAwareness(PROCESS_DPI_AWARENESS.Process_Per_Monitor_DPI_Aware);
             return Marshal.GetLastWin32Error();
         }
 

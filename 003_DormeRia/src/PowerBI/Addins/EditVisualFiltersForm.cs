@@ -42,7 +42,7 @@ namespace DormeRia.PowerBI.Addins
         private void SetupUI(IPbiRenderableElement report)
         {
             // With no element the boxes still get filled from Constants.DefaultEmptyFilterValue,
-            // and Save would then fail on the null pbiReport.
+            // and Save then stores nothing.
             if (report == null)
                 return;
 
@@ -115,7 +115,7 @@ namespace DormeRia.PowerBI.Addins
             ReportFilters = txtReportFilters.Text;
             PbiReportVisual pbiReportVisual = null;
 
-            if (pbiReport.ElementType == PbiElementType.ReportVisual)
+            if (pbiReport?.ElementType == PbiElementType.ReportVisual)
             {
                 pbiReportVisual = pbiReport as PbiReportVisual;
                 if(pbiReportVisual.SavedFilters == null) {  pbiReportVisual.SavedFilters = new PbiReport.ReportFilters(); }

@@ -188,7 +188,7 @@ namespace DormeRia.PowerBI.Addins
                 this.MapOriginalNodes(this._tree.Root.FirstNode);
             }
 
-            // Passing null clears the filter, but visibleNodes is still read in the loop below.
+            // Passing null clears the filter: every node then matches.
             this._isTreeFiltered = visibleNodes != null;
 
 
@@ -202,7 +202,7 @@ namespace DormeRia.PowerBI.Addins
 
                 if (k.Level <= maxLevelToFilter)
                 {
-                    Boolean isMatch = visibleNodes.Any(x => x == k.Node);
+                    Boolean isMatch = visibleNodes == null || visibleNodes.Any(x => x == k.Node);
                     k.IsVisible = k.Level == 1 | isMatch;
 
                     if (k.IsVisible == true)

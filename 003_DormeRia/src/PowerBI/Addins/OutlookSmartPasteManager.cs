@@ -57,7 +57,7 @@ namespace DormeRia.PowerBI.Addins
                 case Outlook.OlEditorType.olEditorWord:
                     // Get Selection from Word Editor
                     Document wordDocument = activeInspector.WordEditor;
-                    WordSmartPasteManager.InsertSmartPasteItemShape(wordDocument.Application, item);
+                    WordSmartPasteManager.InsertSmartPasteItemShape(wordDocument.Application, item, oAnchorRange, moveSelectionToNextLine);
                     break;
             }
 

@@ -155,8 +155,8 @@ namespace DormeRia.PowerBI.Addins
 				{
 					PbiReport.ReportPage reportPage = null;
 					// Each page with saved filters gets its report filter restored from the base
-					// filters. hasFitlers and reportPage end up holding the values from the last
-					// such page.
+					// filters. hasFitlers tells whether any page's report had slicers; reportPage
+					// ends up holding the last such page, or null when there is none.
 					foreach (TreeNodeAdv item in ((IEnumerable)nodeFromDataKey.Nodes).Cast<TreeNodeAdv>())
 					{
 						if (!(item?.Tag is PbiReport.ReportPage reportPage2) || reportPage2.SavedFilters == null)
@@ -167,7 +167,7 @@ namespace DormeRia.PowerBI.Addins
 						if (reportPage2.ParentReport != null)
 						{
 							List<PbiReport.ReportSlicer> savedSlicers = reportPage2.ParentReport.SavedSlicers;
-							hasFitlers = ((savedSlicers != null) ? savedSlicers.Count : 0) > 0;
+							hasFitlers |= ((savedSlicers != null) ? savedSlicers.Count : 0) > 0;
 							// Saved slicers are replaced with an empty list, not null. hasFitlers
 							// records whether any slicers existed before the reset.
 							reportPage2.ParentReport.SavedSlicers = new List<PbiReport.ReportSlicer>();
@@ -176,7 +176,7 @@ namespace DormeRia.PowerBI.Addins
 					}
 					if (updatePbiReportEngine)
 					{
-						ResetReportBaseFilters(reportPage.BaseFilters, hasFitlers);
+						ResetReportBaseFilters(reportPage?.BaseFilters, hasFitlers);
 					}
 					nodeFromDataKey.CustomControl = null;
 					((Control)pbiTree).Controls.RemoveByKey(((Control)bt).Name);
@@ -580,8 +580,9 @@ namespace DormeRia.PowerBI.Addins
 				// Appending an empty string leaves the text the same but still passes through the
 				// Text setter after the font change.
 				node.Text += string.Empty;
-				// The replaced font is disposed only after the node holds the new one.
-				if (font2 != null)
+				// The replaced font is disposed only after the node holds the new one, and only when
+				// it was the node's own: a font inherited from the tree is shared.
+				if (font2 != null && font2 != ((Control)pbiTree).Font)
 				{
 					font2.Dispose();
 				}

@@ -506,7 +506,7 @@ namespace DormeRia.PowerBI.Addins
                                 // saved bookmark. Otherwise they appear disabled, matching the
                                 // lock applied at bookmark save.
                                 var isParentReportLoadingBookmark = true;
-                                if (reportPageVisual.ParentReportPage.ParentReport.SavedBookmark != null)
+                                if (reportPageVisual.ParentReportPage.ParentReport.SavedBookmark?.ReportBookmark != null)
                                     isParentReportLoadingBookmark = false;
 
                                 var visualReportPageTreeNode = new TreeNodeAdv(reportPageVisual.DisplayName)
@@ -607,15 +607,8 @@ namespace DormeRia.PowerBI.Addins
                     try
                     {
                         var errorMessage = parts["msg"].ToString();
-                        // Messages containing "undefined property is invalid" are not logged or
-                        // shown to the user.
-                        if (!errorMessage.Contains("undefined property is invalid"))
-                        {
-                            Log.Error($"Filter Error - {pbiEvent}: {errorMessage}");
-                            MessageBoxEx.Show($"Error Getting Filters: {errorMessage}", _currentRenderableElement.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        }
-                        // The parsed JSON "message" is assigned after the box has already been
-                        // shown, so it never reaches the user. Parse failures are swallowed.
+                        // A JSON message is shown by its "message" text. Parse failures are
+                        // swallowed.
                         if (parts["msg"].ToString().StartsWith("{", StringComparison.Ordinal))
                         {
                             try
@@ -624,6 +617,13 @@ namespace DormeRia.PowerBI.Addins
                             }
                             catch { } // There is no clean way to check whether a string parses as a JObject,
                                       // so the parse is attempted and any failure is ignored.
+                        }
+                        // Messages containing "undefined property is invalid" are not logged or
+                        // shown to the user.
+                        if (!errorMessage.Contains("undefined property is invalid"))
+                        {
+                            Log.Error($"Filter Error - {pbiEvent}: {errorMessage}");
+                            MessageBoxEx.Show($"Error Getting Filters: {errorMessage}", _currentRenderableElement.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                     catch (Exception ex)
@@ -637,6 +637,7 @@ namespace DormeRia.PowerBI.Addins
                         var context = parts["context"].ToString();
                         var visualName = parts["visualName"]?.ToString(Formatting.None);
                         var error = parts["error"]?.ToString(Formatting.None);
+                        Log.Error($"Visual Filters Error - {context} {visualName}: {error}");
                     }
                     break;
                 // Filters fetched for the settings view are passed on as compact JSON strings, and

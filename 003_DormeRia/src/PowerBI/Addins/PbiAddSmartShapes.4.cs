@@ -49,7 +49,7 @@ namespace DormeRia.PowerBI.Addins
                 var mergedVisualFilters = FilePropertiesHelper.MergeFilters(baseReportPageVisualFilters, this.FilterSettingsDictionary);
                 var mergedPageFilters = FilePropertiesHelper.MergeFilters(baseReportPageFilters, this.FilterSettingsDictionary);
                 var mergedReportFilters = FilePropertiesHelper.MergeFilters(baseReportFilters, this.FilterSettingsDictionary);
-                string js = $"setReportPageVisualFilters('{JsStringEncode(baseReportFilters)}',JSON.parse('{JsStringEncode(baseReportPageFilters)}'),JSON.parse('{JsStringEncode(mergedVisualFilters)}'))";
+                string js = $"setReportPageVisualFilters('{JsStringEncode(mergedReportFilters)}',JSON.parse('{JsStringEncode(mergedPageFilters)}'),JSON.parse('{JsStringEncode(mergedVisualFilters)}'))";
                 webControl.Browser.GetMainFrame().ExecuteJavaScript(js, null, 0);
             }
         }
@@ -474,7 +474,6 @@ namespace DormeRia.PowerBI.Addins
                 {
                     PbiDashboard curDashItem = curItem as PbiDashboard;
                     PbiDashboard item = curDashItem.Clone() as PbiDashboard;
-                    item = curDashItem;
                     item.RenderSettings = curDashItem.RenderSettings?.Clone();
                     renderableItems.Add(item);
                 }

@@ -126,12 +126,12 @@ namespace DormeRia.PowerBI.Addins
 
 
         /// <summary>
-        /// The UI is refreshed first. Then any size box in adapt mode is made to follow the new
-        /// browser size, overriding what the refresh wrote.
+        /// The size boxes' enabled state is refreshed first, keeping the values the user typed.
+        /// Then any size box in adapt mode is made to follow the new browser size.
         /// </summary>
         private void WebControl_SizeChanged(object sender, EventArgs e)
         {
-            SetUIForCurrentRenderableElement();
+            SetUIForCurrentRenderableElement(true);
 
             if (!rbWidthAbsolute.Checked)
                 itemWidthAbsolute.Value = webControl.Width;

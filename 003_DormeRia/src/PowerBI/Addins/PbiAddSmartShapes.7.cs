@@ -112,39 +112,44 @@ namespace DormeRia.PowerBI.Addins {
             AsyncWorkForm.RunAsync(this, "Loading...", (worker, args) =>
             {
                 // Redrawing is suspended while many nodes are added, and resumed with EndUpdate
-                // below.
+                // below, also when the work is canceled or fails.
                 pbiTree.Invoke(new Action(() => pbiTree.BeginUpdate()));
-                if (string.Equals(e.Node.Text, DASHBOARDS_LIST_NODE_TEXT, StringComparison.InvariantCultureIgnoreCase))
+                try
                 {
-                    AsyncWorkForm.ReportProgress(worker, step, totalSteps, "Loading Dashboards");
-                    this.AddGroupDashboards(e.Node, pbiGroup, (pbiDashboard, dashboardNode) =>
+                    if (string.Equals(e.Node.Text, DASHBOARDS_LIST_NODE_TEXT, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        // CheckCancel is called once per item, so cancellation takes effect
-                        // between items.
-                        BackgroundWorkerManager.CheckCancel(worker);
-                        AsyncWorkForm.ReportProgress(worker, ++step, totalSteps, string.Format("Loading <b>{0}</b> > <b>{1}</b>", pbiGroup.Name, pbiDashboard.Title));
-                        this.AddGroupDashboardTiles(dashboardNode, pbiDashboard, ((PbiDashboardTile pbiTile, TreeNodeAdv pbiTileNode) =>
+                        AsyncWorkForm.ReportProgress(worker, step, totalSteps, "Loading Dashboards");
+                        this.AddGroupDashboards(e.Node, pbiGroup, (pbiDashboard, dashboardNode) =>
+                        {
+                            // CheckCancel is called once per item, so cancellation takes effect
+                            // between items.
+                            BackgroundWorkerManager.CheckCancel(worker);
+                            AsyncWorkForm.ReportProgress(worker, ++step, totalSteps, string.Format("Loading <b>{0}</b> > <b>{1}</b>", pbiGroup.Name, pbiDashboard.Title));
+                            this.AddGroupDashboardTiles(dashboardNode, pbiDashboard, ((PbiDashboardTile pbiTile, TreeNodeAdv pbiTileNode) =>
+                            {
+                                BackgroundWorkerManager.CheckCancel(worker);
+                                // Tiles report progress without advancing step, so only dashboards
+                                // count toward progress.
+                                AsyncWorkForm.ReportProgress(worker, step, totalSteps, string.Format("<b>{0}</b> > <b>{1}</b> > <b>{2}</b>", pbiGroup.Name, pbiDashboard.Title, pbiTile.Title));
+                                pbiTile.Parent = pbiDashboard.Title;
+                                Application.DoEvents();
+                            }), null);
+                        }, null, (dashboards => totalSteps += dashboards));
+                    }
+                    else if (string.Equals(e.Node.Text, REPORTS_LIST_NODE_TEXT, StringComparison.InvariantCultureIgnoreCase))
+                    {
+                        AsyncWorkForm.ReportProgress(worker, step, totalSteps, "Loading Reports");
+                        this.AddGroupReports(e.Node, pbiGroup, (pbiReport, dashboardNode) =>
                         {
                             BackgroundWorkerManager.CheckCancel(worker);
-                            // Tiles report progress without advancing step, so only dashboards
-                            // count toward progress.
-                            AsyncWorkForm.ReportProgress(worker, step, totalSteps, string.Format("<b>{0}</b> > <b>{1}</b> > <b>{2}</b>", pbiGroup.Name, pbiDashboard.Title, pbiTile.Title));
-                            pbiTile.Parent = pbiDashboard.Title;
-                            Application.DoEvents();
-                        }), null);
-                    }, null, (dashboards => totalSteps += dashboards));
+                            AsyncWorkForm.ReportProgress(worker, ++step, totalSteps, "Loading <b>" + pbiGroup.Name + "</b> > <b>" + pbiReport.Title + "</b>");
+                        }, null, (reports => totalSteps += reports));
+                    }
                 }
-                else if (string.Equals(e.Node.Text, REPORTS_LIST_NODE_TEXT, StringComparison.InvariantCultureIgnoreCase))
+                finally
                 {
-                    AsyncWorkForm.ReportProgress(worker, step, totalSteps, "Loading Reports");
-                    this.AddGroupReports(e.Node, pbiGroup, (pbiReport, dashboardNode) =>
-                    {
-                        BackgroundWorkerManager.CheckCancel(worker);
-                        AsyncWorkForm.ReportProgress(worker, ++step, totalSteps, "Loading <b>" + pbiGroup.Name + "</b> > <b>" + pbiReport.Title + "</b>");
-                    }, null, (reports => totalSteps += reports));
+                    pbiTree.Invoke(new Action(() => pbiTree.EndUpdate()));
                 }
-
-                pbiTree.Invoke(new Action(() => pbiTree.EndUpdate()));
             });
         }
         #endregion

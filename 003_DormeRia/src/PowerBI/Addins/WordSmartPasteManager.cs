@@ -291,7 +291,9 @@ namespace DormeRia.PowerBI.Addins
                                     json = CompressString.Decompress(json);
                                 }
                                 catch { }
-                                var item = JObject.Parse(json).ToObject<SmartPasteItem>();
+                                // A payload too long for the hyperlink left only the marker: the
+                                // alternative text below holds the item then.
+                                var item = string.IsNullOrEmpty(json) ? null : JObject.Parse(json).ToObject<SmartPasteItem>();
                                 if (item != null)
                                 {
                                     item.ShapeObject = shape;
@@ -381,18 +383,23 @@ namespace DormeRia.PowerBI.Addins
 
             Dictionary<int, string> javascriptChartCache = new Dictionary<int, string>();
 
-            foreach (var item in items)
+            try
             {
-                var tempImageFilePathHash = item.GetTempImageHash();
-                if (!javascriptChartCache.ContainsKey(tempImageFilePathHash))
+                foreach (var item in items)
                 {
-                    javascriptChartCache.Add(tempImageFilePathHash, item.TemporaryImageFilePath);
+                    var tempImageFilePathHash = item.GetTempImageHash();
+                    if (!javascriptChartCache.ContainsKey(tempImageFilePathHash))
+                    {
+                        javascriptChartCache.Add(tempImageFilePathHash, item.TemporaryImageFilePath);
+                    }
+                    // An exception here still closes the custom undo record below.
+                    RefreshSmartPasteItemShape(word, item);
                 }
-                // An exception here leaves the custom undo record open, because EndCustomRecord is
-                // then never reached.
-                RefreshSmartPasteItemShape(word, item);
             }
-            undo.EndCustomRecord();
+            finally
+            {
+                undo.EndCustomRecord();
+            }
         }
 
         /// <summary>
@@ -432,7 +439,8 @@ namespace DormeRia.PowerBI.Addins
                 // Copies the picture's formatting so PasteFormat can apply it to the new picture
                 // later.
                 word.Selection.CopyFormat();
-                inlineShape.Delete();
+                // The inline picture became the floating shape, so that is what is deleted.
+                shape.Delete();
 
                 var oldScale = item.PbiElement.LastRenderScale;
                 var dpi = DPIAwareness.GetScalingFactor(IntPtr.Zero);

@@ -1,6 +1,7 @@
 namespace DormeRia.Framework.Common.Utils
 {
     using System;
+    using System.Collections.Concurrent;
     using System.IO;
     using System.Text;
     using System.Xml;
@@ -13,6 +14,12 @@ namespace DormeRia.Framework.Common.Utils
         /// The default encoding.
         /// </summary>
         public static Encoding DefaultEncoding = Encoding.UTF8; // Use UTF8 for the default encoding
+
+        /// <summary>
+        /// A serializer made with a root attribute is not cached by the framework, and each one
+        /// loads an assembly of its own: one is kept for each type and root name.
+        /// </summary>
+        private static readonly ConcurrentDictionary<Tuple<Type, string>, XmlSerializer> RootSerializers = new ConcurrentDictionary<Tuple<Type, string>, XmlSerializer>();
 
         /// <summary>Serializes the object to an xml given a specific type, using the default encoding.</summary>
         /// <typeparam name="T">    Generic type parameter.</typeparam>        
@@ -173,8 +180,8 @@ namespace DormeRia.Framework.Common.Utils
             object result=null;
 
             // FileMode.Open requires the file to exist; a missing file throws
-            // FileNotFoundException.
-            using (var stream = new FileStream(filePath, FileMode.Open))
+            // FileNotFoundException. The file is only read, also while others have it open.
+            using (var stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 var serializer = new XmlSerializer(typeof(T));
                 result = serializer.Deserialize(stream);                
@@ -198,7 +205,7 @@ namespace DormeRia.Framework.Common.Utils
             {
                 // Unlike the other methods, this uses the runtime type of the object, with its
                 // root element renamed to xmlRootAttribute.
-                var serializer = new XmlSerializer(objToSerialize.GetType(), new XmlRootAttribute(xmlRootAttribute));
+                var serializer = RootSerializers.GetOrAdd(Tuple.Create(objToSerialize.GetType(), xmlRootAttribute), key => new XmlSerializer(key.Item1, new XmlRootAttribute(key.Item2)));
                 serializer.Serialize(writer, objToSerialize);
             }
 

@@ -50,8 +50,11 @@ namespace DormeRia.PowerBI.Addins.Helpers
 
                 memoryStream.Position = 0;
 
+                // A read may return fewer bytes than asked, so reading goes on until the buffer is full.
                 using (GZipStream zipStream = new GZipStream(memoryStream, CompressionMode.Decompress))
-                    zipStream.Read(buffer, 0, buffer.Length);
+                    for (int read = 0, count; read < buffer.Length && (count = zipStream.Read(buffer, read, buffer.Length - read)) > 0; read += count)
+                    {
+                    }
 
                 return Encoding.UTF8.GetString(buffer);
             }

@@ -24,8 +24,8 @@ namespace DormeRia.PowerBI.Addins.Helpers
 
             foreach (var keyValue in FilterSettingsDictionary)
             {
-                //check if the filter is enabled
-                if (keyValue.Value == null || keyValue.Value.Enabled)
+                //check if the filter is enabled; a setting stored as null has nothing to merge
+                if (keyValue.Value != null && keyValue.Value.Enabled)
                 {
                     //check if we have active document filters
                     if (string.IsNullOrWhiteSpace(filtersToMerge) || string.Equals(filtersToMerge, "null", StringComparison.OrdinalIgnoreCase))

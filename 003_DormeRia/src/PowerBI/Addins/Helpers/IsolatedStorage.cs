@@ -15,8 +15,7 @@ namespace DormeRia.PowerBI.Addins.Helpers
 
         public static void WriteAuthenticationResult(string authenticationResult)
         {
-            IsolatedStorageFile store = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Assembly, null, null);
-
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Assembly, null, null))
             try
             {
                 // FileMode.CreateNew throws if the file exists, so any old copy is deleted first.
@@ -44,8 +43,7 @@ namespace DormeRia.PowerBI.Addins.Helpers
 
         public static string ReadAuthenticationResult()
         {
-            IsolatedStorageFile store = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Assembly, null, null);
-
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Assembly, null, null))
             try
             {
                 // Returns "" when the file is missing, or when reading or decrypting fails.

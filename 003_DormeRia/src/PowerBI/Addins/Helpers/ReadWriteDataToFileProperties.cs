@@ -70,7 +70,9 @@ namespace DormeRia.PowerBI.Addins.Helpers
         /// </summary>
         public static void DeleteDocumentProperty(DocumentProperties properties, string name)
         {
-            foreach (DocumentProperty property in properties)
+            // The properties are listed first: deleting while the collection is walked by index
+            // would skip the property after each deleted one.
+            foreach (DocumentProperty property in properties.Cast<DocumentProperty>().ToList())
             {
                 if (String.IsNullOrEmpty(name))
                 {

@@ -9,9 +9,10 @@ namespace DormeRia.PowerBI.Addins.Helpers
         public static string GetTempFile()
         {
 
-            // GetTempFileName creates an empty file. The path returned here uses a different name
-            // beside it, so "tmp1A2B.tmp" becomes "SmartPaste_tmp1A2B.tmp".
+            // GetTempFileName creates an empty file, which is removed again. The path returned here
+            // uses a different name beside it, so "tmp1A2B.tmp" becomes "SmartPaste_tmp1A2B.tmp".
             var tempFile = Path.GetTempFileName();
+            File.Delete(tempFile);
 
             var fileName = Path.GetFileName(tempFile);
 

@@ -216,6 +216,7 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Extensions
         /// </summary>
         public static bool HasPendingWorkers(BackgroundWorker exceptWorker = null)
         {
+            lock (Locker)
             if (PendingWorkers != null)
             {
                 if (exceptWorker == null)

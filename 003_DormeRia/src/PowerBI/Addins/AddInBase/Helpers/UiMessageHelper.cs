@@ -14,7 +14,7 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Helpers
         // *** Warnings ***
         public static void ShowWarning(string message, params object[] args)
         {
-            using (var frm = new ErrorForm(message))
+            using (var frm = new ErrorForm(args.Length > 0 ? string.Format(message, args) : message))
             {
                 frm.ShowDialog();
             }

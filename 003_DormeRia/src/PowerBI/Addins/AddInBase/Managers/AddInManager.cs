@@ -175,7 +175,7 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Managers
             // everything. Retention is 60 files, each capped at 1 GiB.
             Log.Logger = new LoggerConfiguration()
 
-            .Enrich.WithProperty("Environment", "Prod" )
+            .Enrich.WithProperty("Environment", Environment == EnvironmentEnum.Prd ? "Prod" : Environment.ToString())
             .Enrich.WithProperty("HID", GlobalContext.HID)
             .Enrich.WithProperty("OS-Platform", os.Platform)
             .Enrich.WithProperty("OS-Version", os.VersionString)

@@ -105,7 +105,7 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Managers
             CefEngine.Shutdown();
             PBICacheUtils.ClearTempHtmlFilesCache();
 
-            Log.Verbose("Finalização do AddIn, instância: ", AddInManager.InstanceId);
+            Log.Verbose("Finalização do AddIn, instância: {InstanceId}", AddInManager.InstanceId);
         }
 
         public static void StartupContext(GlobalContextStartupParams startup)

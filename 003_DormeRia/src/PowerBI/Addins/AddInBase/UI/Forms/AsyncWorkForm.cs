@@ -180,7 +180,9 @@ namespace DormeRia.PowerBI.Addins.AddInBase.UI.Forms
         private DialogResult StartWork(Form parentForm)
         {
             // The worker is started before ShowDialog, which blocks until the form closes. The
-            // worker's progress and completion events are marshalled back through UIThread.
+            // worker's progress and completion events are marshalled back through UIThread. A new
+            // job starts its progress from zero.
+            PercentProgress = 0;
             Worker.RunWorkerAsync(this.Argument);
             BackgroundWorkerManager.Register(Worker, null);
             return ShowDialog(parentForm);
