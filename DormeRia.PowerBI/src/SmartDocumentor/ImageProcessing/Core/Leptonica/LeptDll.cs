@@ -269,7 +269,7 @@ namespace SmartDocumentor.ImageProcessing.Core.Leptonica
             return IntPtr.Zero;
         }
 
-        public static void pixConvertToBitonalSauvolaLow(ref IntPtr pix, int wsize = 12, float factor = (float)0.12)
+        public static void pixConvertToBitonalSauvolaLow(ref IntPtr pix, int wsize = Domain.Image.DEFAULT_SAUVOLA_WINDOW_SIZE, float factor = Domain.Image.DEFAULT_SAUVOLA_TH_FACTOR)
         {
         }
 
@@ -297,8 +297,7 @@ namespace SmartDocumentor.ImageProcessing.Core.Leptonica
 
         public static IntPtr pixGetEdgeProfile(IntPtr pixs, Int32 side)
         {
-            IntPtr lines2check = IntPtr.Zero;
-            return lines2check;
+            return IntPtr.Zero;
         }        
 
         public static IntPtr pixDeslant(IntPtr pixd, IntPtr pixs, out float pangle, out Int32 pyindex)
@@ -394,8 +393,7 @@ namespace SmartDocumentor.ImageProcessing.Core.Leptonica
 
         public static Int32 pixAutoDeskew(ref IntPtr pixs)
         {
-            int resultCode = 0;
-            return resultCode;
+            return 0;
 
         }
 
