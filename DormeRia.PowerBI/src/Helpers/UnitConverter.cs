@@ -16,7 +16,7 @@ namespace DormeRia.PowerBI.Helpers
         {
             // Integer math truncates: 1 pixel at 96 dpi gives 264, not 264.58. pixels*25400 must
             // fit in an int.
-            return (int)(pixels * 25400 / dpi);
+            return pixels * 25400 / dpi;
         }
 
         public static int MilemetersToMicron(float milemeters)
