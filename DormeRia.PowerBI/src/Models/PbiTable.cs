@@ -53,7 +53,7 @@ namespace DormeRia.PowerBI.Models
             // Clone copies the columns but no rows, so dtOutput starts empty with the same column
             // layout.
             var dtOutput = dataTable.Clone();
-            var deliveryScheduleTable = PbiTable.CreateTable(dataTable.TableName, ref dtOutput);
+            var pbiTable = PbiTable.CreateTable(dataTable.TableName, ref dtOutput);
 
             if (!onlySchema)
             {
@@ -80,13 +80,13 @@ namespace DormeRia.PowerBI.Models
                         else dic[column.ColumnName] = null;
                     }
 
-                    deliveryScheduleTable.Rows.Add(rowObject);
+                    pbiTable.Rows.Add(rowObject);
                 }
             }
 
 
 
-            return deliveryScheduleTable;
+            return pbiTable;
         }
         #endregion
 
