@@ -34,7 +34,7 @@ namespace Dormeria.PowerBI.CefGlue
 			// Each item counts as two progress steps, and NavigateToItems adds 2 after every item
 			// whatever its outcome.
 			int totalSteps = request.Items.Count * 2;
-			var batchItems = CreateJobBatches(request.Items, request.BatchSize);
+			var batches = CreateJobBatches(request.Items, request.BatchSize);
 			// Every item gets a null entry first; items that never produce an image stay null and
 			// are dropped from the response.
 			var renderItemsMap = new Dictionary<IPbiRenderableElement, PBIRenderItem>();
@@ -58,9 +58,9 @@ namespace Dormeria.PowerBI.CefGlue
 			};
 
 			//This loop is responsible to achieve multi-threading Chrome Rendering
-			Parallel.ForEach(batchItems, opts, batchItems2 =>
+			Parallel.ForEach(batches, opts, batchItemList =>
 	        {
-		        RenderBatch(request, response, renderItemsMap, batchItems2, ref step, totalSteps, globalFilterSettings, addwatermark);
+		        RenderBatch(request, response, renderItemsMap, batchItemList, ref step, totalSteps, globalFilterSettings, addwatermark);
 	        });
 
 			//Filter nulls from map
@@ -302,7 +302,7 @@ namespace Dormeria.PowerBI.CefGlue
 				}
 				finally
 			    {
-				    ((IDisposable) b)?.Dispose();
+				    b?.Dispose();
 			    }
 		    }
 	    }
@@ -538,7 +538,7 @@ namespace Dormeria.PowerBI.CefGlue
 					{
 						request?.ApplicationDoEvents?.Invoke();
 
-						var item0 = new PBIRenderItem
+						var renderItem = new PBIRenderItem
 						{
 							Id = Guid.NewGuid().ToString("N"),
 							Name = item.Title,
@@ -617,15 +617,15 @@ namespace Dormeria.PowerBI.CefGlue
 
 						#endregion
 
-						item0.LastRenderSize = req.RenderSize;
-						item0.Status = ctx.RenderStatus;
+						renderItem.LastRenderSize = req.RenderSize;
+						renderItem.Status = ctx.RenderStatus;
 
 						// The map entry is stored and OnAfterItemRender raised before the
 						// timestamp and watermark are drawn on the file.
-						renderItemsMap[item] = item0;
-						request?.OnAfterItemRender?.Invoke(item0);
+						renderItemsMap[item] = renderItem;
+						request?.OnAfterItemRender?.Invoke(renderItem);
 						var toAddTimestampToShapes = toProcessTimestampPrefs.AddTimeStampToShapes;
-						ImageProcessor.AddTimestampAndWatermark(toProcessTimestampPrefs, item0.TemporaryImageFilePath, toAddTimestampToShapes, addwatermark, UnlicensedMessage, UnlicensedMessageDetails);
+						ImageProcessor.AddTimestampAndWatermark(toProcessTimestampPrefs, renderItem.TemporaryImageFilePath, toAddTimestampToShapes, addwatermark, UnlicensedMessage, UnlicensedMessageDetails);
 					});
 
 					retryCount++;
@@ -861,11 +861,11 @@ namespace Dormeria.PowerBI.CefGlue
 							// period.
 							int extraWait = ctx.ResourceManager.MapsDetected ? ctx.RenderRequest.RenderSettings.MapsRenderDelay : 0;
 
-							var dlay0 = delay + extraWait;
+							var requiredDelay = delay + extraWait;
 
 							// The page counts as finished once it has not painted for the delay;
 							// with delay 3000 and no maps, 3 s after the last paint.
-							if (dlay >= dlay0)
+							if (dlay >= requiredDelay)
 							{
 								ctx.SessionStatistics.RenderWaitDelay = dlay;
 
@@ -879,7 +879,7 @@ namespace Dormeria.PowerBI.CefGlue
 							}
 							// Report-server pages need no quiet period and are taken as soon as
 							// resources are done and the surface is not blank.
-							if (dlay <= dlay0 && item != null && item.ElementType == PbiElementType.ReportServer)
+							if (dlay <= requiredDelay && item != null && item.ElementType == PbiElementType.ReportServer)
 							{
 								ctx.SessionStatistics.RenderWaitDelay = dlay;
 
@@ -1005,12 +1005,12 @@ namespace Dormeria.PowerBI.CefGlue
 				    }
 
 				    // A missing resource leaves only the background and the text.
-				    var bmp0 = Resources.ResourceManager.GetObject(resourceName) as Bitmap;
+				    var icon = Resources.ResourceManager.GetObject(resourceName) as Bitmap;
 
-				    if (bmp0 != null)
+				    if (icon != null)
 				    {
-					    g.DrawImageUnscaled(bmp0, 10, 40);
-					    bmp0.Dispose();
+					    g.DrawImageUnscaled(icon, 10, 40);
+					    icon.Dispose();
 				    }
 
 				    using (Font arialFont = new Font("Arial", 18, FontStyle.Bold))
