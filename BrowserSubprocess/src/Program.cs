@@ -26,8 +26,6 @@ namespace BrowserSubprocess
 
     static class Program
     {
-
-
         static void Main(string[] args)
         {
             // Load must come before any other CefRuntime call.
@@ -43,7 +41,5 @@ namespace BrowserSubprocess
                 return;
             CefRuntime.Shutdown();
         }
-
-      
     }
 }
