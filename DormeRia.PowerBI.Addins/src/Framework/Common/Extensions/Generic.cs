@@ -85,7 +85,7 @@ namespace DormeRia.Framework.Common.Extensions
             // type, is returned unchanged.
             if ((object)value == DBNull.Value)
             {
-                return (T)(object)default(T);
+                return default(T);
             }
 
             return value;

@@ -45,8 +45,8 @@ namespace DormeRia.Framework.Common.Utils
 
             var serializer = new DataContractSerializer(typeof(T));
 
-            using (StringReader stringWriter = new StringReader(xml))
-            using (XmlTextReader xmlReader = new XmlTextReader(stringWriter))
+            using (StringReader stringReader = new StringReader(xml))
+            using (XmlTextReader xmlReader = new XmlTextReader(stringReader))
             {
                 // The root element must match the data contract name and namespace of T, otherwise
                 // ReadObject throws a SerializationException.

@@ -33,12 +33,12 @@ namespace DormeRia.PowerBI.Addins.Helpers
             {
                 if (property.Name.StartsWith(PowerBITilesSetting, StringComparison.OrdinalIgnoreCase))
                 {
-                    dynamic obj = JsonConvert.DeserializeObject<PBIFilterSettingsModel>(property.Value);
+                    dynamic filterSettings = JsonConvert.DeserializeObject<PBIFilterSettingsModel>(property.Value);
                     // The dictionary key is the property name with the prefix removed, so
                     // "PowerBITilesSetting_abc" gives "abc".
                     if (!FilterSettingsDictionary.Keys.Contains(property.Name.Replace(PowerBITilesSetting, string.Empty)))
                     {
-                        FilterSettingsDictionary.Add(property.Name.Replace(PowerBITilesSetting, string.Empty), obj);
+                        FilterSettingsDictionary.Add(property.Name.Replace(PowerBITilesSetting, string.Empty), filterSettings);
                     }
                 }
             }
