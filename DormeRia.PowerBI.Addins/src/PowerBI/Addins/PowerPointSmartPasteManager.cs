@@ -112,7 +112,7 @@ namespace DormeRia.PowerBI.Addins
         {
             var powerpoint = OfficeApplication;
 
-            var builds = new Dictionary<Microsoft.Office.Interop.PowerPoint.Slide, SmartPasteItemCollection>();
+            var itemsPerSlide = new Dictionary<Microsoft.Office.Interop.PowerPoint.Slide, SmartPasteItemCollection>();
 
             Dictionary<int, int> selectedSlideIndexes = null;
 
@@ -123,14 +123,14 @@ namespace DormeRia.PowerBI.Addins
                 // When selected-only is requested but no slides are selected, an empty result is
                 // returned rather than scanning all slides.
                 if (selectedSlideIndexes?.Count == 0)
-                    return builds;
+                    return itemsPerSlide;
             }
 
             var window = powerpoint.ActiveWindow;
 
-            var selection = window.Presentation;
+            var presentation = window.Presentation;
 
-            var slides = selection.Slides;
+            var slides = presentation.Slides;
 
             foreach (Microsoft.Office.Interop.PowerPoint.Slide slide in slides)
             {
@@ -150,22 +150,22 @@ namespace DormeRia.PowerBI.Addins
                         // entry.
                         if (!onlyFailures || (item.PbiElement.LastRenderStatus == PBIRenderItemResultStatus.Failed) || (item.PbiElement.LastRenderStatus == PBIRenderItemResultStatus.Unavailable))
                         {
-                            if (!builds.ContainsKey(slide))
+                            if (!itemsPerSlide.ContainsKey(slide))
                             {
-                                builds.Add(slide, new SmartPasteItemCollection());
+                                itemsPerSlide.Add(slide, new SmartPasteItemCollection());
                             }
 
-                            builds[slide].Add(item);
+                            itemsPerSlide[slide].Add(item);
                         }
                     }
                 }
             }
 
             ComHelper.ReleaseComObject(slides); slides = null;
-            ComHelper.ReleaseComObject(selection); selection = null;
+            ComHelper.ReleaseComObject(presentation); presentation = null;
             ComHelper.ReleaseComObject(window); window = null;
 
-            return builds;
+            return itemsPerSlide;
         }
 
         public static List<int> GetIndexesOfSelectedSlides()
@@ -627,13 +627,13 @@ namespace DormeRia.PowerBI.Addins
                 ComHelper.ReleaseComObject(selection);
                 ComHelper.ReleaseComObject(window);
 
-                // Despite its name, this flag is true when the last render failed or was
+                // This flag is true when the last render failed or was
                 // unavailable. Size is copied from the old shape only when it is false, so a
                 // successful render takes the old shape's box, while a failed one keeps the error
                 // picture's natural size.
-                var renderedWithSuccess = item.PbiElement.LastRenderStatus == PBIRenderItemResultStatus.Failed || item.PbiElement.LastRenderStatus == PBIRenderItemResultStatus.Unavailable;
+                var renderFailed = item.PbiElement.LastRenderStatus == PBIRenderItemResultStatus.Failed || item.PbiElement.LastRenderStatus == PBIRenderItemResultStatus.Unavailable;
 
-                CopyShapeSettings(oldShape, createdShape, !renderedWithSuccess, lastScale, currentScale);
+                CopyShapeSettings(oldShape, createdShape, !renderFailed, lastScale, currentScale);
 
                 // The old shape is deleted only after every setting has been read from it. It must
                 // stay alive until CopyShapeSettings returns.
@@ -713,9 +713,9 @@ namespace DormeRia.PowerBI.Addins
             ComHelper.ReleaseComObject(newFormat); newFormat = null;
             ComHelper.ReleaseComObject(oldFormat); oldFormat = null;
 
-            var oldActionSettings = createdShape.ActionSettings;
-            var oldActionSetting = oldActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick];
-            var oldHyperlink = oldActionSetting.Hyperlink;
+            var createdActionSettings = createdShape.ActionSettings;
+            var createdActionSetting = createdActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick];
+            var createdHyperlink = createdActionSetting.Hyperlink;
 
             var actionSettings = oldShape.ActionSettings;
             var actionSetting = actionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick];
@@ -723,9 +723,9 @@ namespace DormeRia.PowerBI.Addins
             ComHelper.ReleaseComObject(actionSetting);
             ComHelper.ReleaseComObject(actionSettings);
 
-            ComHelper.ReleaseComObject(oldHyperlink);
-            ComHelper.ReleaseComObject(oldActionSetting);
-            ComHelper.ReleaseComObject(oldActionSettings);
+            ComHelper.ReleaseComObject(createdHyperlink);
+            ComHelper.ReleaseComObject(createdActionSetting);
+            ComHelper.ReleaseComObject(createdActionSettings);
 
             // PickUp and Apply copy the old shape's formatting onto the new one. Rotation and
             // flips are set after this step.
