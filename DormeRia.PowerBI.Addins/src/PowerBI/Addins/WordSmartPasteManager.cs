@@ -381,16 +381,16 @@ namespace DormeRia.PowerBI.Addins
             undo.StartCustomRecord("Refresh SmartPasteItems");
 
 
-            Dictionary<int, string> javascriptChartCache = new Dictionary<int, string>();
+            Dictionary<int, string> tempImagePathsByHash = new Dictionary<int, string>();
 
             try
             {
                 foreach (var item in items)
                 {
                     var tempImageFilePathHash = item.GetTempImageHash();
-                    if (!javascriptChartCache.ContainsKey(tempImageFilePathHash))
+                    if (!tempImagePathsByHash.ContainsKey(tempImageFilePathHash))
                     {
-                        javascriptChartCache.Add(tempImageFilePathHash, item.TemporaryImageFilePath);
+                        tempImagePathsByHash.Add(tempImageFilePathHash, item.TemporaryImageFilePath);
                     }
                     // An exception here still closes the custom undo record below.
                     RefreshSmartPasteItemShape(word, item);
@@ -547,8 +547,7 @@ namespace DormeRia.PowerBI.Addins
                     newShape.Flip(Microsoft.Office.Core.MsoFlipCmd.msoFlipVertical);
                 }
                 newShape.LockAspectRatio = Microsoft.Office.Core.MsoTriState.msoTrue;
-                object anchor2 = Type.Missing;
-                newShape.Select(ref anchor2);
+                newShape.Select(ref oMissing);
                 word.Selection.PasteFormat();
 
                 // Applied after PasteFormat, so the saved size and position take priority over the
