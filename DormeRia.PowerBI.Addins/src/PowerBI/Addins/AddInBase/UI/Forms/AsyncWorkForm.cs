@@ -439,7 +439,7 @@ namespace DormeRia.PowerBI.Addins.AddInBase.UI.Forms
             {
                 // This gives the share of total as a whole percent, truncated: step 1 of 3 gives
                 // 33, and step 2 of 3 gives 66. A total of zero or less gives 0.
-                percent = (int)(((double)step / (double)total) * 100.0);
+                percent = (int)(((double)step / total) * 100.0);
             }
             return percent;
         }
@@ -533,7 +533,7 @@ namespace DormeRia.PowerBI.Addins.AddInBase.UI.Forms
                     // The previous image is disposed only after the picture box holds the new one,
                     // so it is never drawn after disposal.
                     var old = pbiVisualSnapshot.Image;
-                    pbiVisualSnapshot.Image = (Image)backBuffer;
+                    pbiVisualSnapshot.Image = backBuffer;
                     old?.Dispose();
                 }
             }
