@@ -72,15 +72,15 @@ namespace DormeRia.PowerBI.Addins
             {
                 // A random file name avoids touching existing files. Access counts as true once
                 // Create succeeds, even if Delete then throws.
-                string clsaudfilename = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Path.GetRandomFileName());
+                string testFileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Path.GetRandomFileName());
 
-                using (System.IO.FileStream fs = System.IO.File.Create(clsaudfilename))
+                using (System.IO.FileStream fs = System.IO.File.Create(testFileName))
                 {
                     appDataAccess = true;
                 }
 
-                if (System.IO.File.Exists(clsaudfilename))
-                    System.IO.File.Delete(clsaudfilename);
+                if (System.IO.File.Exists(testFileName))
+                    System.IO.File.Delete(testFileName);
             }
             catch (System.Exception ex)
             {

@@ -89,8 +89,8 @@ namespace DormeRia.PowerBI.Addins
             // Fills null members first, so the written JSON has an empty list rather than null.
             AssertObjectPropertiesInitialized(this);
 
-            var str = JsonConvert.SerializeObject(this);
-            File.WriteAllText(filename, str);
+            var json = JsonConvert.SerializeObject(this);
+            File.WriteAllText(filename, json);
         }
 
         public static AddinPreferences Load(string filename = null)
@@ -154,11 +154,11 @@ namespace DormeRia.PowerBI.Addins
             // The key joins context and control name; for example, "Insert" and "cbBorder" give
             // "Insert_cbBorder".
             var ctlKey = $"{contextKey}_{cboxControl.Name}";
-            var brow = BoolProperties.FirstOrDefault(k => k.Key.Equals(ctlKey, System.StringComparison.InvariantCulture));
+            var savedState = BoolProperties.FirstOrDefault(k => k.Key.Equals(ctlKey, System.StringComparison.InvariantCulture));
             // With no saved entry, the checkbox keeps its current state.
-            if (brow != null)
+            if (savedState != null)
             {
-                cboxControl.Checked = brow.Value;
+                cboxControl.Checked = savedState.Value;
             }
         }
 
@@ -166,14 +166,14 @@ namespace DormeRia.PowerBI.Addins
         internal void SaveControlState(string contextKey, CheckBoxItem cboxControl)
         {
             var ctlKey = $"{contextKey}_{cboxControl.Name}";
-            var brow = BoolProperties.FirstOrDefault(k => k.Key.Equals(ctlKey, System.StringComparison.InvariantCulture));
+            var savedState = BoolProperties.FirstOrDefault(k => k.Key.Equals(ctlKey, System.StringComparison.InvariantCulture));
             // Only the first matching entry is updated; an unseen key is appended once.
-            if (brow == null)
+            if (savedState == null)
             {
-                brow = new PropBoolKeyValue { Key = ctlKey, Value = cboxControl.Checked };
-                BoolProperties.Add(brow);
+                savedState = new PropBoolKeyValue { Key = ctlKey, Value = cboxControl.Checked };
+                BoolProperties.Add(savedState);
             }
-            brow.Value = cboxControl.Checked;
+            savedState.Value = cboxControl.Checked;
         }
     }
 }

@@ -170,8 +170,8 @@ namespace DormeRia.PowerBI.Addins
 
                     // A ReportVisual element must be a PbiReportVisual, or this cast throws
                     // InvalidCastException.
-                    var report = (PbiReportVisual)PbiElement;
-                    OldReportSection = txtReportSection.Text = report.Page.Name;
+                    var visual = (PbiReportVisual)PbiElement;
+                    OldReportSection = txtReportSection.Text = visual.Page.Name;
 
                     break;
      

@@ -137,11 +137,11 @@ namespace DormeRia.PowerBI.Addins.AddInBase.Managers
                     return pp.Version.ToString();
                 }
 
-                var wn = app as Microsoft.Office.Interop.Word.Application;
+                var word = app as Microsoft.Office.Interop.Word.Application;
 
-                if (wn != null)
+                if (word != null)
                 {
-                    return wn.Version.ToString();
+                    return word.Version.ToString();
                 }
 
                 var ol = app as Microsoft.Office.Interop.Outlook.Application;
