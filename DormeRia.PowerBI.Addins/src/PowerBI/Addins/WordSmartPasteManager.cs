@@ -70,8 +70,8 @@ namespace DormeRia.PowerBI.Addins
                 throw new ArgumentNullException("imagePath");
             }
 
-            var ts = word.Selection;
-            var inlineShapes = ts.InlineShapes;
+            var selection = word.Selection;
+            var inlineShapes = selection.InlineShapes;
 
             InlineShape shape = null;
             object oMissing = Type.Missing;
@@ -103,7 +103,7 @@ namespace DormeRia.PowerBI.Addins
 
                 if (!string.IsNullOrEmpty(link))
                 {
-                    // Hyperlinks.Add wraps ts.Range, so the new picture has to be the selection
+                    // Hyperlinks.Add wraps selection.Range, so the new picture has to be the selection
                     // for the link to cover it.
                     shape.Select();
 
@@ -117,7 +117,7 @@ namespace DormeRia.PowerBI.Addins
                     object screenTip = string.Format("Open '{0}' in PowerBI", item.Name);
                     object textToDisplay = item.Name;
 
-                    word.ActiveDocument.Hyperlinks.Add(ts.Range, ref address, ref anchor, ref screenTip, ref textToDisplay, ref oMissing);
+                    word.ActiveDocument.Hyperlinks.Add(selection.Range, ref address, ref anchor, ref screenTip, ref textToDisplay, ref oMissing);
 
                     if (moveSelectionToNextLine)
                     {
@@ -136,8 +136,8 @@ namespace DormeRia.PowerBI.Addins
             ComHelper.ReleaseComObject(inlineShapes);
             inlineShapes = null;
 
-            ComHelper.ReleaseComObject(ts);
-            ts = null;
+            ComHelper.ReleaseComObject(selection);
+            selection = null;
 
             return shape;
         }
@@ -157,7 +157,7 @@ namespace DormeRia.PowerBI.Addins
             SmartPasteItemCollection items = new SmartPasteItemCollection();
 
             var doc = word.ActiveDocument;
-            var ts = word.Selection;
+            var selection = word.Selection;
             var inlineShapes = doc.InlineShapes;
 
             var count = inlineShapes.Count;
@@ -212,7 +212,7 @@ namespace DormeRia.PowerBI.Addins
 
                                     // Marks the item as selected when the same inline shape is
                                     // part of the current selection.
-                                    foreach (InlineShape shape in ts.InlineShapes)
+                                    foreach (InlineShape shape in selection.InlineShapes)
                                     {
                                         if (shape == iShap)
                                         {
@@ -247,7 +247,7 @@ namespace DormeRia.PowerBI.Addins
                             {
                                 item.ShapeObject = iShap;
 
-                                foreach (InlineShape shape in ts.InlineShapes)
+                                foreach (InlineShape shape in selection.InlineShapes)
                                 {
                                     if (shape == iShap)
                                     {
@@ -298,7 +298,7 @@ namespace DormeRia.PowerBI.Addins
                                 {
                                     item.ShapeObject = shape;
 
-                                    foreach (InlineShape inlineShape in ts.InlineShapes)
+                                    foreach (InlineShape inlineShape in selection.InlineShapes)
                                     {
                                         // An InlineShape and a Shape are different COM wrappers,
                                         // so this reference comparison is not expected to match a
@@ -330,7 +330,7 @@ namespace DormeRia.PowerBI.Addins
                                 {
                                     item.ShapeObject = shape;
 
-                                    foreach (InlineShape inlineShape in ts.InlineShapes)
+                                    foreach (InlineShape inlineShape in selection.InlineShapes)
                                     {
                                         if ((object)inlineShape == (object)shape)
                                         {
