@@ -22,32 +22,31 @@ namespace DormeRia.PowerBI.Addins
 	{
 		private Control GetNodeResetBookmarkButton(string removeBookmarkButtonName, object tag, bool createIfNotExists = true)
 		{
-			if (!((Control)pbiTree).Controls.ContainsKey(removeBookmarkButtonName))
+			if (!pbiTree.Controls.ContainsKey(removeBookmarkButtonName))
 			{
 				if (!createIfNotExists)
 				{
 					return null;
 				}
 				string tooltip = "Remove Applied Bookmark";
-				ButtonX obj = new ButtonX
+				ButtonX bt = new ButtonX
 				{
 					AccessibleRole = AccessibleRole.PushButton,
 					Style = (eDotNetBarStyle)9,
 					ColorTable = (eButtonColor)3,
-					Image = (Image)Properties.Resources.Bookmark_Delete,
+					Image = Properties.Resources.Bookmark_Delete,
 					Size = new Size(18, 18)
 				};
-				((Control)obj).Name = removeBookmarkButtonName;
-				obj.Tooltip = tooltip;
-				((Control)obj).Tag = tag;
-				ButtonX bt = obj;
-				((Control)bt).Click += BtBookmarkRemove_Click;
-				((Control)pbiTree).Controls.Add((Control)(object)bt);
+				bt.Name = removeBookmarkButtonName;
+				bt.Tooltip = tooltip;
+				bt.Tag = tag;
+				bt.Click += BtBookmarkRemove_Click;
+				pbiTree.Controls.Add(bt);
 			}
 			// A button is found by its name, so each name maps to one shared button in the tree's
 			// Controls. An existing button keeps its original tag and tooltip.
-			int num = ((Control)pbiTree).Controls.IndexOfKey(removeBookmarkButtonName);
-			return ((Control)pbiTree).Controls[num];
+			int buttonIndex = pbiTree.Controls.IndexOfKey(removeBookmarkButtonName);
+			return pbiTree.Controls[buttonIndex];
 		}
 
 		private void BtBookmarkRemove_Click(object sender, EventArgs e)
@@ -58,48 +57,46 @@ namespace DormeRia.PowerBI.Addins
 
 		private void DeleteRemoveBookmarkButton(ButtonX bt, bool updatePbiReportEngine = true, bool showMessageBox = false)
 		{
-			string text = "";
-			if (((Control)bt)?.Tag is PbiReport)
+			string title = "";
+			if (bt?.Tag is PbiReport)
 			{
-				PbiReport parentReport = (PbiReport)((Control)bt).Tag;
-				text = parentReport.GetTitle();
-				string nodeKey = $"Report_{((PbiRenderableElementBase)parentReport).Id}";
-				TreeNodeAdv nodeFromDataKey = GetNodeFromDataKey(nodeKey);
-				if (nodeFromDataKey != null)
+				PbiReport parentReport = (PbiReport)bt.Tag;
+				title = parentReport.GetTitle();
+				string nodeKey = $"Report_{parentReport.Id}";
+				TreeNodeAdv reportNode = GetNodeFromDataKey(nodeKey);
+				if (reportNode != null)
 				{
 					// Clearing the saved bookmark unchecks and re-enables every page and visual
 					// under the report node. This undoes the state the bookmark imposed.
 					parentReport.SavedBookmark = null;
-					ArrayList nodes = nodeFromDataKey.Nodes;
-					foreach (TreeNodeAdv item in ((nodes != null) ? ((IEnumerable)nodes).Cast<TreeNodeAdv>() : null))
+					foreach (TreeNodeAdv pageNode in reportNode.Nodes?.Cast<TreeNodeAdv>())
 					{
-						ArrayList nodes2 = item.Nodes;
-						foreach (TreeNodeAdv item2 in ((nodes2 != null) ? ((IEnumerable)nodes2).Cast<TreeNodeAdv>() : null))
+						foreach (TreeNodeAdv visualNode in pageNode.Nodes?.Cast<TreeNodeAdv>())
 						{
-							item2.Checked = false;
-							item2.Enabled = true;
+							visualNode.Checked = false;
+							visualNode.Enabled = true;
 						}
-						item.Checked = false;
-						item.Enabled = true;
+						pageNode.Checked = false;
+						pageNode.Enabled = true;
 					}
 					// The node lets go of the button before the button is removed from the tree
 					// and disposed, so the node never holds a disposed control.
-					nodeFromDataKey.CustomControl = null;
-					((Control)pbiTree).Controls.RemoveByKey(((Control)bt).Name);
-					((Component)bt)?.Dispose();
+					reportNode.CustomControl = null;
+					pbiTree.Controls.RemoveByKey(bt.Name);
+					bt?.Dispose();
 				}
 			}
 			// When the tag is not a report, the title stays empty and the message box still
 			// appears if requested.
 			if (showMessageBox)
 			{
-				MessageBoxEx.Show("Bookmark Removed Successfully.", text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				MessageBoxEx.Show("Bookmark Removed Successfully.", title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 		}
 
 		private Control GetNodeResetFilterButton(string removeFilterButtonName, object tag, bool createIfNotExists = true)
 		{
-			if (!((Control)pbiTree).Controls.ContainsKey(removeFilterButtonName))
+			if (!pbiTree.Controls.ContainsKey(removeFilterButtonName))
 			{
 				if (!createIfNotExists)
 				{
@@ -114,25 +111,24 @@ namespace DormeRia.PowerBI.Addins
 				{
 					tooltip = "Remove Visual Filter";
 				}
-				ButtonX obj = new ButtonX
+				ButtonX bt = new ButtonX
 				{
 					AccessibleRole = AccessibleRole.PushButton,
 					Style = (eDotNetBarStyle)9,
 					ColorTable = (eButtonColor)3,
-					Image = (Image)Properties.Resources.Filter_Delete,
+					Image = Properties.Resources.Filter_Delete,
 					Size = new Size(18, 18)
 				};
-				((Control)obj).Name = removeFilterButtonName;
-				obj.Tooltip = tooltip;
-				((Control)obj).Tag = tag;
-				ButtonX bt = obj;
-				((Control)bt).Click += BtFilterRemove_Click;
-				((Control)pbiTree).Controls.Add((Control)(object)bt);
+				bt.Name = removeFilterButtonName;
+				bt.Tooltip = tooltip;
+				bt.Tag = tag;
+				bt.Click += BtFilterRemove_Click;
+				pbiTree.Controls.Add(bt);
 			}
 			// The lookup runs after a possible Add, so the index is valid whether the button was
 			// just made or already existed.
-			int num = ((Control)pbiTree).Controls.IndexOfKey(removeFilterButtonName);
-			return ((Control)pbiTree).Controls[num];
+			int buttonIndex = pbiTree.Controls.IndexOfKey(removeFilterButtonName);
+			return pbiTree.Controls[buttonIndex];
 		}
 
 		private void BtFilterRemove_Click(object sender, EventArgs e)
@@ -143,80 +139,78 @@ namespace DormeRia.PowerBI.Addins
 
 		private void DeleteRemoveFilterButton(ButtonX bt, bool updatePbiReportEngine = true, bool showMessageBox = false)
 		{
-			string text = "";
+			string title = "";
 			bool hasFitlers = false;
-			if (((Control)bt)?.Tag is PbiReport)
+			if (bt?.Tag is PbiReport)
 			{
-				PbiReport parentReport = (PbiReport)((Control)bt).Tag;
-				text = parentReport.GetTitle();
-				string nodeKey = $"Report_{((PbiRenderableElementBase)parentReport).Id}";
-				TreeNodeAdv nodeFromDataKey = GetNodeFromDataKey(nodeKey);
-				if (nodeFromDataKey != null)
+				PbiReport parentReport = (PbiReport)bt.Tag;
+				title = parentReport.GetTitle();
+				string nodeKey = $"Report_{parentReport.Id}";
+				TreeNodeAdv reportNode = GetNodeFromDataKey(nodeKey);
+				if (reportNode != null)
 				{
 					PbiReport.ReportPage reportPage = null;
 					// Each page with saved filters gets its report filter restored from the base
 					// filters. hasFitlers tells whether any page's report had slicers; reportPage
 					// ends up holding the last such page, or null when there is none.
-					foreach (TreeNodeAdv item in ((IEnumerable)nodeFromDataKey.Nodes).Cast<TreeNodeAdv>())
+					foreach (TreeNodeAdv pageNode in reportNode.Nodes.Cast<TreeNodeAdv>())
 					{
-						if (!(item?.Tag is PbiReport.ReportPage reportPage2) || reportPage2.SavedFilters == null)
+						if (!(pageNode?.Tag is PbiReport.ReportPage page) || page.SavedFilters == null)
 						{
 							continue;
 						}
-						reportPage2.SavedFilters.ReportFilter = reportPage2.BaseFilters.ReportFilter;
-						if (reportPage2.ParentReport != null)
+						page.SavedFilters.ReportFilter = page.BaseFilters.ReportFilter;
+						if (page.ParentReport != null)
 						{
-							List<PbiReport.ReportSlicer> savedSlicers = reportPage2.ParentReport.SavedSlicers;
-							hasFitlers |= ((savedSlicers != null) ? savedSlicers.Count : 0) > 0;
+							hasFitlers |= (page.ParentReport.SavedSlicers?.Count ?? 0) > 0;
 							// Saved slicers are replaced with an empty list, not null. hasFitlers
 							// records whether any slicers existed before the reset.
-							reportPage2.ParentReport.SavedSlicers = new List<PbiReport.ReportSlicer>();
+							page.ParentReport.SavedSlicers = new List<PbiReport.ReportSlicer>();
 						}
-						reportPage = reportPage2;
+						reportPage = page;
 					}
 					if (updatePbiReportEngine)
 					{
 						ResetReportBaseFilters(reportPage?.BaseFilters, hasFitlers);
 					}
-					nodeFromDataKey.CustomControl = null;
-					((Control)pbiTree).Controls.RemoveByKey(((Control)bt).Name);
-					((Component)bt)?.Dispose();
+					reportNode.CustomControl = null;
+					pbiTree.Controls.RemoveByKey(bt.Name);
+					bt?.Dispose();
 				}
 			}
-			else if (((Control)bt)?.Tag is PbiReport.ReportPage)
+			else if (bt?.Tag is PbiReport.ReportPage)
 			{
-				PbiReport.ReportPage reportPage3 = (PbiReport.ReportPage)((Control)bt).Tag;
-				text = reportPage3.DisplayName;
-				if (reportPage3 != null && reportPage3.SavedFilters != null && reportPage3 != null && reportPage3.BaseFilters != null)
+				PbiReport.ReportPage reportPage = (PbiReport.ReportPage)bt.Tag;
+				title = reportPage.DisplayName;
+				if (reportPage?.SavedFilters != null && reportPage.BaseFilters != null)
 				{
-					reportPage3.SavedFilters.PageFilter = reportPage3.BaseFilters.PageFilter;
-					if (reportPage3.ParentReport != null)
+					reportPage.SavedFilters.PageFilter = reportPage.BaseFilters.PageFilter;
+					if (reportPage.ParentReport != null)
 					{
-						List<PbiReport.ReportSlicer> savedSlicers2 = reportPage3.ParentReport.SavedSlicers;
-						hasFitlers = ((savedSlicers2 != null) ? savedSlicers2.Count : 0) > 0;
-						reportPage3.ParentReport.SavedSlicers = new List<PbiReport.ReportSlicer>();
+						hasFitlers = (reportPage.ParentReport.SavedSlicers?.Count ?? 0) > 0;
+						reportPage.ParentReport.SavedSlicers = new List<PbiReport.ReportSlicer>();
 					}
 					if (updatePbiReportEngine)
 					{
-						ResetReportPageBaseFilters(reportPage3, hasFitlers);
+						ResetReportPageBaseFilters(reportPage, hasFitlers);
 					}
 					// The page node key is "<reportId>_<pageName>" in lower case and must match
 					// the key used when the node was created.
-					string nodeKey2 = $"{((PbiRenderableElementBase)reportPage3.ParentReport).Id}_{reportPage3.Name}".ToLowerInvariant();
-					TreeNodeAdv nodeFromDataKey2 = GetNodeFromDataKey(nodeKey2);
-					if (nodeFromDataKey2 != null)
+					string nodeKey = $"{reportPage.ParentReport.Id}_{reportPage.Name}".ToLowerInvariant();
+					TreeNodeAdv pageNode = GetNodeFromDataKey(nodeKey);
+					if (pageNode != null)
 					{
-						nodeFromDataKey2.CustomControl = null;
+						pageNode.CustomControl = null;
 					}
 				}
-				((Control)pbiTree).Controls.RemoveByKey(((Control)bt).Name);
-				((Component)bt)?.Dispose();
+				pbiTree.Controls.RemoveByKey(bt.Name);
+				bt?.Dispose();
 			}
-			else if (((Control)bt)?.Tag is PbiReport.ReportPageVisual)
+			else if (bt?.Tag is PbiReport.ReportPageVisual)
 			{
-				PbiReport.ReportPageVisual reportPageVisual = (PbiReport.ReportPageVisual)((Control)bt).Tag;
-				text = reportPageVisual.DisplayName;
-				if (reportPageVisual != null && reportPageVisual.SavedFilters != null && reportPageVisual != null && reportPageVisual.BaseFilters != null)
+				PbiReport.ReportPageVisual reportPageVisual = (PbiReport.ReportPageVisual)bt.Tag;
+				title = reportPageVisual.DisplayName;
+				if (reportPageVisual?.SavedFilters != null && reportPageVisual.BaseFilters != null)
 				{
 					reportPageVisual.SavedFilters.PageFilter = reportPageVisual.BaseFilters.PageFilter;
 					if (updatePbiReportEngine)
@@ -225,30 +219,30 @@ namespace DormeRia.PowerBI.Addins
 					}
 					// The visual node key is "<reportId>_<visualName>" in lower case, with the
 					// report reached through the parent page.
-					string nodeKey3 = $"{((PbiRenderableElementBase)reportPageVisual.ParentReportPage.ParentReport).Id}_{reportPageVisual.VisualName}".ToLowerInvariant();
-					TreeNodeAdv nodeFromDataKey3 = GetNodeFromDataKey(nodeKey3);
-					if (nodeFromDataKey3 != null)
+					string nodeKey = $"{reportPageVisual.ParentReportPage.ParentReport.Id}_{reportPageVisual.VisualName}".ToLowerInvariant();
+					TreeNodeAdv visualNode = GetNodeFromDataKey(nodeKey);
+					if (visualNode != null)
 					{
-						nodeFromDataKey3.CustomControl = null;
+						visualNode.CustomControl = null;
 					}
 				}
-				((Control)pbiTree).Controls.RemoveByKey(((Control)bt).Name);
-				((Component)bt)?.Dispose();
+				pbiTree.Controls.RemoveByKey(bt.Name);
+				bt?.Dispose();
 			}
 			if (showMessageBox)
 			{
-				MessageBoxEx.Show("Filters/Slicers Removed Successfully.", text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				MessageBoxEx.Show("Filters/Slicers Removed Successfully.", title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 		}
 
 		private void pbiTree_BeforeExpand(object sender, TreeViewAdvCancelableNodeEventArgs e)
 		{
 			// The root's first node is never treated as a loadable element.
-			if (((TreeViewAdvNodeEventArgs)e).Node == pbiTree.Root.FirstNode)
+			if (e.Node == pbiTree.Root.FirstNode)
 			{
 				return;
 			}
-			IPbiElement pbiElement = ((TreeViewAdvNodeEventArgs)e).Node.Tag as IPbiElement;
+			IPbiElement pbiElement = e.Node.Tag as IPbiElement;
 			if (pbiElement != null)
 			{
 				switch (pbiElement.ElementType)
@@ -267,30 +261,30 @@ namespace DormeRia.PowerBI.Addins
 		{
 			if (tiles == null)
 			{
-				string groupId = (((PbiRenderableElementBase)dashboard).Group.IsMyWorkspace ? null : ((PbiRenderableElementBase)dashboard).Group.Id);
+				string groupId = (dashboard.Group.IsMyWorkspace ? null : dashboard.Group.Id);
 				// Result blocks the UI thread until the fetch ends. A failure here arrives wrapped
 				// in an AggregateException and is not caught in this method.
-				tiles = Task.Run(() => _service.GetDashboardTiles(GlobalContext.AuthenticationResult?.AccessToken, ((PbiRenderableElementBase)dashboard).Id, groupId)).Result.OrderBy((PbiDashboardTile d) => ((PbiRenderableElementBase)d).Title).ToList();
+				tiles = Task.Run(() => _service.GetDashboardTiles(GlobalContext.AuthenticationResult?.AccessToken, dashboard.Id, groupId)).Result.OrderBy(d => d.Title).ToList();
 			}
-			int num = 0;
+			int tileIndex = 0;
 			foreach (PbiDashboardTile item in tiles)
 			{
-				if (!string.IsNullOrEmpty(((PbiRenderableElementBase)item).EmbedUrl))
+				if (!string.IsNullOrEmpty(item.EmbedUrl))
 				{
 					item.Dashboard = dashboard;
-					((PbiRenderableElementBase)item).Parent = ((object)dashboard).ToString();
-					((PbiRenderableElementBase)item).Group = ((PbiRenderableElementBase)dashboard).Group;
-					TreeNodeAdv treeNodeAdv = new TreeNodeAdv(((object)item).ToString())
+					item.Parent = dashboard.ToString();
+					item.Group = dashboard.Group;
+					TreeNodeAdv treeNodeAdv = new TreeNodeAdv(item.ToString())
 					{
 						Tag = item,
 						ShowCheckBox = true,
-						LeftImageIndices = new int[1] { 6 }
+						LeftImageIndices = new[] { 6 }
 					};
 					// The counter advances only for tiles that get a node, so keys run Tile0_<id>,
 					// Tile1_<id> and so on. They are unique within one dashboard even when tiles
 					// share titles.
-					SetNodeDataKey(treeNodeAdv, $"Tile{num++}_{((PbiRenderableElementBase)dashboard).Id}");
-					((PbiRenderableElementBase)item).Tag = treeNodeAdv;
+					SetNodeDataKey(treeNodeAdv, $"Tile{tileIndex++}_{dashboard.Id}");
+					item.Tag = treeNodeAdv;
 					parentNode.Nodes.Add(treeNodeAdv);
 					if (nodeAdded != null)
 					{
@@ -310,7 +304,7 @@ namespace DormeRia.PowerBI.Addins
 				string groupId = (group.IsMyWorkspace ? null : group.Id);
 				try
 				{
-					dashboards = Task.Run(() => _service.GetDashboards(GlobalContext.AuthenticationResult?.AccessToken, groupId)).Result.OrderBy((PbiDashboard d) => d.DisplayName).ToList();
+					dashboards = Task.Run(() => _service.GetDashboards(GlobalContext.AuthenticationResult?.AccessToken, groupId)).Result.OrderBy(d => d.DisplayName).ToList();
 				}
 				catch (Exception ex)
 				{
@@ -324,15 +318,15 @@ namespace DormeRia.PowerBI.Addins
 				loadedDashboards?.Invoke(dashboards.Count);
 				foreach (PbiDashboard item in dashboards)
 				{
-					((PbiRenderableElementBase)item).Group = group;
-					TreeNodeAdv treeNodeAdv = new TreeNodeAdv(((object)item).ToString())
+					item.Group = group;
+					TreeNodeAdv treeNodeAdv = new TreeNodeAdv(item.ToString())
 					{
 						Tag = item,
 						ShowCheckBox = true,
-						LeftImageIndices = new int[1] { 3 }
+						LeftImageIndices = new[] { 3 }
 					};
-					SetNodeDataKey(treeNodeAdv, ((PbiRenderableElementBase)item).Id);
-					((PbiRenderableElementBase)item).Tag = treeNodeAdv;
+					SetNodeDataKey(treeNodeAdv, item.Id);
+					item.Tag = treeNodeAdv;
 					parentNode.Nodes.Add(treeNodeAdv);
 					nodeAdded?.Invoke(item, treeNodeAdv);
 				}
@@ -351,7 +345,7 @@ namespace DormeRia.PowerBI.Addins
 				{
 					// GetAwaiter().GetResult() rethrows the service's own exception rather than an
 					// AggregateException, and the catch below logs it.
-					reports = Task.Run(() => _service.GetReports(GlobalContext.AuthenticationResult?.AccessToken, groupId)).GetAwaiter().GetResult().OrderBy((PbiReport r) => r.Name).ToList();
+					reports = Task.Run(() => _service.GetReports(GlobalContext.AuthenticationResult?.AccessToken, groupId)).GetAwaiter().GetResult().OrderBy(r => r.Name).ToList();
 				}
 				catch (Exception ex)
 				{
@@ -363,19 +357,19 @@ namespace DormeRia.PowerBI.Addins
 				loadedReports?.Invoke(reports.Count);
 				foreach (PbiReport item in reports)
 				{
-					if (string.IsNullOrEmpty(((PbiRenderableElementBase)item).EmbedUrl))
+					if (string.IsNullOrEmpty(item.EmbedUrl))
 					{
 						continue;
 					}
-					((PbiRenderableElementBase)item).Group = group;
-					TreeNodeAdv treeNodeAdv = new TreeNodeAdv(((object)item).ToString())
+					item.Group = group;
+					TreeNodeAdv treeNodeAdv = new TreeNodeAdv(item.ToString())
 					{
 						Tag = item,
-						LeftImageIndices = new int[1] { 4 },
+						LeftImageIndices = new[] { 4 },
 						ShowCheckBox = false
 					};
-					SetNodeDataKey(treeNodeAdv, $"Report_{((PbiRenderableElementBase)item).Id}");
-					((PbiRenderableElementBase)item).Tag = treeNodeAdv;
+					SetNodeDataKey(treeNodeAdv, $"Report_{item.Id}");
+					item.Tag = treeNodeAdv;
 					parentNode.Nodes.Add(treeNodeAdv);
 					nodeAdded?.Invoke(item, treeNodeAdv);
 				}
@@ -390,12 +384,12 @@ namespace DormeRia.PowerBI.Addins
 			// A lazy group node is loaded only while its single child is the "Dummy" placeholder.
 			// Clearing that placeholder before loading makes any later expand of the same node
 			// return here without fetching again.
-			if (e.Node.Nodes.Count != 1 || !(e.Node.Nodes[0].Tag is string) || e.Node.Nodes[0].Tag as string != "Dummy")
+			if (e.Node.Nodes.Count != 1 || !(e.Node.Nodes[0].Tag is string) || e.Node.Nodes[0].Tag as string != LoadingNodeTag)
 			{
 				return;
 			}
 			e.Node.Nodes.Clear();
-			((Control)this).Cursor = Cursors.WaitCursor;
+			Cursor = Cursors.WaitCursor;
 			int step = 1;
 			int totalSteps = 20;
 			AsyncWorkForm.StartAsyncWorkWithErrorHandling(delegate(BackgroundWorker worker, DoWorkEventArgs args)
@@ -429,7 +423,7 @@ namespace DormeRia.PowerBI.Addins
 				EnableCancel = true,
 				ParentForm = this
 			});
-			((Control)this).Cursor = Cursors.Default;
+			Cursor = Cursors.Default;
 		}
 
 		private void ExpandGroupNode(TreeViewAdvCancelableNodeEventArgs e)
@@ -439,9 +433,9 @@ namespace DormeRia.PowerBI.Addins
 			{
 				return;
 			}
-			((Control)this).Cursor = Cursors.WaitCursor;
+			Cursor = Cursors.WaitCursor;
 			AddGroupDashboards(e.Node, group);
-			((Control)this).Cursor = Cursors.Default;
+			Cursor = Cursors.Default;
 		}
 
 		private void ExpandDashboard(TreeViewAdvCancelableNodeEventArgs e)
@@ -451,9 +445,9 @@ namespace DormeRia.PowerBI.Addins
 			{
 				return;
 			}
-			((Control)this).Cursor = Cursors.WaitCursor;
+			Cursor = Cursors.WaitCursor;
 			AddGroupDashboardTiles(e.Node, dashboard);
-			((Control)this).Cursor = Cursors.Default;
+			Cursor = Cursors.Default;
 		}
 
 		private void OnNodeCheck(TreeNodeAdv node)
@@ -482,13 +476,12 @@ namespace DormeRia.PowerBI.Addins
 					{
 					case PbiElementType.DashboardTile:
 					{
-						ArrayList nodes = node.Nodes;
-						foreach (TreeNodeAdv item in ((nodes != null) ? ((IEnumerable)nodes).Cast<TreeNodeAdv>() : null))
+						foreach (TreeNodeAdv item in node.Nodes?.Cast<TreeNodeAdv>())
 						{
 							// While search text is present, only visible children follow the
 							// parent's check state. With an empty search box, every child follows
 							// it.
-							if (item.IsVisible || ((BaseItem)txtSearch).Text.Length <= 0)
+							if (item.IsVisible || txtSearch.Text.Length <= 0)
 							{
 								item.Checked = node.Checked;
 								UpdateCheckedTextFormat(node);
@@ -516,75 +509,74 @@ namespace DormeRia.PowerBI.Addins
 			int count = GetAllRenderableItemsChecked().Count;
 			if (count > 0)
 			{
-				((Control)rbarAddShapes).Text = $"Insert - {count} item checked";
-				((Control)rbarCapture).Enabled = (((Control)rbarAddShapes).Enabled = true);
+				rbarAddShapes.Text = $"Insert - {count} item checked";
+				rbarCapture.Enabled = rbarAddShapes.Enabled = true;
 				return;
 			}
-			object obj = pbiTree?.SelectedNode?.Tag;
-			if (obj is PbiReport.ReportPage)
+			object selectedTag = pbiTree?.SelectedNode?.Tag;
+			if (selectedTag is PbiReport.ReportPage)
 			{
-				string text = ((object)(PbiReport.ReportPage)obj).ToString();
-				text = StringUtils.Truncate(text, 15);
-				((Control)rbarAddShapes).Text = "Insert - " + text;
-				((Control)rbarCapture).Enabled = (((Control)rbarAddShapes).Enabled = true);
+				string title = selectedTag.ToString();
+				title = StringUtils.Truncate(title, 15);
+				rbarAddShapes.Text = "Insert - " + title;
+				rbarCapture.Enabled = rbarAddShapes.Enabled = true;
 			}
-			else if (obj is PbiReport.ReportPageVisual)
+			else if (selectedTag is PbiReport.ReportPageVisual)
 			{
-				string text2 = ((PbiReport.ReportPageVisual)obj).DisplayName;
-				text2 = StringUtils.Truncate(text2, 15);
-				((Control)rbarAddShapes).Text = "Insert - " + text2;
-				((Control)rbarCapture).Enabled = (((Control)rbarAddShapes).Enabled = true);
+				string title = ((PbiReport.ReportPageVisual)selectedTag).DisplayName;
+				title = StringUtils.Truncate(title, 15);
+				rbarAddShapes.Text = "Insert - " + title;
+				rbarCapture.Enabled = rbarAddShapes.Enabled = true;
 			}
-			else if (obj is PbiDashboardTile)
+			else if (selectedTag is PbiDashboardTile)
 			{
-				string text3 = ((PbiRenderableElementBase)(PbiDashboardTile)obj).GetTitle();
-				text3 = StringUtils.Truncate(text3, 15);
-				((Control)rbarAddShapes).Text = "Insert - " + text3;
-				((Control)rbarCapture).Enabled = (((Control)rbarAddShapes).Enabled = true);
+				string title = ((PbiDashboardTile)selectedTag).GetTitle();
+				title = StringUtils.Truncate(title, 15);
+				rbarAddShapes.Text = "Insert - " + title;
+				rbarCapture.Enabled = rbarAddShapes.Enabled = true;
 			}
-			else if (obj is PbiDashboard)
+			else if (selectedTag is PbiDashboard)
 			{
-				string text4 = ((PbiRenderableElementBase)(PbiDashboard)obj).GetTitle();
-				text4 = StringUtils.Truncate(text4, 15);
-				((Control)rbarAddShapes).Text = "Insert - " + text4;
-				((Control)rbarCapture).Enabled = (((Control)rbarAddShapes).Enabled = true);
+				string title = ((PbiDashboard)selectedTag).GetTitle();
+				title = StringUtils.Truncate(title, 15);
+				rbarAddShapes.Text = "Insert - " + title;
+				rbarCapture.Enabled = rbarAddShapes.Enabled = true;
 			}
 			else
 			{
-				((Control)rbarAddShapes).Text = "Insert";
-				((Control)rbarCapture).Enabled = (((Control)rbarAddShapes).Enabled = false);
+				rbarAddShapes.Text = "Insert";
+				rbarCapture.Enabled = rbarAddShapes.Enabled = false;
 			}
 		}
 
 		private void UpdateCheckedTextFormat(TreeNodeAdv node)
 		{
-			bool @checked = node.Checked;
-			_ = node.Text;
+			bool isChecked = node.Checked;
 			Font font = node.Font;
 			// Bold means checked. Unchecking a bold node resets its font, and checking a non-bold
 			// node makes it bold. Every other case returns unchanged.
-			if (!@checked && ((font != null) ? font.Style.HasFlag(FontStyle.Bold) : false))
+			if (!isChecked && (font?.Style.HasFlag(FontStyle.Bold) ?? false))
 			{
 				node.ResetFont();
 			}
 			else
 			{
-				if (!@checked || ((font != null) ? font.Style.HasFlag(FontStyle.Bold) : false))
+				if (!isChecked || (font?.Style.HasFlag(FontStyle.Bold) ?? false))
 				{
 					return;
 				}
-				Font font2 = node.Font;
+				Font replacedFont = node.Font;
 				// The bold font is built from the tree's own font, so checked nodes match the
 				// tree's family and size.
-				node.Font = new Font(((Control)pbiTree).Font, FontStyle.Bold);
+				node.Font = new Font(pbiTree.Font, FontStyle.Bold);
 				// Appending an empty string leaves the text the same but still passes through the
 				// Text setter after the font change.
 				node.Text += string.Empty;
 				// The replaced font is disposed only after the node holds the new one, and only when
 				// it was the node's own: a font inherited from the tree is shared.
-				if (font2 != null && font2 != ((Control)pbiTree).Font)
+				if (replacedFont != null && replacedFont != pbiTree.Font)
 				{
-					font2.Dispose();
+					replacedFont.Dispose();
 				}
 			}
 		}
