@@ -30,7 +30,7 @@ namespace DormeRia.PowerBI.Addins
         public void Dispose()
         {
             this._allNodesFlat.Clear();
-            GC.SuppressFinalize((Object)this);
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace DormeRia.PowerBI.Addins
             // Index 0 of the delay combo means "no delay"; any later entry turns the delay on.
             // When loading, -1 is passed for the disabled case.
             renderSettings.DelayBeforeRenderEnabled = cboxDelayRender.SelectedIndex > 0;
-             renderSettings.DelayBeforeRender = (double)((ComboItemSeconds)cboxDelayRender.SelectedItem).Value;
+             renderSettings.DelayBeforeRender = ((ComboItemSeconds)cboxDelayRender.SelectedItem).Value;
 
         }
 

@@ -314,14 +314,14 @@ namespace DormeRia.PowerBI.Addins
                                                 report.SavedBookmark.ReportBookmark = report.SelectedBookmark.ReportBookmark;
 
                                                 // Once bookmarks save has been clicked disable the bookmarks pages panel for additional save                                           
-                                                foreach (TreeNodeAdv childNode in (ArrayList)originalReportPageNode.Nodes)
+                                                foreach (TreeNodeAdv childNode in originalReportPageNode.Nodes)
                                                 {
 
                                                     // Children and grandchildren keep a check only on
                                                     // the active node and are all disabled. This locks
                                                     // the page and visual selection to the bookmarked
                                                     // state after saving.
-                                                    foreach(TreeNodeAdv grandChildNode in (ArrayList)childNode.Nodes)
+                                                    foreach(TreeNodeAdv grandChildNode in childNode.Nodes)
                                                     {
                                                         if(grandChildNode.IsActiveNode == true)
                                                         {
@@ -549,9 +549,9 @@ namespace DormeRia.PowerBI.Addins
                                 {                                    
                                     // With a saved bookmark, every page and visual node under the
                                     // report stays disabled after each page change.
-                                    foreach (TreeNodeAdv childNode in (ArrayList)navigatedReportPageTreeNode.Parent.Nodes)
+                                    foreach (TreeNodeAdv childNode in navigatedReportPageTreeNode.Parent.Nodes)
                                     {
-                                        foreach (TreeNodeAdv node in (ArrayList)childNode.Nodes)                                        
+                                        foreach (TreeNodeAdv node in childNode.Nodes)                                        
                                             node.Enabled = false;                                        
                                         childNode.Enabled = false;
                                     }
