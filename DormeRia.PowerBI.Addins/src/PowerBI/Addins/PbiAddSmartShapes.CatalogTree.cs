@@ -274,7 +274,7 @@ namespace DormeRia.PowerBI.Addins
 					item.Dashboard = dashboard;
 					item.Parent = dashboard.ToString();
 					item.Group = dashboard.Group;
-					TreeNodeAdv treeNodeAdv = new TreeNodeAdv(item.ToString())
+					TreeNodeAdv tileNode = new TreeNodeAdv(item.ToString())
 					{
 						Tag = item,
 						ShowCheckBox = true,
@@ -283,12 +283,12 @@ namespace DormeRia.PowerBI.Addins
 					// The counter advances only for tiles that get a node, so keys run Tile0_<id>,
 					// Tile1_<id> and so on. They are unique within one dashboard even when tiles
 					// share titles.
-					SetNodeDataKey(treeNodeAdv, $"Tile{tileIndex++}_{dashboard.Id}");
-					item.Tag = treeNodeAdv;
-					parentNode.Nodes.Add(treeNodeAdv);
+					SetNodeDataKey(tileNode, $"Tile{tileIndex++}_{dashboard.Id}");
+					item.Tag = tileNode;
+					parentNode.Nodes.Add(tileNode);
 					if (nodeAdded != null)
 					{
-						nodeAdded(item, treeNodeAdv);
+						nodeAdded(item, tileNode);
 					}
 				}
 			}
@@ -319,16 +319,16 @@ namespace DormeRia.PowerBI.Addins
 				foreach (PbiDashboard item in dashboards)
 				{
 					item.Group = group;
-					TreeNodeAdv treeNodeAdv = new TreeNodeAdv(item.ToString())
+					TreeNodeAdv dashboardNode = new TreeNodeAdv(item.ToString())
 					{
 						Tag = item,
 						ShowCheckBox = true,
 						LeftImageIndices = new[] { 3 }
 					};
-					SetNodeDataKey(treeNodeAdv, item.Id);
-					item.Tag = treeNodeAdv;
-					parentNode.Nodes.Add(treeNodeAdv);
-					nodeAdded?.Invoke(item, treeNodeAdv);
+					SetNodeDataKey(dashboardNode, item.Id);
+					item.Tag = dashboardNode;
+					parentNode.Nodes.Add(dashboardNode);
+					nodeAdded?.Invoke(item, dashboardNode);
 				}
 			}
 			// If the fetch failed, this stores null, so ExpandGroupNode still sees the group as
@@ -362,16 +362,16 @@ namespace DormeRia.PowerBI.Addins
 						continue;
 					}
 					item.Group = group;
-					TreeNodeAdv treeNodeAdv = new TreeNodeAdv(item.ToString())
+					TreeNodeAdv reportNode = new TreeNodeAdv(item.ToString())
 					{
 						Tag = item,
 						LeftImageIndices = new[] { 4 },
 						ShowCheckBox = false
 					};
-					SetNodeDataKey(treeNodeAdv, $"Report_{item.Id}");
-					item.Tag = treeNodeAdv;
-					parentNode.Nodes.Add(treeNodeAdv);
-					nodeAdded?.Invoke(item, treeNodeAdv);
+					SetNodeDataKey(reportNode, $"Report_{item.Id}");
+					item.Tag = reportNode;
+					parentNode.Nodes.Add(reportNode);
+					nodeAdded?.Invoke(item, reportNode);
 				}
 			}
 			// Reports without an EmbedUrl get no node but are still kept in the group's list.
