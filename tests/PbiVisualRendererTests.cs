@@ -17,12 +17,12 @@ namespace Tests
     /// <summary>J6/J7: the page each element's CreateHtml gives the preview and the render engine.</summary>
     public class PbiVisualRendererTests
     {
-        // What 003 sends through ExecuteJavaScript (PbiAddSmartShapes.4.cs and .5.cs).
+        // What 003 sends through ExecuteJavaScript (PbiAddSmartShapes.PreviewAndInsert.cs and .EventHandlers.cs).
         private static readonly string[] Functions = ("selectReportPage setReportAndReportPageFilters setReportPageVisualFilters queryReportPageVisualFilters " +
             "queryReportPageFilters queryReportPageBookmarks getPageVisuals resizeIFrame setReportFilters resetSlicers setReportPageFilters applySlicers " +
             "toggleVisibleFilterPane toggleVisibleFilterPaneOnPageVisual toggleVisibleBookmarkPane toggleVisibleBookmarkPaneOnPageVisual").Split(' ');
 
-        // The events the form reads (PbiAddSmartShapes.2.cs), then those only the engine reads (PBIRenderEngine.cs).
+        // The events the form reads (PbiAddSmartShapes.PbiVisualEvents.cs), then those only the engine reads (PBIRenderEngine.cs).
         private static readonly string[] Events = ("loaded tileLoaded onReportLoaded error onReportFilters onReportPageFilters onReportEnumPages onReportEnumVisuals " +
             "onReportPageChanged onQueryReportPageFilters onQueryReportPageVisualFilters onQueryReportPageFiltersForFilterSettings onReportBookmarks " +
             "onQueryReportBookmarks onSelectBookmark onQueryPageSlicers onSaveSlicer onGetPageVisualFilterError onGetReportFilterError onGetPageFilterError " +
