@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The image actions (004) that every render applies, on Leptonica (liblept5), read back pixel by pixel.</summary>
+    /// <summary>The image actions (DormeRia.PowerBI) that every render applies, on Leptonica (liblept5), read back pixel by pixel.</summary>
     public class ImageProcessingTests : IDisposable
     {
         private static readonly Color Grey = Color.FromArgb(240, 240, 240), Block = Color.FromArgb(200, 30, 30);

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The rules of the licensing library (006) that the activation and licence jobs rest on.</summary>
+    /// <summary>The rules of the licensing library (DorviLin.Licensing) that the activation and licence jobs rest on.</summary>
     public class LicensingTests
     {
         private static ActivateRequest Request() => new ActivateRequest

@@ -17,7 +17,7 @@ namespace Tests
     /// <summary>J6/J7: the page each element's CreateHtml gives the preview and the render engine.</summary>
     public class PbiVisualRendererTests
     {
-        // What 003 sends through ExecuteJavaScript (PbiAddSmartShapes.PreviewAndInsert.cs and .EventHandlers.cs).
+        // What the add-in sends through ExecuteJavaScript (PbiAddSmartShapes.PreviewAndInsert.cs and .EventHandlers.cs).
         private static readonly string[] Functions = ("selectReportPage setReportAndReportPageFilters setReportPageVisualFilters queryReportPageVisualFilters " +
             "queryReportPageFilters queryReportPageBookmarks getPageVisuals resizeIFrame setReportFilters resetSlicers setReportPageFilters applySlicers " +
             "toggleVisibleFilterPane toggleVisibleFilterPaneOnPageVisual toggleVisibleBookmarkPane toggleVisibleBookmarkPaneOnPageVisual").Split(' ');
